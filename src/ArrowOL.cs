@@ -1,0 +1,40 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+public class ArrowOL : MonoBehaviour {
+	public List<Transform> arrows;
+
+	
+	/// <summary>
+	/// Setting this from outside starts the chain. Each shown arrow sets it again for the next one.
+	/// </summary>
+	public static bool isArrowReady = false;
+	
+	private int i = 0;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if(isArrowReady){
+			// The flag is cleared right away, so each set starts one coroutine.
+			StartCoroutine(delayArrow());
+			isArrowReady = false;
+		}
+	}
+	
+	IEnumerator delayArrow( ){
+		
+		arrows[i].gameObject.active = true;
+		yield return new WaitForSeconds(1.2f);
+		i++;
+		if(i == arrows.Count - 1){
+			Destroy (gameObject,1);
+		}else{
+			isArrowReady = true;
+		}
+	}
+}
