@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum ETargetingMode {
+	None,
+	Armoured,
+	Resistant,
+	EliteHunter
+}
