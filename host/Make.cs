@@ -60,9 +60,11 @@ static class Make {
 		return c;
 	}
 
+	// A source that its script plays; set playOnAwake where the scene's sound starts by itself.
 	public static AudioSource Audio(GameObject o, string clip, float length) {
 		AudioSource a = o.AddComponent<AudioSource>();
 		a.clip = Clip(clip, length);
+		a.playOnAwake = false;
 		return a;
 	}
 

@@ -37,6 +37,7 @@ public class AppController : MonoBehaviour
     void Awake()
     {
         profileName = ProfileController.ProfileName;
+        ResetProfile();
         Debug.Log(profileName);
 
         // DontDestroyOnLoad keeps this object across scene loads so the profile and level list

@@ -31,7 +31,7 @@ public class ArrowOL : MonoBehaviour {
 		arrows[i].gameObject.active = true;
 		yield return new WaitForSeconds(1.2f);
 		i++;
-		if(i == arrows.Count - 1){
+		if(i == arrows.Count){
 			Destroy (gameObject,1);
 		}else{
 			isArrowReady = true;

@@ -107,6 +107,7 @@ public class Encykopedia2 : MonoBehaviour {
 	/// </summary>
 	void OnT1Down(TouchZone z)
 	{
+		pageCount = -73.5f;
 		curGameObject = enemy1;
 		
 		enemy2.transform.position += Vector3.up * 50;

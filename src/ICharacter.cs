@@ -162,7 +162,7 @@ public class ICharacter : MonoBehaviour {
 	}
 	
 	public virtual void SetModSpeed(float val) {
-		if(val < mod_Speed) {
+		if(val < mod_Speed || mod_Speed == 1.0f) {
 			mod_Speed = val;
 		}
 	}

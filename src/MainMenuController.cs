@@ -29,13 +29,6 @@ public class MainMenuController : MonoBehaviour
 		// Only the first logo tap matters, because OnClickUp clears this handler.
 		click.onTouchEnd += OnClickUp;
 		iTween.MoveTo(click.gameObject,Vector3.zero,2.0f);
-		
-		_sPlay		= _tPlay.GetComponentInChildren<tk2dSprite>();
-		_sCredits 	= _tCredits.GetComponentInChildren<tk2dSprite>();
-		_sExit		= _tExit.GetComponentInChildren<tk2dSprite>();
-		_sNo		= _tNo.GetComponentInChildren<tk2dSprite>();
-		_sYes		= _tYes.GetComponentInChildren<tk2dSprite>();
-		_sOptions	= _tOptions.GetComponentInChildren<tk2dSprite>();
 	}
 
 	private void OnGCDown(TouchZone z)
@@ -62,6 +55,12 @@ public class MainMenuController : MonoBehaviour
 	private IEnumerator OnLogoUp()
 	{
 		_tMenuPanel.gameObject.SetActiveRecursively(true);
+		_sPlay		= _tPlay.GetComponentInChildren<tk2dSprite>();
+		_sCredits 	= _tCredits.GetComponentInChildren<tk2dSprite>();
+		_sExit		= _tExit.GetComponentInChildren<tk2dSprite>();
+		_sNo		= _tNo.GetComponentInChildren<tk2dSprite>();
+		_sYes		= _tYes.GetComponentInChildren<tk2dSprite>();
+		_sOptions	= _tOptions.GetComponentInChildren<tk2dSprite>();
 		yield return new WaitForSeconds(0.2f);
 		
 		yield return new WaitForSeconds(2f);
@@ -158,7 +157,7 @@ public class MainMenuController : MonoBehaviour
 		glowCredits.gameObject.active = false;
 		SoundController.PlayAudioClip(clip_Click);
 		_sCredits.color = Color.white;
-		AppController.SafeLoadLevel("04_Credits");
+		Application.LoadLevel("04_Credits");
 	}
 	#endregion
 	

@@ -97,6 +97,7 @@ public class MapController : MonoBehaviour
 
 		zone_Ency.onTouchBegin		+= OnZoneEncyDown;
 		zone_Ency.onTouchEnd 		+= OnZoneEncyUp;
+		zone_returnMap.onTouchEnd	+= OnZoneReturnMapUp;
 		
 		// Medal sprite ids come from the first point's collection, so every reward sprite must use
 		// that same collection.
@@ -187,7 +188,7 @@ public class MapController : MonoBehaviour
 				mapPoints[i].stone.enabled = true;
 				
 				
-				switch(AppController.Instance().levels[mapPoints[i].id].starsBase )
+				switch(AppController.Instance().levels[mapPoints[i].id - 3].starsBase )
 				{
 				case 0:
 				{

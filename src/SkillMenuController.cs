@@ -47,6 +47,7 @@ public class SkillMenuController : MonoBehaviour
 	void Start () 
 	{
 		skill_zones = deck.GetComponentsInChildren<SkillMenu_SkillController>();
+		buttonReset.onTouchEnd += delegate { OnButtonReset(); };
 		
 		// Remaining points are the total minus the cost of every unlocked skill. For example, a
 		// total of 10 with unlocked skills costing 3 and 4 leaves 3.

@@ -31,7 +31,7 @@ public class TowerHammer_Base : ITower {
 		if(GameData.GetSkillByID(42).bUnlocked)
 		{
 			// Skill 42 raises the range multiplier by 0.15.
-			towerModifer.mod_range += 0.15f;
+			SetModiferRange(0.15f);
 		}
 	}
 	

@@ -20,7 +20,7 @@ public class TowerMachinery_Forge : ITower
 		base.Start();
 
 		if (GameData.GetSkillByID(33).bUnlocked)
-			towerModifer.mod_fireRate += 0.15f;
+			SetModiferFireRate(0.15f);
 	}
 	
 	protected override void Attack()

@@ -1,0 +1,289 @@
+// J12 Combat played through the host (a tower kills enemies and they pay their worth), then the rules it
+// rests on, run in-process on the level's prefabs: targeting, splash falloff, resists, upgrades, skills,
+// costs and the special powers starting and ending.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[Collection("engine")]
+public class CombatTests : IDisposable {
+	// A tower that only picks targets: the rules of ITower.GetTowerTarget without the tower's own Start.
+	class ProbeTower : ITower {
+		protected override void Awake() { }
+		protected override void Start() { }
+		protected override void Update() { }
+		public string Pick(ETargetingMode mode, bool flyers) {
+			targetingMode = mode;
+			bCanTargetFlyers = flyers;
+			target = null;
+			internalData = new CTowerData();
+			internalData.range = 3;
+			Transform t = GetTowerTarget();
+			return t == null ? null : t.name;
+		}
+	}
+
+	readonly List<GameObject> made = new List<GameObject>();
+
+	// The level's prefabs, GameData from data/, a sound player and a long straight path, made once.
+	public CombatTests() {
+		Time.timeScale = 1;
+		if(Resources.Load("Towerz/Tower_Scout") == null) {
+			Engine.Build(() => Host("Scenes", "LevelPrefabs"));
+		}
+		if(GameData.GetSkillByID(0) == null) {
+			Engine.Build(() => Host("Data", "FillGameData", new GameObject("GameData").AddComponent<GameData>()));
+		}
+		if(SoundController.Instance() == null) {
+			GameObject s = new GameObject("Sound");
+			s.AddComponent<AudioSource>();
+			s.AddComponent<SoundController>();
+		}
+		Engine.Build(() => {
+			iTweenPath p = Keep(new GameObject("CombatPath")).AddComponent<iTweenPath>();
+			p.pathName = "CombatPath";
+			p.nodes = new List<Vector3> { new Vector3(-50, 0, 0), new Vector3(50, 0, 0) };
+		});
+	}
+
+	public void Dispose() {
+		foreach(GameData.CSkill s in Skills()) {
+			s.bUnlocked = false;
+		}
+		foreach(GameObject o in made) {
+			UnityEngine.Object.DestroyImmediate(o);
+		}
+	}
+
+	static object Host(string type, string method, params object[] args) {
+		return Assembly.Load("Host").GetType(type).GetMethod(method, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Invoke(null, args);
+	}
+
+	static IEnumerable<GameData.CSkill> Skills() {
+		foreach(int id in new[] { 0, 1, 2, 3, 10, 11, 12, 13, 20, 21, 22, 23, 24, 30, 32, 33, 41, 42, 43 }) {
+			yield return GameData.GetSkillByID(id);
+		}
+	}
+
+	GameObject Keep(GameObject o) {
+		made.Add(o);
+		return o;
+	}
+
+	static void Frames(int n) {
+		for(int i = 0; i < n; i++) {
+			Engine.Frame();
+		}
+	}
+
+	// An enemy standing at (x, y), renamed; walking it follows the path instead.
+	ICharacter Enemy(string prefab, string name, float x, float y, bool walks = false) {
+		GameObject o = Keep(UnityEngine.Object.Instantiate(Resources.Load("Mobz/" + prefab)) as GameObject);
+		o.name = name;
+		o.transform.position = new Vector3(x, y, 0);
+		ICharacter c = o.GetComponent<ICharacter>();
+		c.enabled = walks;
+		if(walks) {
+			c.SetPath("CombatPath");
+		}
+		return c;
+	}
+
+	ITower Tower(string prefab) {
+		GameObject o = Keep(UnityEngine.Object.Instantiate(Resources.Load("Towerz/" + prefab)) as GameObject);
+		o.transform.position = new Vector3(0, 60, 0);
+		Engine.Frame();
+		return o.GetComponent<ITower>();
+	}
+
+	// The quoted text on the screen line of the object NAME.
+	static string Text(string screen, string name) {
+		foreach(string line in screen.Split('\n')) {
+			if(line.StartsWith(name + " ")) {
+				return line.Split('"')[1];
+			}
+		}
+		return null;
+	}
+
+	[Fact]
+	public void J12_ATowerKillsEnemiesAndTheyPayTheirWorth() {
+		string prefs = "Profile1Start=1\nIntroFirstTimeProfile1=2\nisFirstRunProfile1=1\nbTutorialCompleteProfile1=1\n";
+		for(int i = 0; i < 14; i++) {
+			prefs += "id_" + i + "Profile1=" + (i + 3) + "\nbFinished_" + i + "Profile1=" + (i < 2 ? 1 : 0) + "\nstars_" + i + "Profile1=" + (i < 2 ? 3 : 0) + "\n";
+		}
+		Play p = Play.Run("wait 10;tap click;wait 2;tap Profile1;wait 1;click 600 400;wait 2;tap Stone3;wait 2;"
+			+ "tap Socket3;wait 0.5;tap BtnLCenter;wait 0.3;tap BtnLCenter;wait 0.5;look;tap CallWave;wait 14;look", Play.NewPrefs(prefs));
+		string[] s = p.Screen.Split("scene ");
+		Assert.StartsWith("Level_3", s[1]);
+		Assert.Equal("210", Text(s[1], "Money"));
+		Assert.Contains("sprite Pillbox_level1_front", s[1]);
+		Assert.Contains("sound: Bunker_attack", p.Log);
+		// Level_3's first wave is goblins, each worth 6 on death.
+		int money = int.Parse(Text(s[2], "Money"));
+		Assert.True(money > 210 && (money - 210) % 6 == 0, "money " + money);
+	}
+
+	// Each mode: the probe at a new spot, a flyer found first, then walkers; an enemy beyond range is never picked.
+	[Theory]
+	[InlineData(ETargetingMode.None, "Goblin_Flyer", "Goblin,Troll")]
+	[InlineData(ETargetingMode.EliteHunter, "Goblin_Flyer", "Goblin,Troll,Goblin_Racer")]
+	[InlineData(ETargetingMode.Armoured, "Banshee", "Orc")]
+	[InlineData(ETargetingMode.Resistant, "Vampire_Bat", "Goblin")]
+	public void TowersPickTargetsByTheirModeAndFlyersOnlyWhereAllowed(ETargetingMode mode, string flyer, string walkers) {
+		ProbeTower t = Keep(new GameObject("Probe")).AddComponent<ProbeTower>();
+		t.transform.position = new Vector3(0, -20, 0);
+		Enemy("Goblin", "Far", 0, -26);
+		Assert.Null(t.Pick(mode, true));
+		Enemy(flyer, "Flyer", 1, -20);
+		string[] w = walkers.Split(',');
+		for(int i = 0; i < w.Length; i++) {
+			Enemy(w[i], w[i], -1 - 0.5f * i, -20);
+		}
+		// The elite hunter takes the last elite it sees, whatever else is there.
+		Assert.Equal(mode == ETargetingMode.EliteHunter ? "Troll" : "Flyer", t.Pick(mode, true));
+		Assert.Equal(mode == ETargetingMode.EliteHunter ? "Troll" : w[0], t.Pick(mode, false));
+	}
+
+	[Fact]
+	public void AMortarShellHitsFullyNearItsCentreAndLessFurtherOut() {
+		// Radius 1.5: full damage within 0.65 of the centre, then down to none at 2.15.
+		float[] distances = { 0.4f, 1.15f, 1.8f, 2.5f };
+		float[] expected = { 10, 10 * (1.5f - 0.5f) / 1.5f, 10 * (1.5f - 1.15f) / 1.5f, 0 };
+		for(int i = 0; i < distances.Length; i++) {
+			ICharacter c = Enemy("Goblin", "Target" + i, distances[i], 10 * i);
+			Engine.Frame();
+			IAttackHit shell = UnityEngine.Object.Instantiate(Resources.Load("Other/Mortar", typeof(IAttackHit)), new Vector3(0, 10 * i, 0), Quaternion.identity) as IAttackHit;
+			shell.SetRadius(1.5f);
+			shell.OnMissleHit(new CDamageEvent(10, EDamageType.Physical));
+			Assert.Equal(20 - expected[i], c.health, 3);
+		}
+		Engine.Frame();
+		Assert.Null(GameObject.Find("Mortar(Clone)"));
+		Assert.NotNull(GameObject.Find("Boom(Clone)"));
+	}
+
+	[Fact]
+	public void DamageFollowsTheResistAndAReducedResistIsOneStepLower() {
+		float[] kept = { 1, 0.8f, 0.6f, 0.3f, 0.1f };
+		ICharacter c = Enemy("Troll", "Troll", 0, -60);
+		Engine.Frame();
+		for(int r = 0; r < 5; r++) {
+			foreach(EDamageType type in new[] { EDamageType.Physical, EDamageType.Magic }) {
+				foreach(bool reduced in new[] { false, true }) {
+					c.physicalResist = c.magicalResist = (EResistValue)r;
+					c.SetModPhysRes(reduced);
+					c.SetModMagicRes(reduced);
+					float before = c.health;
+					c.Damage(new CDamageEvent(1, type));
+					Assert.Equal(kept[reduced ? Math.Max(r - 1, 0) : r], before - c.health, 4);
+				}
+			}
+			float h = c.health;
+			c.Damage(new CDamageEvent(1, EDamageType.Other));
+			Assert.Equal(1, h - c.health, 4);
+		}
+	}
+
+	[Fact]
+	public void AnUpgradeTakesTheNextLevelsStatsUpToMaster() {
+		ITower t = Tower("Tower_Bunker");
+		GameData.TowerStatData d = GameData.GetTowerFullData(ETowerType.Rifle_Bunker);
+		Assert.Equal(d.data_base.damage_Min, t.internalData.damage_Min);
+		t.SetModiferDamagePercentage(0.5f);
+		t.Upgrade();
+		Assert.Equal(ITower.ETowerLevel.Upgraded, t.currentLevel);
+		Assert.Equal(d.data_upgraded.damage_Min * 0.5f, t.internalData.damage_Min);
+		Assert.Equal(d.data_upgraded.range, t.internalData.range);
+		t.Upgrade();
+		t.Upgrade();
+		Assert.Equal(ITower.ETowerLevel.Master, t.currentLevel);
+		Assert.Equal(d.data_master.fireRate, t.internalData.fireRate);
+	}
+
+	[Theory]
+	[InlineData("Tower_Scout", ETowerType.Scout_Axe, new[] { 0, 1, 3 }, 1.4f, 1.5f, 1.15f)]
+	[InlineData("Tower_Mortar", ETowerType.Mortar_Base, new[] { 20, 21 }, 1, 1.25f, 1.25f)]
+	[InlineData("Tower_Forge", ETowerType.Machinery_Forge, new[] { 33 }, 1.15f, 1, 1)]
+	[InlineData("Tower_Hammer", ETowerType.Hammer_Base, new[] { 42 }, 1, 1, 1.15f)]
+	public void BoughtSkillsChangeANewTowersStats(string prefab, ETowerType type, int[] skills, float rate, float damage, float range) {
+		foreach(int id in skills) {
+			GameData.GetSkillByID(id).bUnlocked = true;
+		}
+		ITower t = Tower(prefab);
+		CTowerData d = GameData.GetTowerData(type, 0);
+		Assert.Equal(d.fireRate * rate, t.internalData.fireRate, 4);
+		Assert.Equal(d.damage_Max * damage, t.internalData.damage_Max, 4);
+		Assert.Equal(d.range * range, t.internalData.range, 4);
+	}
+
+	[Fact]
+	public void AnEvolvedTowersRawCostIncludesItsBaseTowerAtMaster() {
+		int bunker = GameData.GetTowerCost(ETowerType.Rifle_Bunker, 0) + GameData.GetTowerCost(ETowerType.Rifle_Bunker, 1) + GameData.GetTowerCost(ETowerType.Rifle_Bunker, 2);
+		Assert.Equal(GameData.GetTowerCost(ETowerType.Rifle_Bunker, 0), GameData.GetRawTowerCost(ETowerType.Rifle_Bunker, 0));
+		Assert.Equal(bunker, GameData.GetRawTowerCost(ETowerType.Rifle_Bunker, 2));
+		Assert.Equal(GameData.GetTowerCost(ETowerType.Rifle_Sniper, 0) + GameData.GetTowerCost(ETowerType.Rifle_Sniper, 1) + bunker, GameData.GetRawTowerCost(ETowerType.Rifle_Sniper, 1));
+	}
+
+	[Fact]
+	public void EnemyPowersActWhileTheyLastThenGo() {
+		ICharacter rune = Enemy("Troll", "Runed", 0, -80);
+		ICharacter burn = Enemy("Goblin", "Burnt", 0, -90);
+		ICharacter healed = Enemy("Goblin", "Healed", 0, -100);
+		ICharacter fast = Enemy("Goblin", "Fast", 0, 0, true);
+		Engine.Frame();
+		rune.gameObject.AddComponent<PowerRuneBase>().SetDam(new CDamageEvent(0.5f, EDamageType.Other));
+		burn.gameObject.AddComponent<PowerFlameBase>();
+		healed.Damage(new CDamageEvent(10, EDamageType.Physical));
+		healed.gameObject.AddComponent<PowerEnemyHealthBoost>();
+		fast.gameObject.AddComponent<PowerEnemySpeed>();
+		Engine.Frame();
+		float x = fast.transform.position.x;
+		Frames(60);
+		// Speed 1.2 a second, 1.35 times faster; the healing is 0.05 a frame.
+		Assert.Equal(1.2f * 1.35f, fast.transform.position.x - x, 2);
+		Assert.Equal(13.05f, healed.health, 1);
+		Assert.NotNull(fast.transform.Find("BuffHorn(Clone)"));
+		Assert.Null(rune.GetComponent<PowerRuneBase>());
+		Assert.InRange(160 - rune.health, 30, 30.5f);
+		Frames(130);
+		Assert.Null(burn.GetComponent<PowerFlameBase>());
+		Assert.InRange(20 - burn.health, 5.9f, 6.1f);
+		Assert.Null(fast.GetComponent<PowerEnemySpeed>());
+		Assert.Null(fast.transform.Find("BuffHorn(Clone)"));
+		x = fast.transform.position.x;
+		Frames(60);
+		Assert.Equal(1.2f, fast.transform.position.x - x, 2);
+		Assert.Equal(20, healed.health);
+		Frames(60);
+		Assert.Null(healed.GetComponent<PowerEnemyHealthBoost>());
+	}
+
+	[Fact]
+	public void TheHornTheMageAndTheQueenChangeTowersWhileTheyLast() {
+		ITower horn = Tower("Tower_Bunker");
+		ITower mage = Tower("Tower_Sniper");
+		ITower queen = Tower("Tower_Scout");
+		float hornRate = horn.internalData.fireRate, mageDamage = mage.internalData.damage_Min, queenRate = queen.internalData.fireRate;
+		horn.gameObject.AddComponent<PowerSkillHorn>();
+		mage.gameObject.AddComponent<PowerEnemyMageDebuff>();
+		queen.gameObject.AddComponent<PowerEnemyQueenDebuff>();
+		Frames(2);
+		Assert.Equal(hornRate * 1.1f, horn.internalData.fireRate, 4);
+		Assert.Equal(mageDamage * 0.5f, mage.internalData.damage_Min, 4);
+		Assert.Equal(queenRate * 0.35f, queen.internalData.fireRate, 4);
+		Assert.NotNull(horn.transform.Find("BuffHorn(Clone)"));
+		Assert.NotNull(mage.transform.Find("BuffWeb2(Clone)"));
+		Assert.NotNull(queen.transform.Find("BuffWeb(Clone)"));
+		Frames(4 * 60);
+		Assert.Equal(mageDamage, mage.internalData.damage_Min, 4);
+		Assert.Equal(queenRate, queen.internalData.fireRate, 4);
+		Assert.Null(queen.transform.Find("BuffWeb(Clone)"));
+		Assert.Equal(hornRate * 1.1f, horn.internalData.fireRate, 4);
+		Frames(60);
+		Assert.Equal(hornRate, horn.internalData.fireRate, 4);
+		Assert.Null(horn.GetComponent<PowerSkillHorn>());
+	}
+}

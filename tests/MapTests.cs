@@ -1,0 +1,175 @@
+// J5 to J8 played through the host: the intro before the map, the campaign map, the skill shop and the
+// encyclopedia, and the rules they rest on (medals, which stones load, buying, the reset, paging, race tabs).
+using System.Linq;
+using System.Text;
+using Xunit;
+
+public class MapTests {
+	// From the start to Profile 1's map; the run's first map entry plays the intro, which a click skips.
+	const string ToMap = "wait 10;tap click;wait 2;tap Profile1;wait 1;click 600 400;wait 2;";
+
+	// A started profile that has seen the intro, with its first levels finished at these stars.
+	static string Profile(string extra, params int[] stars) {
+		StringBuilder s = new StringBuilder("Profile1Start=1\nIntroFirstTimeProfile1=2\nisFirstRunProfile1=1\nbTutorialCompleteProfile1=1\n" + extra);
+		for(int i = 0; i < 14; i++) {
+			int st = i < stars.Length ? stars[i] : 0;
+			s.Append("id_" + i + "Profile1=" + (i + 3) + "\nbFinished_" + i + "Profile1=" + (i < stars.Length ? 1 : 0) + "\nstars_" + i + "Profile1=" + st + "\n");
+		}
+		return Play.NewPrefs(s.ToString());
+	}
+
+	// The screens printed by look, in order.
+	static string[] Screens(Play p) {
+		return p.Screen.Split("scene ").Skip(1).ToArray();
+	}
+
+	// The line of the object NAME on a screen, or null.
+	static string Line(string screen, string name) {
+		return screen.Split('\n').FirstOrDefault(l => l.StartsWith(name + " "));
+	}
+
+	[Fact]
+	public void J5_TheIntroPlaysThenTheMapAppears() {
+		Play p = Play.Run("wait 10;tap click;wait 2;tap Profile1;wait 1;look;wait 13;look;wait 7.5;look");
+		string[] s = Screens(p);
+		Assert.StartsWith("Intro_Op", s[0]);
+		Assert.NotNull(Line(s[0], "IntroLine1"));
+		Assert.StartsWith("Intro_King", s[1]);
+		Assert.StartsWith("03_Map", s[2]);
+		Assert.Contains("sprite Stone", Line(s[2], "Stone1"));
+		Assert.Contains("sprite START_HERE", Line(s[2], "StartHere"));
+		Assert.Contains("IntroFirstTimeProfile1=2", p.Prefs);
+		// The profile's first visit to the skill shop resets it.
+		Assert.Contains("isFirstRunProfile1=1", p.Prefs);
+	}
+
+	[Fact]
+	public void J6_TheMapShowsProgressThenGoesToTheMenuAndTheBonusLevel() {
+		Play p = Play.Run("wait 10;tap click;wait 2;tap Profile1;wait 1;click 600 400;wait 0.05;look;wait 2;look;"
+			+ "tap ReturnMenu;wait 1;look;tap click;wait 3;tap Play;wait 1;look;click 1316 280;wait 1;look", Profile("curLang=Polish\n", 3, 1));
+		string[] s = Screens(p);
+		// The path dots appear in order: the first path before the second.
+		Assert.NotNull(Line(s[0], "Dot1_1"));
+		Assert.Null(Line(s[0], "Dot2_1"));
+		Assert.Contains("sprite R_Gold", Line(s[1], "Medal1"));
+		Assert.Contains("sprite R_Bronze", Line(s[1], "Medal2"));
+		Assert.NotNull(Line(s[1], "Dot2_4"));
+		Assert.NotNull(Line(s[1], "Stone3"));
+		Assert.Null(Line(s[1], "Stone4"));
+		Assert.Contains("sprite START_HERE_POL", Line(s[1], "StartHere"));
+		Assert.Null(Line(s[1], "NextHere"));
+		Assert.StartsWith("02_Menu", s[2]);
+		Assert.StartsWith("03_Map", s[3]);
+		Assert.StartsWith("LevelBonus_1", s[4]);
+	}
+
+	[Fact]
+	public void J7_ABoughtSkillIsSealedAndSaved() {
+		Play p = Play.Run(ToMap + "tap Skills;wait 1;look;tap Skill_0;wait 1;look;tap Buy;wait 0.2;look;tap returnMap;wait 1;look", Profile("", 3, 3));
+		string[] s = Screens(p);
+		Assert.Null(Line(s[0], "Stone1"));
+		Assert.Contains("\"6\"", Line(s[0], "SkillPoints"));
+		Assert.Contains("\"Rangers: Quick Hands\"", Line(s[1], "SkillLabel(Clone)"));
+		Assert.Contains("\"1\"", Line(s[1], "BottomCost"));
+		Assert.Contains("\"BUY\"", Line(s[1], "BuyText"));
+		Assert.Null(Line(s[1], "BottomSeal"));
+		Assert.Contains("\"5\"", Line(s[2], "SkillPoints"));
+		Assert.Contains("\"5\"", Line(s[2], "curGold"));
+		Assert.NotNull(Line(s[2], "Seal_0"));
+		Assert.NotNull(Line(s[2], "BottomSeal"));
+		Assert.Contains("\"---\"", Line(s[2], "BuyText"));
+		Assert.NotNull(Line(s[3], "Stone1"));
+		Assert.Null(Line(s[3], "Skill_0_sprite"));
+		Assert.Contains("skill_0Profile1=1", p.Prefs);
+		Assert.Contains("IloscKufrowProfile1=5", p.Prefs);
+	}
+
+	[Fact]
+	public void J8_TheEncyclopediaShowsATabsPagesAndGoesBack() {
+		Play p = Play.Run(ToMap + "tap Ency;wait 0.5;look;tap Tab_Towers;tap EncNext;look;tap EncExit;wait 1;look", Profile("", 1));
+		string[] s = Screens(p);
+		Assert.StartsWith("Encyklo", s[0]);
+		Assert.NotNull(Line(s[0], "Orcs_Page1"));
+		Assert.NotNull(Line(s[1], "Towers_Page2"));
+		Assert.Null(Line(s[1], "Orcs_Page1"));
+		Assert.StartsWith("03_Map", s[2]);
+	}
+
+	[Fact]
+	public void MedalsFollowStarsAndEveryStoneShows() {
+		Play p = Play.Run(ToMap + "wait 1;look", Profile("Level1ComProfile1=1\n", 1, 2, 3, 1, 1, 1, 1, 1, 1, 1, 1));
+		string map = Screens(p).Last();
+		Assert.Contains("sprite R_Bronze", Line(map, "Medal1"));
+		Assert.Contains("sprite R_Silver", Line(map, "Medal2"));
+		Assert.Contains("sprite R_Gold", Line(map, "Medal3"));
+		// The stone after the last finished level shows, without a medal.
+		Assert.NotNull(Line(map, "Stone12"));
+		Assert.Null(Line(map, "Medal12"));
+		Assert.NotNull(Line(map, "NextHere"));
+		Assert.DoesNotContain("Exception", p.Log);
+	}
+
+	[Fact]
+	public void OnlyFinishedStonesAndTheNextOneLoadTheirLevel() {
+		Play p = Play.Run(ToMap + "tap Stone4;wait 0.5;look;tap Stone3;wait 0.5;look", Profile("", 2, 2));
+		string[] s = Screens(p);
+		Assert.StartsWith("03_Map", s[0]);
+		Assert.StartsWith("Level_3", s[1]);
+	}
+
+	[Fact]
+	public void ABuyNeedsItsPrerequisiteAndThePoints() {
+		// Four stars, skill 70 bought: three points.
+		Play p = Play.Run(ToMap + "tap Skills;wait 1;tap Skill_72;wait 0.5;tap Buy;look;tap Skill_71;wait 0.5;tap Buy;look;tap Skill_72;tap Buy;look",
+			Profile("skill_70Profile1=1\n", 3, 1));
+		string[] s = Screens(p);
+		Assert.Contains("\"---\"", Line(s[0], "BuyText"));
+		Assert.Contains("\"3\"", Line(s[0], "SkillPoints"));
+		Assert.Null(Line(s[0], "Seal_72"));
+		Assert.Contains("\"1\"", Line(s[1], "SkillPoints"));
+		Assert.NotNull(Line(s[1], "Seal_71"));
+		// Its prerequisite is sealed now, but 3 points are more than 1.
+		Assert.Contains("\"BUY\"", Line(s[2], "BuyText"));
+		Assert.Contains("\"1\"", Line(s[2], "SkillPoints"));
+		Assert.Null(Line(s[2], "Seal_72"));
+		Assert.Contains("skill_71Profile1=1", p.Prefs);
+		Assert.Contains("skill_72Profile1=0", p.Prefs);
+	}
+
+	[Fact]
+	public void ResetGivesEveryPointBackAndCheatChestsCount() {
+		Play p = Play.Run(ToMap + "tap Skills;wait 1;look;tap Reset;wait 0.2;look;click 1316 130;tap Reset;wait 0.2;look",
+			Profile("skill_0Profile1=1\nskill_1Profile1=1\n", 3, 3));
+		string[] s = Screens(p);
+		Assert.Contains("\"3\"", Line(s[0], "SkillPoints"));
+		Assert.NotNull(Line(s[0], "Seal_1"));
+		Assert.Contains("\"6\"", Line(s[1], "SkillPoints"));
+		Assert.Null(Line(s[1], "Seal_0"));
+		Assert.Null(Line(s[1], "Seal_1"));
+		Assert.Contains("\"9\"", Line(s[2], "SkillPoints"));
+		Assert.Contains("skill_1Profile1=0", p.Prefs);
+		Assert.Contains("IloscKufrowProfile1=9", p.Prefs);
+	}
+
+	[Fact]
+	public void PagesWrapPastTheLastAndStopAtTheFirst() {
+		// The towers tab first: the first tab must still wrap after three pages.
+		Play p = Play.Run(ToMap + "tap Ency;wait 0.5;tap Tab_Towers;tap Tab_Orcs;tap EncBack;look;tap EncNext;tap EncNext;look;tap EncNext;look", Profile("", 1));
+		string[] s = Screens(p);
+		Assert.NotNull(Line(s[0], "Orcs_Page1"));
+		Assert.NotNull(Line(s[1], "Orcs_Page3"));
+		Assert.NotNull(Line(s[2], "Orcs_Page1"));
+	}
+
+	[Fact]
+	public void ARaceTabShowsOnceItsUnlockKeyIsOne() {
+		string steps = ToMap + "tap Ency;wait 0.5;tap Tab_Bugs;look";
+		string locked = Screens(Play.Run(steps, Profile("", 1))).Last();
+		Assert.Null(Line(locked, "Tab_Bugs_sprite"));
+		Assert.Null(Line(locked, "Bugs_Page1"));
+		string open = Screens(Play.Run(steps, Profile("BugsUnlockProfile1=1\n", 1))).Last();
+		Assert.NotNull(Line(open, "Tab_Bugs_sprite"));
+		Assert.NotNull(Line(open, "Bugs_Page1"));
+		Assert.Null(Line(open, "Tab_Undead_sprite"));
+	}
+}
