@@ -116,7 +116,7 @@ static class Program {
 			Renderer r = o.GetComponent<Renderer>();
 			tk2dBaseSprite sprite = o.GetComponent<tk2dBaseSprite>();
 			string text = Text(o);
-			if((r == null || !r.enabled) && (r != null || text == null)) {
+			if((r == null || !r.enabled) && (r != null || text == null) || sprite != null && sprite.color.a <= 0) {
 				continue;
 			}
 			Vector3 p = cam != null ? cam.WorldToScreenPoint(o.transform.position) : o.transform.position;
@@ -133,7 +133,7 @@ static class Program {
 			sb.Append('\n');
 		}
 		foreach(var b in GUI.drawnButtons) {
-			sb.AppendFormat(CultureInfo.InvariantCulture, "button \"{0}\" {1:0},{2:0}\n", b.text, b.rect.x + b.rect.width / 2, Screen.height - (b.rect.y + b.rect.height / 2));
+			sb.AppendFormat(CultureInfo.InvariantCulture, "button \"{0}\" {1:0},{2:0}\n", b.text.Replace("\n", "\\n"), b.rect.x + b.rect.width / 2, Screen.height - (b.rect.y + b.rect.height / 2));
 		}
 		return sb.ToString();
 	}

@@ -23,12 +23,14 @@ public class MenuTests {
 
 	[Fact]
 	public void J1_StartShowsTheSplashesThenTheMenu() {
-		List<string> looks = Looks(Play.Run("look;wait 6;look;wait 1;look"));
+		List<string> looks = Looks(Play.Run("look;wait 1.6;look;wait 3;look;wait 2.4;look"));
 		Assert.StartsWith("scene 01_Splash 1366x768", looks[0]);
-		Assert.Contains("Splash1 683,384 sprite splash_1", looks[0]);
-		Assert.Contains("Splash2 683,384 sprite splash_2", looks[0]);
-		Assert.StartsWith("scene 01_Splash", looks[1]);
-		Assert.StartsWith("scene 02_Menu", looks[2]);
+		Assert.DoesNotContain("Splash1", looks[0]);
+		Assert.Contains("Splash1 683,384 sprite splash_1", looks[1]);
+		Assert.DoesNotContain("Splash2", looks[1]);
+		Assert.Contains("Splash2 683,384 sprite splash_2", looks[2]);
+		Assert.DoesNotContain("Splash1", looks[2]);
+		Assert.StartsWith("scene 02_Menu", looks[3]);
 		// A tap on each splash moves on at once.
 		looks = Looks(Play.Run("wait 1.1;tap clicker;wait 0.8;look;tap clicker;wait 0.8;look"));
 		Assert.StartsWith("scene 01_Splash", looks[0]);
@@ -90,6 +92,12 @@ public class MenuTests {
 		p = Play.Run(OpenMenu + "key Escape;tap Yes;look");
 		Assert.Equal("", p.Screen);
 		Assert.Contains("Yes!", p.Log);
+
+		// Music turned off in a level's pause menu: back in the menu, its taps make no sound.
+		string seed = "Profile1Start=1\nIntroFirstTimeProfile1=2\nbTutorialCompleteProfile1=1\nid_0Profile1=3\nbFinished_0Profile1=1\nstars_0Profile1=3\n";
+		p = Play.Run(OpenMenu + "tap Profile1;wait 1;click 600 300;wait 0.5;tap Stone2;wait 1;tap Pause;wait 0.5;tap Music;tap Exit;wait 1;tap ReturnMenu;wait 0.5;tap click;wait 3;tap Credits;wait 0.5;look;quit", Play.NewPrefs(seed));
+		Assert.StartsWith("scene 04_Credits", Looks(p)[0]);
+		Assert.Single(Regex.Matches(p.Log, "sound: menu_click"));
 	}
 
 	[Fact]
@@ -110,13 +118,24 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void J17_TheCreditsRollUpStopAndGoBack() {
-		Play p = Play.Run(OpenMenu + "tap Credits;wait 0.5;look;wait 5;look;wait 20;look;tap Back;wait 0.5;look;quit");
+	public void J17_VictoryZoomsOutThenTheCreditsRollUpStopAndGoBack() {
+		// Levels 1 to 11 won: Level_12 is open; the cheat menu wins it.
+		string seed = "Profile1Start=1\nIntroFirstTimeProfile1=2\nbTutorialCompleteProfile1=1\n";
+		for(int i = 0; i < 11; i++) {
+			seed += "id_" + i + "Profile1=" + (i + 3) + "\nbFinished_" + i + "Profile1=1\nstars_" + i + "Profile1=3\n";
+		}
+		Play p = Play.Run(OpenMenu + "tap Profile1;wait 1;click 600 300;wait 0.5;tap Stone12;wait 1;click 1316 80;click 1316 280;wait 0.5;look;wait 3;look;wait 14;look;wait 2;look;wait 23;look;tap Back;wait 0.5;look;quit", Play.NewPrefs(seed));
 		List<string> looks = Looks(p);
-		Assert.True(Y(looks[1], "CreditsLine1") > Y(looks[0], "CreditsLine1"));
-		Assert.Contains("CreditsLine8 683,384 \"Thanks for playing\"", looks[2]);
+		Assert.StartsWith("scene VictoryScreen", looks[0]);
+		Assert.DoesNotContain("VictoryCrowd", looks[0]);
+		Assert.True(Y(looks[1], "VictoryText") < Y(looks[0], "VictoryText"));
+		Assert.Contains("VictoryCrowd 683,38 sprite victory_crowd", looks[1]);
+		Assert.Contains("sound: victory_music", p.Log);
+		Assert.StartsWith("scene 04_Credits", looks[2]);
+		Assert.True(Y(looks[3], "CreditsLine1") > Y(looks[2], "CreditsLine1"));
+		Assert.Contains("CreditsLine8 683,384 \"Thanks for playing\"", looks[4]);
 		Assert.Contains("koniec logo", p.Log);
-		Assert.StartsWith("scene 02_Menu", looks[3]);
+		Assert.StartsWith("scene 02_Menu", looks[5]);
 	}
 
 	[Fact]
@@ -152,7 +171,7 @@ public class MenuTests {
 		Assert.StartsWith("scene 03_Map", looks[1]);
 		Assert.StartsWith("scene 03_Map", looks[2]);
 		Assert.StartsWith("scene 03_Map", looks[3]);
-		Assert.Equal(1, Regex.Matches(p.Log, "sound: intro_narration").Count);
+		Assert.Single(Regex.Matches(p.Log, "sound: intro_narration"));
 		Assert.Contains("IntroFirstTimeProfile2=2", p.Prefs);
 	}
 

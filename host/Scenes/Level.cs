@@ -11,19 +11,24 @@ static partial class Scenes {
 		new Vector3(3.5f, -2.5f, 0), new Vector3(3.5f, 2.5f, 0), new Vector3(14f, 2.5f, 0) };
 	// Each 1.4 units from the path.
 	static readonly Vector2[] levelSockets = {
-		new Vector2(-7f, 4.4f), new Vector2(-5.4f, 0.5f), new Vector2(-2.6f, 0.5f),
+		new Vector2(-8.5f, 1.6f), new Vector2(-5.4f, 0.5f), new Vector2(-2.6f, 0.5f),
 		new Vector2(0f, -3.9f), new Vector2(2.1f, 0f), new Vector2(7f, 1.1f) };
 
 	static void Level(int index) {
 		Make.MainCamera(true).gameObject.AddComponent<UICamera>();
-		Make.Sprite("Background", LevelAt(null, "Field", 0, 0, 60), 0, 0, "Level_bg");
+		Make.Sprite("Background", null, 0, 0, "Level_bg");
 
 		GameObject lo = Make.Obj("LevelController", null, 0, 0);
-		lo.AddComponent<AudioSource>();
+		// The music plays when the scene loads; LevelController restarts it on its flag.
+		AudioSource music = Make.Audio(lo, "Music_Level", 120);
+		music.playOnAwake = true;
+		music.loop = true;
 		LevelController lc = lo.AddComponent<LevelController>();
-		lc.clip_music = Make.Clip("Music_Level", 120);
-		Make.Box(LevelAt(lo, "Ground", 0, 0, 50), 22, 16);
-		lo.transform.Find("Ground").gameObject.AddComponent<TouchZone>();
+		lc.clip_music = music.clip;
+		// The null clicker: the ground behind the whole field.
+		GameObject ground = LevelAt(lo, "Ground", 0, 0, 50);
+		Make.Box(ground, 28, 16);
+		ground.AddComponent<TouchZone>();
 		lo.AddComponent<MoneyController>();
 
 		GameObject bar = Make.Obj("StatusBar", null, -7.2f, 7f);
@@ -91,7 +96,7 @@ static partial class Scenes {
 
 		GameObject dz = LevelAt(null, "DeselectZone", 0, 6.9f, 2);
 		dz.tag = "DeselectZone";
-		Make.Box(dz, 20.5f, 1.5f);
+		Make.Box(dz, 28, 1.5f);
 
 		LevelExtras(index, lc);
 	}
@@ -114,11 +119,9 @@ static partial class Scenes {
 		info.scroll_left = Make.Sprite("ScrollLeft", Make.Obj("ScrollLeftEnd", ip, -2.4f, 0), 0, 0, "Scroll_left").transform;
 		info.scroll_right = Make.Sprite("ScrollRight", Make.Obj("ScrollRightEnd", ip, 2.4f, 0), 0, 0, "Scroll_right").transform;
 		info._name = Make.Obj("TowerName", ip, 0, 1.2f).AddComponent<UILabel>();
-		info._tmName = Make.Text("TowerNameText", ip, 0, 1.2f, "");
 		info._tmDam = Make.Text("Damage", ip, 0.6f, 0.5f, "");
 		info._tmRan = Make.Text("Range", ip, 0.6f, 0, "");
 		info._tmFire = Make.Text("FireRate", ip, 0.6f, -0.5f, "");
-		info._tmSpecial = Make.Text("Special", ip, 0, -1.6f, "");
 		info.moneyPlate = Make.Sprite("PricePlate", ip, 0, -2.2f, "Price_plate").transform;
 		info._tmCost = Make.Text("Price", info.moneyPlate.gameObject, 0, 0, "");
 		info.colors = new[] { Color.red, new Color(1, 0.5f, 0, 1), Color.yellow, new Color(0.5f, 1, 0, 1), Color.green };
@@ -151,7 +154,7 @@ static partial class Scenes {
 		m.zone_InfoTow = Make.Zone("Info", mo, 8f, 6.9f, 1.2f, 1.2f, "Button_Info");
 
 		m.dimPoly = LevelAt(mo, "DimPoly", 0, 0, -20);
-		Make.Box(m.dimPoly, 22, 16);
+		Make.Box(m.dimPoly, 28, 16);
 		m.panelInGame = LevelAt(mo, "MenuPanel", 0, 20, -30);
 		Make.Sprite("MenuBoard", m.panelInGame, 0, 0, "Menu_board");
 		m.zone_Resume = Make.Zone("Resume", m.panelInGame, 0, 2.4f, 4, 1.2f, "Button_Resume");
@@ -162,7 +165,7 @@ static partial class Scenes {
 
 		// The tower info: opened by Info, closed by InfoResume through NGUI.
 		m.dim = Make.Sprite("Dim", LevelAt(mo, "Dim_Info", 0, 0, -20), 0, 0, "Dim").gameObject;
-		Make.Box(m.dim, 22, 16);
+		Make.Box(m.dim, 28, 16);
 		m.tloTut = Make.Sprite("InfoBackground", LevelAt(mo, "Info_Back", 0, 0, -25), 0, 0, "Info_bg").gameObject;
 		m.anchor = LevelAt(mo, "InfoAnchor", 0, 0, -30);
 		m.towerInfoNguiPanel = Make.Obj("TowerInfo", m.anchor, 0, 0);
@@ -186,7 +189,6 @@ static partial class Scenes {
 		ep.clip_Win = Make.Clip("Win", 2);
 		ep.clip_Loose = Make.Clip("Lose", 2);
 		ep.panel = Make.Sprite("EndBoard", eo, 0, 0, "EndGame_board").gameObject;
-		ep.textMesh = Make.Text("EndTitle", eo, 0, 4f, Application.loadedLevelName);
 		ep.win = Make.Obj("Win", eo, 0, 0);
 		Make.Sprite("Victory", ep.win, 0, 3f, "Victory");
 		ep.tresure = Make.Sprite("Treasure", ep.win, 0, 1.6f, "Treasure").gameObject;

@@ -84,7 +84,7 @@ static partial class Scenes {
 		cam.gameObject.AddComponent<UICamera>();
 		Make.Sprite("Background", null, 0, 0, "menu_background");
 		MainMenuController mc = Make.Obj("MainMenu", null, 0, 0).AddComponent<MainMenuController>();
-		mc.clip_Click = Make.Clip("click", 0.2f);
+		mc.clip_Click = Make.Clip("menu_click", 0.2f);
 		for(int i = 1; i <= 2; i++) {
 			tk2dAnimatedSprite fire = Make.Anim("MenuFire" + i, null, i == 1 ? -9 : 9, -5);
 			fire.AddClip("menu_fire", 10, true, "menu_fire_1", "menu_fire_2", "menu_fire_3", "menu_fire_4");

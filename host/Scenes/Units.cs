@@ -175,7 +175,7 @@ static partial class Scenes {
 	static tk2dAnimatedSprite Crew(string name, GameObject parent, float x, string item) {
 		tk2dAnimatedSprite a = Make.Anim(name, parent, x, 0.4f);
 		UnitClip(a, name + "_", "Idle_" + item, 2, true);
-		EventAt(UnitClip(a, name + "_", "Attack_" + item, 4, false), 2, 0);
+		EventAt(UnitClip(a, name + "_", "Attack_" + item, 4, false), 1, 0);
 		return a;
 	}
 
