@@ -35,10 +35,6 @@ static partial class Scenes {
 		ExtraSkill<Skill_AtrilleryStrike>("S_Art", -2.5f, 30, "Skill_Artillery").pointHit = ExtraAimShot();
 		ExtraSkill<Skill_RuneSmash>("S_Rune", 0, 20, "Skill_Rune");
 		ExtraSkill<Skill_BattleHorn>("S_Horn", 2.5f, 25, "Skill_Horn");
-		// The skills cast 100 units from the camera (100 in front of the field): the ground's face must be
-		// nearer than that, still behind the sockets and the deselect zone.
-		Transform ground = lc.GetComponentInChildren<TouchZone>().transform;
-		ground.localPosition = new Vector3(ground.localPosition.x, ground.localPosition.y, 3);
 
 		TouchZone speed = Make.Zone("Speed", null, 6.6f, 6.9f, 1.2f, 1.2f, "FF");
 		speed.transform.localPosition += Vector3.back * 5;

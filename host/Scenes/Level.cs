@@ -25,8 +25,8 @@ static partial class Scenes {
 		music.loop = true;
 		LevelController lc = lo.AddComponent<LevelController>();
 		lc.clip_music = music.clip;
-		// The null clicker: the ground behind the whole field.
-		GameObject ground = LevelAt(lo, "Ground", 0, 0, 50);
+		// The null clicker: the ground behind the whole field, within the skills' 100 units from the camera.
+		GameObject ground = LevelAt(lo, "Ground", 0, 0, 3);
 		Make.Box(ground, 28, 16);
 		ground.AddComponent<TouchZone>();
 		lo.AddComponent<MoneyController>();

@@ -23,59 +23,29 @@ namespace UnityEngine
 				m_Materials[0] = value;
 			}
 		}
-		public Material sharedMaterial { get { return material; } set { material = value; } }
-		public Material[] materials { get { return m_Materials; } set { m_Materials = value ?? new Material[0]; } }
-		public Material[] sharedMaterials { get { return materials; } set { materials = value; } }
-		public bool isVisible { get { return m_Enabled && Engine.IsLive(gameObject); } }
 	}
-
-	public class MeshRenderer : Renderer { }
-	public class MeshFilter : Component { }
 
 	public class LineRenderer : Renderer
 	{
 		[SerializeField] Vector3[] m_Positions = new Vector3[2];
-		public bool useWorldSpace = true;
-		public void SetVertexCount(int count) { Array.Resize(ref m_Positions, count); }
 		public void SetPosition(int index, Vector3 position) { m_Positions[index] = position; }
-		public void SetWidth(float start, float end) { }
-		public void SetColors(Color start, Color end) { }
-	}
-
-	public class Shader : Object
-	{
-		public static Shader Find(string name) { Shader s = new Shader(); s.name = name; return s; }
 	}
 
 	public class Material : Object
 	{
 		[SerializeField] int m_RenderQueue = -1;
-		public Shader shader;
-		public Color color = Color.white;
-		public Texture mainTexture;
 		public Material() { }
-		public Material(Shader shader) { this.shader = shader; }
-		public Material(Material source)
-		{
-			name = source.name;
-			shader = source.shader;
-			color = source.color;
-			mainTexture = source.mainTexture;
-			m_RenderQueue = source.m_RenderQueue;
-		}
 		// -1 means the shader's queue (geometry, 2000)
 		public int renderQueue { get { return m_RenderQueue < 0 ? 2000 : m_RenderQueue; } set { m_RenderQueue = value; } }
 	}
 
 	public class Texture : Object
 	{
-		public virtual int width { get; set; }
-		public virtual int height { get; set; }
 	}
 
 	public class Texture2D : Texture
 	{
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public Texture2D(int width, int height) { }
 	}
 
 	public class AudioClip : Object
@@ -95,26 +65,16 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1;
-		public float pitch = 1;
 		public bool loop;
 		public bool mute;
 		public bool playOnAwake = true;
-		bool m_Playing;
-		double m_StartedAt;
 
-		public bool isPlaying
-		{
-			get { return m_Playing && clip != null && (loop || Engine.realtime - m_StartedAt < clip.length); }
-		}
 		public void Play()
 		{
 			if (clip == null) return;
-			m_Playing = true;
-			m_StartedAt = Engine.realtime;
 			Announce(clip, volume);
 		}
-		public void Stop() { m_Playing = false; }
-		public void Pause() { m_Playing = false; }
+		public void Stop() { }
 		public void PlayOneShot(AudioClip c) { PlayOneShot(c, 1); }
 		public void PlayOneShot(AudioClip c, float volumeScale)
 		{
@@ -131,13 +91,12 @@ namespace UnityEngine
 		}
 	}
 
-	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+	public enum WrapMode { Default = 0, Loop = 2 }
+	public enum PlayMode { StopSameLayer = 0 }
 
 	public class AnimationClip : Object
 	{
 		public float length;
-		public float frameRate = 60;
 		public WrapMode wrapMode;
 	}
 
@@ -150,17 +109,13 @@ namespace UnityEngine
 		[SerializeField] float m_Time;
 		[SerializeField] WrapMode m_WrapMode;
 		[SerializeField] bool m_Enabled;
-		public float weight = 1;
-		public int layer;
 
 		internal AnimationState() { }
 		internal AnimationState(AnimationClip clip, string name) { m_Clip = clip; m_Name = name; m_WrapMode = clip == null ? WrapMode.Default : clip.wrapMode; }
 		public string name { get { return m_Name; } set { m_Name = value; } }
-		public AnimationClip clip { get { return m_Clip; } }
 		public float speed { get { return m_Speed; } set { m_Speed = value; } }
 		public float time { get { return m_Time; } set { m_Time = value; } }
 		public float length { get { return m_Clip == null ? 0 : m_Clip.length; } }
-		public float normalizedTime { get { return length > 0 ? m_Time / length : 0; } set { m_Time = value * length; } }
 		public WrapMode wrapMode { get { return m_WrapMode; } set { m_WrapMode = value; } }
 		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
 	}
@@ -187,7 +142,6 @@ namespace UnityEngine
 			if (s != null) m_States.Remove(s);
 			m_States.Add(new AnimationState(clip, newName));
 		}
-		public int GetClipCount() { return m_States.Count; }
 		public IEnumerator GetEnumerator() { return m_States.ToArray().GetEnumerator(); }
 
 		public bool Play() { return Play(PlayMode.StopSameLayer); }
@@ -197,7 +151,6 @@ namespace UnityEngine
 			if (this[clip.name] == null) AddClip(clip, clip.name);
 			return Play(clip.name, mode);
 		}
-		public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
 		public bool Play(string animation, PlayMode mode)
 		{
 			AnimationState state = this[animation];
@@ -206,29 +159,6 @@ namespace UnityEngine
 				if (s != state && s.enabled) { s.enabled = false; s.time = 0; }
 			state.enabled = true;
 			return true;
-		}
-		public void CrossFade(string animation) { Play(animation); }
-		public void Stop()
-		{
-			foreach (AnimationState s in m_States) { s.enabled = false; s.time = 0; }
-		}
-		public void Stop(string name)
-		{
-			AnimationState s = this[name];
-			if (s != null) { s.enabled = false; s.time = 0; }
-		}
-		public bool isPlaying
-		{
-			get
-			{
-				foreach (AnimationState s in m_States) if (s.enabled) return true;
-				return false;
-			}
-		}
-		public bool IsPlaying(string name)
-		{
-			AnimationState s = this[name];
-			return s != null && s.enabled;
 		}
 
 		internal override void EngineAwake()
@@ -243,7 +173,7 @@ namespace UnityEngine
 				if (!s.enabled) continue;
 				s.time += Time.deltaTime * s.speed;
 				WrapMode w = s.wrapMode == WrapMode.Default ? wrapMode : s.wrapMode;
-				if ((w == WrapMode.Default || w == WrapMode.Once) && s.length > 0 && s.time >= s.length)
+				if (w == WrapMode.Default && s.length > 0 && s.time >= s.length)
 				{
 					s.enabled = false;
 					s.time = 0;
@@ -255,21 +185,14 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		public float emissionRate = 10;
-		public bool enableEmission = true;
-		public bool loop = true;
 		public bool playOnAwake = true;
-		public float duration = 5;
 		bool m_Playing;
 
 		public bool isPlaying { get { return m_Playing; } }
-		public bool isStopped { get { return !m_Playing; } }
 		public void Play() { Play(true); }
 		public void Play(bool withChildren) { Set(withChildren, true); }
 		public void Stop() { Stop(true); }
 		public void Stop(bool withChildren) { Set(withChildren, false); }
-		public void Pause() { m_Playing = false; }
-		public void Clear() { }
-		public void Emit(int count) { }
 		void Set(bool withChildren, bool playing)
 		{
 			if (!withChildren) { m_Playing = playing; return; }
@@ -284,9 +207,5 @@ namespace UnityEngine
 	public class ParticleEmitter : Component
 	{
 		public bool emit = true;
-		public float minEmission = 50;
-		public float maxEmission = 50;
-		public void Emit() { }
-		public void ClearParticles() { }
 	}
 }

@@ -23,7 +23,7 @@ namespace UnityEngine
 		static GameObject s_Hovered;
 
 		internal static int frameCount;
-		internal static double time, realtime, levelLoadTime;
+		internal static double time, realtime;
 		internal static float deltaTime = FrameSeconds;
 		internal static int loadedLevel;
 		internal static string loadedLevelName = "";
@@ -398,7 +398,6 @@ namespace UnityEngine
 		}
 		internal static int SceneCount { get { return s_Scenes.Count; } }
 		internal static void RequestLoad(int index) { s_PendingLevel = index; }
-		internal static bool LoadPending { get { return s_PendingLevel >= 0; } }
 
 		static void LoadNow(int index)
 		{
@@ -408,7 +407,6 @@ namespace UnityEngine
 			s_Hovered = null;
 			loadedLevel = index;
 			loadedLevelName = s_Scenes[index].Key;
-			levelLoadTime = time;
 			Build(s_Scenes[index].Value);
 			object[] args = new object[] { index };
 			foreach (GameObject g in LiveObjects()) Broadcast(g, "OnLevelWasLoaded", args);
@@ -556,21 +554,6 @@ namespace UnityEngine
 			T[] r = new T[a.Length];
 			for (int i = 0; i < a.Length; i++) r[i] = (T)(object)a[i];
 			return r;
-		}
-
-		internal static Type FindType(string name)
-		{
-			foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
-			{
-				Type t = asm.GetType(name);
-				if (t != null) return t;
-				try
-				{
-					foreach (Type x in asm.GetTypes()) if (x.Name == name && typeof(Component).IsAssignableFrom(x)) return x;
-				}
-				catch (ReflectionTypeLoadException) { }
-			}
-			return null;
 		}
 	}
 }

@@ -7,7 +7,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		[SerializeField] bool m_Enabled = true;
-		public bool isTrigger;
 		public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
 		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 
@@ -84,7 +83,6 @@ namespace UnityEngine
 		[SerializeField] Vector3 m_Center = Vector3.zero;
 		[SerializeField] float m_Radius = 0.5f;
 		public Vector3 center { get { return m_Center; } set { m_Center = value; } }
-		public float radius { get { return m_Radius; } set { m_Radius = value; } }
 
 		Vector3 WorldCenter { get { return transform.TransformPoint(m_Center); } }
 		float WorldRadius
@@ -122,11 +120,9 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		internal Collider m_Collider;
-		internal Vector3 m_Point, m_Normal;
+		internal Vector3 m_Point;
 		internal float m_Distance;
 		public Vector3 point { get { return m_Point; } set { m_Point = value; } }
-		public Vector3 normal { get { return m_Normal; } set { m_Normal = value; } }
-		public float distance { get { return m_Distance; } set { m_Distance = value; } }
 		public Collider collider { get { return m_Collider; } }
 		public Transform transform { get { return m_Collider == null ? null : m_Collider.transform; } }
 	}
@@ -134,7 +130,6 @@ namespace UnityEngine
 	public struct LayerMask
 	{
 		int m_Mask;
-		public int value { get { return m_Mask; } set { m_Mask = value; } }
 		public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
 		public static implicit operator LayerMask(int intVal) { LayerMask m = new LayerMask(); m.m_Mask = intVal; return m; }
 	}
@@ -169,7 +164,6 @@ namespace UnityEngine
 				h.m_Collider = c;
 				h.m_Distance = d;
 				h.m_Point = ray.GetPoint(d);
-				h.m_Normal = -ray.direction;
 				hits.Add(h);
 			}
 			hits.Sort((a, b) => a.m_Distance.CompareTo(b.m_Distance));
@@ -184,14 +178,6 @@ namespace UnityEngine
 			hitInfo = hits.Count > 0 ? hits[0] : new RaycastHit();
 			return hits.Count > 0;
 		}
-		public static bool Raycast(Ray ray) { RaycastHit h; return Raycast(ray, out h); }
-		public static bool Raycast(Ray ray, float distance) { RaycastHit h; return Raycast(ray, out h, distance); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask) { return Raycast(new Ray(origin, direction), out hitInfo, distance, layerMask); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance) { return Raycast(new Ray(origin, direction), out hitInfo, distance); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { return Raycast(new Ray(origin, direction), out hitInfo); }
-		public static RaycastHit[] RaycastAll(Ray ray) { return RaycastAll(ray, Mathf.Infinity, DefaultRaycastLayers); }
-		public static RaycastHit[] RaycastAll(Ray ray, float distance) { return RaycastAll(ray, distance, DefaultRaycastLayers); }
-		public static RaycastHit[] RaycastAll(Ray ray, float distance, int layerMask) { return Cast(ray, 0, distance, layerMask, false).ToArray(); }
 
 		public static Collider[] OverlapSphere(Vector3 position, float radius) { return OverlapSphere(position, radius, AllLayers); }
 		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask)
@@ -202,31 +188,21 @@ namespace UnityEngine
 			return r.ToArray();
 		}
 
-		public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction) { return SphereCastAll(origin, radius, direction, Mathf.Infinity, DefaultRaycastLayers); }
 		public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction, float distance) { return SphereCastAll(origin, radius, direction, distance, DefaultRaycastLayers); }
 		public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction, float distance, int layerMask)
 		{
 			return Cast(new Ray(origin, direction), radius, distance, layerMask, true).ToArray();
 		}
-		public static RaycastHit[] SphereCastAll(Ray ray, float radius, float distance) { return SphereCastAll(ray.origin, radius, ray.direction, distance); }
 	}
 
 	// orthographic, looking along +z; its rotation is ignored
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5;
 		public float nearClipPlane = 0.3f;
 		public float farClipPlane = 1000;
-		public float fieldOfView = 60;
-		public float depth;
-		public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0);
 
-		public float near { get { return nearClipPlane; } set { nearClipPlane = value; } }
 		public float far { get { return farClipPlane; } set { farClipPlane = value; } }
-		public float aspect { get { return (float)Screen.width / Screen.height; } }
-		public float pixelWidth { get { return Screen.width; } }
-		public float pixelHeight { get { return Screen.height; } }
 
 		public static Camera main
 		{

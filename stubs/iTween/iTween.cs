@@ -6,7 +6,7 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour {
 	public enum EaseType { linear, easeInQuad, easeInCubic, easeInSine, easeOutSine, easeOutBounce, easeInOutBounce }
-	public enum LoopType { none, loop, pingPong }
+	public enum LoopType { none, pingPong }
 
 	string kind;
 	Hashtable args;
@@ -119,8 +119,6 @@ public class iTween : MonoBehaviour {
 			if(loopType == LoopType.none) {
 				end = c >= 0.9999f;
 				p = end ? 1f : c;
-			} else if(loopType == LoopType.loop) {
-				p = c - Mathf.Floor(c);
 			} else {
 				float k = Mathf.Floor(c);
 				p = ((int)k) % 2 == 0 ? c - k : 1f - (c - k);
