@@ -110,12 +110,8 @@ public class CombatTests : IDisposable {
 
 	[Fact]
 	public void J12_ATowerKillsEnemiesAndTheyPayTheirWorth() {
-		string prefs = "Profile1Start=1\nIntroFirstTimeProfile1=2\nisFirstRunProfile1=1\nbTutorialCompleteProfile1=1\n";
-		for(int i = 0; i < 14; i++) {
-			prefs += "id_" + i + "Profile1=" + (i + 3) + "\nbFinished_" + i + "Profile1=" + (i < 2 ? 1 : 0) + "\nstars_" + i + "Profile1=" + (i < 2 ? 3 : 0) + "\n";
-		}
-		Play p = Play.Run("wait 10;tap click;wait 2;tap Profile1;wait 1;click 600 400;wait 2;tap Stone3;wait 2;"
-			+ "tap Socket3;wait 0.5;tap BtnLCenter;wait 0.3;tap BtnLCenter;wait 0.5;look;tap CallWave;wait 14;look", Play.NewPrefs(prefs));
+		Play p = Play.Run(Play.ToMap + "tap Stone3;wait 2;"
+			+ "tap Socket3;wait 0.5;tap BtnLCenter;wait 0.3;tap BtnLCenter;wait 0.5;look;tap CallWave;wait 14;look", Play.Profile("", 3, 3));
 		string[] s = p.Screen.Split("scene ");
 		Assert.StartsWith("Level_3", s[1]);
 		Assert.Equal("210", Text(s[1], "Money"));

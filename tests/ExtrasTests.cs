@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class ExtrasTests {
 	// Splash, menu, the first profile, the intro skipped, the map's first stone.
@@ -15,15 +16,6 @@ public class ExtrasTests {
 	// The cheat menu's buttons at 1366x768 (GUI rects from the bottom right corner).
 	const string CheatMenu = "click 1316 80;", Lose = "click 1316 130;", Money = "click 1316 180;", AddHP = "click 1316 230;", WinMax = "click 1316 280;", Win1HP = "click 1316 330;";
 
-	// Each `look`, from its scene line on.
-	static string[] Looks(Play p) {
-		return p.Screen.Split("scene ").Skip(1).ToArray();
-	}
-
-	static string Line(string look, string name) {
-		return look.Split('\n').FirstOrDefault(l => l.StartsWith(name + " "));
-	}
-
 	static bool Shows(string look, string name) {
 		return Line(look, name) != null;
 	}
@@ -31,7 +23,7 @@ public class ExtrasTests {
 	[Fact]
 	public void J13_SkillsFireWhereTheGroundIsTapped() {
 		Play p = Play.Run(ToLevel1 + PastTutorial + "tap Socket4;wait 0.5;tap BtnLeft;tap BtnLeft;wait 1;tap S_Art;click 900 300;wait 0.2;look;wait 2;tap S_Rune;click 500 300;tap S_Horn;wait 0.1;look;");
-		string[] l = Looks(p);
+		string[] l = Screens(p);
 		Assert.StartsWith("AimShot(Clone) 900,300", Line(l[0], "AimShot(Clone)"));
 		Assert.False(Shows(l[0], "S_Art_sprite"));
 		Assert.Contains("sound: S_Art_use", p.Log);
@@ -45,7 +37,7 @@ public class ExtrasTests {
 	[Fact]
 	public void J14_PauseMenuAndSpeedButton() {
 		Play p = Play.Run(ToLevel1 + PastTutorial + "tap Pause;wait 0.1;look;tap Resume;wait 0.5;look;key Escape;wait 0.1;look;key Escape;wait 0.5;tap Speed;look;tap Speed;look;");
-		string[] l = Looks(p);
+		string[] l = Screens(p);
 		Assert.True(Shows(l[0], "Resume_sprite"));
 		Assert.False(Shows(l[1], "Resume_sprite"));
 		Assert.True(Shows(l[2], "Resume_sprite"));
@@ -57,7 +49,7 @@ public class ExtrasTests {
 	[Fact]
 	public void J16_DialogTutorialLiveInfoArrowsAndEndDialog() {
 		Play p = Play.Run(ToLevel1 + "look;tap Dialog_Next;look;tap Dialog;tap Dialog_Skip;wait 1.5;look;tap TutorialNext;look;tap TutorialSkip;wait 2.5;look;tap LiveInfo1;wait 0.1;look;tap LiveResume;look;" + CheatMenu + Win1HP + "wait 1.5;look;tap EndDialog_Next;tap EndDialog_Next;wait 1.5;look;");
-		string[] l = Looks(p);
+		string[] l = Screens(p);
 		Assert.True(Shows(l[0], "Dialog_Cloud1"));
 		Assert.True(Shows(l[1], "Dialog_Cloud2"));
 		Assert.False(Shows(l[1], "Dialog_Cloud1"));
@@ -84,7 +76,7 @@ public class ExtrasTests {
 	[Fact]
 	public void J18_CheatMenuOpensAddsMoneyAndCloses() {
 		Play p = Play.Run(ToLevel1 + "tap Dialog_Skip;wait 1.5;" + CheatMenu + "look;" + Money + "look;" + CheatMenu + "look;");
-		string[] l = Looks(p);
+		string[] l = Screens(p);
 		foreach(string b in new[] { "Cheat menu", "przegrana", "Money + 1000", "Add HP + 5", "wygrana 1 hp" }) {
 			Assert.Contains("button \"" + b + "\"", l[0]);
 		}
@@ -97,7 +89,7 @@ public class ExtrasTests {
 	[Fact]
 	public void J20_DecorationsSwapSpritesAndPlayLate() {
 		Play p = Play.Run("wait 1;tap clicker;wait 1;tap clicker;wait 2;tap click;wait 1;tap Profile1;wait 4.5;tap IntroBackground;wait 0.2;look;wait 1.2;look;");
-		string[] l = Looks(p);
+		string[] l = Screens(p);
 		Assert.Contains("sound: intro_thunder", p.Log);
 		Assert.EndsWith("sprite Smoke_1", Line(l[0], "Smoke_sprite"));
 		Assert.EndsWith("sprite Smoke_2", Line(l[1], "Smoke_sprite"));
@@ -106,7 +98,7 @@ public class ExtrasTests {
 	[Fact]
 	public void EnemyTappedRaisesItsInfoPanel() {
 		Play p = Play.Run(ToLevel1 + "tap Dialog_Skip;wait 1.5;tap CallWave;wait 4;look;tap Goblin(Clone);wait 1.6;look;wait 3.5;look;");
-		string[] l = Looks(p);
+		string[] l = Screens(p);
 		Assert.False(Shows(l[0], "EnemyInfo_Goblin_name"));
 		Assert.Contains("EnemyInfo_Goblin_name", l[1]);
 		Assert.Contains("\"Goblin\"", Line(l[1], "EnemyInfo_Goblin_name"));
@@ -117,7 +109,7 @@ public class ExtrasTests {
 	[Fact]
 	public void SpeedIsKeptAcrossPauseAndResume() {
 		Play p = Play.Run(ToLevel1 + PastTutorial + "tap Speed;tap Pause;wait 1;tap Resume;wait 0.2;tap S_Horn;wait 12;look;wait 1;look;");
-		string[] l = Looks(p);
+		string[] l = Screens(p);
 		Assert.EndsWith("sprite play", Line(l[1], "Speed_sprite"));
 		Assert.False(Shows(l[0], "S_Horn_sprite"));
 		Assert.True(Shows(l[1], "S_Horn_sprite"));
@@ -126,7 +118,7 @@ public class ExtrasTests {
 	[Fact]
 	public void CheatLoseEndsTheLevelLost() {
 		Play p = Play.Run(ToLevel1 + "tap Dialog_Skip;wait 1.5;" + CheatMenu + Lose + "wait 0.5;look;");
-		string look = Looks(p)[0];
+		string look = Screens(p)[0];
 		Assert.True(Shows(look, "Defeat"));
 		Assert.False(Shows(look, "Chest1"));
 		Assert.Contains("skonczylem level z wynikiem :-1", p.Log);
@@ -139,7 +131,7 @@ public class ExtrasTests {
 	[InlineData(WinMax, 3)]
 	public void CheatWinsRateByTheirHP(string cheat, int stars) {
 		Play p = Play.Run(ToLevel1 + "tap Dialog_Skip;wait 1.5;" + CheatMenu + cheat + "wait 1.5;tap EndDialog_Skip;wait 1.5;look;");
-		string look = Looks(p)[0];
+		string look = Screens(p)[0];
 		Assert.True(Shows(look, "Chest" + stars));
 		Assert.False(Shows(look, "Chest" + (stars + 1)));
 		Assert.Contains("stars_0Profile1=" + stars, p.Prefs);
@@ -151,7 +143,7 @@ public class ExtrasTests {
 	public void CheatAddHPRaisesHP() {
 		string steps = string.Concat(Enumerable.Repeat("wait 0.5;look;", 14));
 		Play p = Play.Run(ToLevel1 + "tap Dialog_Skip;wait 1.5;" + CheatMenu + AddHP + CheatMenu + "tap Speed;tap CallWave;wait 11;" + steps);
-		List<int> hp = Looks(p).Select(l => int.Parse(Line(l, "HP").Split('"')[1])).ToList();
+		List<int> hp = Screens(p).Select(l => int.Parse(Line(l, "HP").Split('"')[1])).ToList();
 		int first = hp.First(h => h != 30);
 		Assert.InRange(first, 31, 32);
 	}

@@ -5,32 +5,14 @@ using System.Reflection;
 using System.Text;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class LevelTests {
-	// From the start to Profile 1's map (a click skips the run's first intro); the screen is 1366 wide.
-	const string ToMap = "wait 10;tap click;wait 2;tap Profile1;wait 1;click 600 400;wait 2;";
 	// Level_1's opening dialog and tutorial pages, skipped.
 	const string SkipTalk = "wait 1;tap Dialog_Skip;wait 1;tap TutorialSkip;wait 1;";
 	// The cheat menu's buttons at the bottom right: open it, then lose, +1000 money, win with 30 HP or 1 HP.
 	const string Cheats = "click 1316 80;", Lose = "click 1316 130;wait 1;", Money = "click 1316 180;";
 	const string WinFull = "click 1316 280;wait 1;", Win1 = "click 1316 330;wait 1;";
-
-	// A started profile that has seen the intro, its first levels finished with one star.
-	static string Profile(string extra, int finished) {
-		StringBuilder s = new StringBuilder("Profile1Start=1\nIntroFirstTimeProfile1=2\nisFirstRunProfile1=1\nbTutorialCompleteProfile1=1\n" + extra);
-		for(int i = 0; i < 14; i++) {
-			s.Append("id_" + i + "Profile1=" + (i + 3) + "\nbFinished_" + i + "Profile1=" + (i < finished ? 1 : 0) + "\nstars_" + i + "Profile1=" + (i < finished ? 1 : 0) + "\n");
-		}
-		return Play.NewPrefs(s.ToString());
-	}
-
-	static string[] Screens(Play p) {
-		return p.Screen.Split("scene ").Skip(1).ToArray();
-	}
-
-	static string Line(string screen, string name) {
-		return screen.Split('\n').FirstOrDefault(l => l.StartsWith(name + " "));
-	}
 
 	// Taps a socket, then a selector button twice (the first shows, the second pays).
 	static string Twice(string socket, string button) {
@@ -39,7 +21,7 @@ public class LevelTests {
 
 	[Fact]
 	public void J9_TheCallStartsTheWavesThatWalkThePathAndTakeHP() {
-		Play p = Play.Run(ToMap + "tap Stone1;" + SkipTalk + "look;tap CallWave;wait 3;look;wait 40;look", Profile("", 0));
+		Play p = Play.Run(ToMap + "tap Stone1;" + SkipTalk + "look;tap CallWave;wait 3;look;wait 40;look", Profile(""));
 		string[] s = Screens(p);
 		Assert.Contains("\"0/4\"", Line(s[0], "Wave"));
 		Assert.Contains("\"250\"", Line(s[0], "Money"));
@@ -112,7 +94,7 @@ public class LevelTests {
 		// Level_1 won for real (a restart mid-wave first); the closing dialog, then the panel; exit to the map.
 		string build = "tap Speed;" + Twice("Socket2", "BtnLeft") + Twice("Socket3", "BtnLeft") + Twice("Socket1", "BtnLeft") + "tap CallWave;";
 		Play p = Play.Run(ToMap + "tap Stone1;" + SkipTalk + build + "wait 5;tap Pause;wait 0.1;tap Restart;wait 1;" + SkipTalk + build
-			+ "wait 60;tap EndDialog_Skip;wait 1;look;tap EndExit;wait 1;look", Profile("", 0));
+			+ "wait 60;tap EndDialog_Skip;wait 1;look;tap EndExit;wait 1;look", Profile(""));
 		string[] s = Screens(p);
 		Assert.Contains("\"4/4\"", Line(s[0], "Wave"));
 		Assert.NotNull(Line(s[0], "Victory"));
@@ -139,7 +121,7 @@ public class LevelTests {
 		Assert.Contains("stars_1Profile1=1", p.Prefs);
 
 		// Level_12 won opens the victory screen.
-		p = Play.Run(ToMap + "tap Stone12;wait 1;" + Cheats + WinFull + "look", Profile("", 11));
+		p = Play.Run(ToMap + "tap Stone12;wait 1;" + Cheats + WinFull + "look", Profile("", Enumerable.Repeat(1, 11).ToArray()));
 		Assert.StartsWith("VictoryScreen", Screens(p)[0]);
 		Assert.Contains("stars_11Profile1=3", p.Prefs);
 	}
@@ -158,10 +140,10 @@ public class LevelTests {
 
 	[Fact]
 	public void ALevelsEndSetsItsUnlockKeysWonOrLost() {
-		Play p = Play.Run(ToMap + "tap Stone4;wait 1;" + Cheats + Lose + "quit", Profile("", 3));
+		Play p = Play.Run(ToMap + "tap Stone4;wait 1;" + Cheats + Lose + "quit", Profile("", 1, 1, 1));
 		Assert.Contains("BugsUnlockProfile1=1", p.Prefs);
 		Assert.Contains("bFinished_3Profile1=0", p.Prefs);
-		p = Play.Run(ToMap + "tap Stone5;wait 1;" + Cheats + Win1 + "tap EndExit;wait 1;tap Stone8;wait 1;" + WinFull + "quit", Profile("", 7));
+		p = Play.Run(ToMap + "tap Stone5;wait 1;" + Cheats + Win1 + "tap EndExit;wait 1;tap Stone8;wait 1;" + WinFull + "quit", Profile("", Enumerable.Repeat(1, 7).ToArray()));
 		Assert.Contains("UndeadUnlockProfile1=1", p.Prefs);
 		Assert.Contains("LegionUnlockProfile1=1", p.Prefs);
 		Assert.Contains("Level_8Profile1=1", p.Prefs);

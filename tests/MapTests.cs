@@ -3,31 +3,9 @@
 using System.Linq;
 using System.Text;
 using Xunit;
+using static Play;
 
 public class MapTests {
-	// From the start to Profile 1's map; the run's first map entry plays the intro, which a click skips.
-	const string ToMap = "wait 10;tap click;wait 2;tap Profile1;wait 1;click 600 400;wait 2;";
-
-	// A started profile that has seen the intro, with its first levels finished at these stars.
-	static string Profile(string extra, params int[] stars) {
-		StringBuilder s = new StringBuilder("Profile1Start=1\nIntroFirstTimeProfile1=2\nisFirstRunProfile1=1\nbTutorialCompleteProfile1=1\n" + extra);
-		for(int i = 0; i < 14; i++) {
-			int st = i < stars.Length ? stars[i] : 0;
-			s.Append("id_" + i + "Profile1=" + (i + 3) + "\nbFinished_" + i + "Profile1=" + (i < stars.Length ? 1 : 0) + "\nstars_" + i + "Profile1=" + st + "\n");
-		}
-		return Play.NewPrefs(s.ToString());
-	}
-
-	// The screens printed by look, in order.
-	static string[] Screens(Play p) {
-		return p.Screen.Split("scene ").Skip(1).ToArray();
-	}
-
-	// The line of the object NAME on a screen, or null.
-	static string Line(string screen, string name) {
-		return screen.Split('\n').FirstOrDefault(l => l.StartsWith(name + " "));
-	}
-
 	[Fact]
 	public void J5_TheIntroPlaysThenTheMapAppears() {
 		Play p = Play.Run("wait 10;tap click;wait 2;tap Profile1;wait 1;look;wait 13;look;wait 7.5;look");
