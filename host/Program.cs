@@ -116,7 +116,8 @@ static class Program {
 			Renderer r = o.GetComponent<Renderer>();
 			tk2dBaseSprite sprite = o.GetComponent<tk2dBaseSprite>();
 			string text = Text(o);
-			if((r == null || !r.enabled) && (r != null || text == null) || sprite != null && sprite.color.a <= 0) {
+			Vector3 scale = o.transform.lossyScale;
+			if((r == null || !r.enabled) && (r != null || text == null) || sprite != null && sprite.color.a <= 0 || Math.Abs(scale.x) < 0.05f || Math.Abs(scale.y) < 0.05f) {
 				continue;
 			}
 			Vector3 p = cam != null ? cam.WorldToScreenPoint(o.transform.position) : o.transform.position;
@@ -134,6 +135,9 @@ static class Program {
 		}
 		foreach(var b in GUI.drawnButtons) {
 			sb.AppendFormat(CultureInfo.InvariantCulture, "button \"{0}\" {1:0},{2:0}\n", b.text.Replace("\n", "\\n"), b.rect.x + b.rect.width / 2, Screen.height - (b.rect.y + b.rect.height / 2));
+		}
+		foreach(var l in GUI.drawnLabels) {
+			sb.AppendFormat(CultureInfo.InvariantCulture, "label {0} {1:0},{2:0}\n", l.image, l.rect.x + l.rect.width / 2, Screen.height - (l.rect.y + l.rect.height / 2));
 		}
 		return sb.ToString();
 	}

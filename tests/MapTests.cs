@@ -1,30 +1,26 @@
-// J5 to J8 played through the host: the intro before the map, the campaign map, the skill shop and the
-// encyclopedia, and the rules they rest on (medals, which stones load, buying, the reset, paging, race tabs).
+// J5 to J8 played through the host: the map after the intro, the campaign map, the skill shop and the
+// encyclopedia, and the rules they rest on (medals, hints, which stones load, buying, the reset, race tabs).
 using System.Linq;
-using System.Text;
 using Xunit;
 using static Play;
 
 public class MapTests {
 	[Fact]
-	public void J5_TheIntroPlaysThenTheMapAppears() {
-		Play p = Play.Run("wait 10;tap click;wait 2;tap Profile1;wait 1;look;wait 13;look;wait 7.5;look");
+	public void J5_WhenTheKingEndsTheMapShowsItsContent() {
+		Play p = Play.Run("wait 10;tap click;wait 2;tap Profile1;wait 14;look;wait 7.5;look");
 		string[] s = Screens(p);
-		Assert.StartsWith("Intro_Op", s[0]);
-		Assert.NotNull(Line(s[0], "IntroLine1"));
-		Assert.StartsWith("Intro_King", s[1]);
-		Assert.StartsWith("03_Map", s[2]);
-		Assert.Contains("sprite Stone", Line(s[2], "Stone1"));
-		Assert.Contains("sprite START_HERE", Line(s[2], "StartHere"));
-		Assert.Contains("IntroFirstTimeProfile1=2", p.Prefs);
-		// The profile's first visit to the skill shop resets it.
-		Assert.Contains("isFirstRunProfile1=1", p.Prefs);
+		Assert.StartsWith("Intro_King", s[0]);
+		Assert.StartsWith("03_Map", s[1]);
+		Assert.Contains("sprite Stone", Line(s[1], "Stone1"));
+		Assert.Contains("sprite START_HERE", Line(s[1], "StartHere"));
+		Assert.Null(Line(s[1], "NextHere"));
 	}
 
 	[Fact]
-	public void J6_TheMapShowsProgressThenGoesToTheMenuAndTheBonusLevel() {
+	public void J6_TheMapShowsProgressThenGoesToTheMenuAndTheBonusLevels() {
 		Play p = Play.Run("wait 10;tap click;wait 2;tap Profile1;wait 1;click 600 400;wait 0.05;look;wait 2;look;"
-			+ "tap ReturnMenu;wait 1;look;tap click;wait 3;tap Play;wait 1;look;click 1316 280;wait 1;look", Profile("curLang=Polish\n", 3, 1));
+			+ "tap ReturnMenu;wait 1;look;tap click;wait 3;tap Play;wait 1;look;click 1316 280;wait 1;look;"
+			+ "tap Pause;wait 0.5;tap Exit;wait 2;click 1316 230;wait 1;look", Profile("curLang=Polish\nLevel1ComProfile1=1\nLevel2ComProfile1=1\n", 3, 1));
 		string[] s = Screens(p);
 		// The path dots appear in order: the first path before the second.
 		Assert.NotNull(Line(s[0], "Dot1_1"));
@@ -39,14 +35,18 @@ public class MapTests {
 		Assert.StartsWith("02_Menu", s[2]);
 		Assert.StartsWith("03_Map", s[3]);
 		Assert.StartsWith("LevelBonus_1", s[4]);
+		Assert.StartsWith("LevelBonus_2", s[5]);
 	}
 
 	[Fact]
 	public void J7_ABoughtSkillIsSealedAndSaved() {
-		Play p = Play.Run(ToMap + "tap Skills;wait 1;look;tap Skill_0;wait 1;look;tap Buy;wait 0.2;look;tap returnMap;wait 1;look", Profile("", 3, 3));
+		// The profile's first visit to the map resets the skill it had.
+		Play p = Play.Run(ToMap + "tap Skills;wait 1;look;tap Skill_0;wait 1;look;tap Buy;wait 0.2;look;tap returnMap;wait 1;look",
+			Profile("isFirstRunProfile1=0\nskill_1Profile1=1\n", 3, 3));
 		string[] s = Screens(p);
 		Assert.Null(Line(s[0], "Stone1"));
 		Assert.Contains("\"6\"", Line(s[0], "SkillPoints"));
+		Assert.Null(Line(s[0], "Seal_1"));
 		Assert.Contains("\"Rangers: Quick Hands\"", Line(s[1], "SkillLabel(Clone)"));
 		Assert.Contains("\"1\"", Line(s[1], "BottomCost"));
 		Assert.Contains("\"BUY\"", Line(s[1], "BuyText"));
@@ -60,22 +60,31 @@ public class MapTests {
 		Assert.Null(Line(s[3], "Skill_0_sprite"));
 		Assert.Contains("skill_0Profile1=1", p.Prefs);
 		Assert.Contains("IloscKufrowProfile1=5", p.Prefs);
+		Assert.Contains("skill_1Profile1=0", p.Prefs);
+		Assert.Contains("isFirstRunProfile1=1", p.Prefs);
 	}
 
 	[Fact]
-	public void J8_TheEncyclopediaShowsATabsPagesAndGoesBack() {
-		Play p = Play.Run(ToMap + "tap Ency;wait 0.5;look;tap Tab_Towers;tap EncNext;look;tap EncExit;wait 1;look", Profile("", 1));
+	public void J8_TheEncyclopediaPagesATabWrappingAtTheEndsAndGoesBack() {
+		// Six tower pages, then the first tab's three: it must wrap after three though the towers came first.
+		string next5 = string.Concat(Enumerable.Repeat("tap EncNext;", 5));
+		Play p = Play.Run(ToMap + "tap Ency;wait 0.5;look;tap Tab_Towers;" + next5 + "look;tap EncNext;look;"
+			+ "tap Tab_Orcs;tap EncBack;look;tap EncNext;tap EncNext;look;tap EncNext;look;tap EncExit;wait 1;look", Profile("", 1));
 		string[] s = Screens(p);
 		Assert.StartsWith("Encyklo", s[0]);
 		Assert.NotNull(Line(s[0], "Orcs_Page1"));
-		Assert.NotNull(Line(s[1], "Towers_Page2"));
+		Assert.NotNull(Line(s[1], "Towers_Page6"));
 		Assert.Null(Line(s[1], "Orcs_Page1"));
-		Assert.StartsWith("03_Map", s[2]);
+		Assert.NotNull(Line(s[2], "Towers_Page1"));
+		Assert.NotNull(Line(s[3], "Orcs_Page1"));
+		Assert.NotNull(Line(s[4], "Orcs_Page3"));
+		Assert.NotNull(Line(s[5], "Orcs_Page1"));
+		Assert.StartsWith("03_Map", s[6]);
 	}
 
 	[Fact]
-	public void MedalsFollowStarsAndEveryStoneShows() {
-		Play p = Play.Run(ToMap + "wait 1;look", Profile("Level1ComProfile1=1\n", 1, 2, 3, 1, 1, 1, 1, 1, 1, 1, 1));
+	public void MedalsFollowStarsAndHintsTheirFlags() {
+		Play p = Play.Run(ToMap + "wait 1;look", Profile("Level1ComProfile1=1\nDestroyFlagComProfile1=1\n", 1, 2, 3, 1, 1, 1, 1, 1, 1, 1, 1));
 		string map = Screens(p).Last();
 		Assert.Contains("sprite R_Bronze", Line(map, "Medal1"));
 		Assert.Contains("sprite R_Silver", Line(map, "Medal2"));
@@ -84,6 +93,7 @@ public class MapTests {
 		Assert.NotNull(Line(map, "Stone12"));
 		Assert.Null(Line(map, "Medal12"));
 		Assert.NotNull(Line(map, "NextHere"));
+		Assert.Null(Line(map, "StartHere"));
 		Assert.DoesNotContain("Exception", p.Log);
 	}
 
@@ -127,16 +137,6 @@ public class MapTests {
 		Assert.Contains("\"9\"", Line(s[2], "SkillPoints"));
 		Assert.Contains("skill_1Profile1=0", p.Prefs);
 		Assert.Contains("IloscKufrowProfile1=9", p.Prefs);
-	}
-
-	[Fact]
-	public void PagesWrapPastTheLastAndStopAtTheFirst() {
-		// The towers tab first: the first tab must still wrap after three pages.
-		Play p = Play.Run(ToMap + "tap Ency;wait 0.5;tap Tab_Towers;tap Tab_Orcs;tap EncBack;look;tap EncNext;tap EncNext;look;tap EncNext;look", Profile("", 1));
-		string[] s = Screens(p);
-		Assert.NotNull(Line(s[0], "Orcs_Page1"));
-		Assert.NotNull(Line(s[1], "Orcs_Page3"));
-		Assert.NotNull(Line(s[2], "Orcs_Page1"));
 	}
 
 	[Fact]

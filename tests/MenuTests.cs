@@ -5,17 +5,11 @@ using System.IO;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class MenuTests {
 	// The splashes play out, then the logo is tapped and the menu's buttons are live.
 	const string OpenMenu = "wait 7;tap click;wait 3;";
-
-	// Each `look` printed, from its scene line on.
-	static List<string> Looks(Play p) {
-		List<string> looks = new List<string>(Regex.Split(p.Screen, "(?m)^(?=scene )"));
-		looks.RemoveAll(s => !s.StartsWith("scene "));
-		return looks;
-	}
 
 	static int Y(string look, string name) {
 		return int.Parse(Regex.Match(look, "(?m)^" + name + @" \d+,(\d+)").Groups[1].Value);
@@ -23,36 +17,36 @@ public class MenuTests {
 
 	[Fact]
 	public void J1_StartShowsTheSplashesThenTheMenu() {
-		List<string> looks = Looks(Play.Run("look;wait 1.6;look;wait 3;look;wait 2.4;look"));
-		Assert.StartsWith("scene 01_Splash 1366x768", looks[0]);
+		string[] looks = Screens(Play.Run("look;wait 1.6;look;wait 3;look;wait 2.4;look"));
+		Assert.StartsWith("01_Splash 1366x768", looks[0]);
 		Assert.DoesNotContain("Splash1", looks[0]);
 		Assert.Contains("Splash1 683,384 sprite splash_1", looks[1]);
 		Assert.DoesNotContain("Splash2", looks[1]);
 		Assert.Contains("Splash2 683,384 sprite splash_2", looks[2]);
 		Assert.DoesNotContain("Splash1", looks[2]);
-		Assert.StartsWith("scene 02_Menu", looks[3]);
+		Assert.StartsWith("02_Menu", looks[3]);
 		// A tap on each splash moves on at once.
-		looks = Looks(Play.Run("wait 1.1;tap clicker;wait 0.8;look;tap clicker;wait 0.8;look"));
-		Assert.StartsWith("scene 01_Splash", looks[0]);
-		Assert.StartsWith("scene 02_Menu", looks[1]);
+		looks = Screens(Play.Run("wait 1.1;tap clicker;wait 0.8;look;tap clicker;wait 0.8;look"));
+		Assert.StartsWith("01_Splash", looks[0]);
+		Assert.StartsWith("02_Menu", looks[1]);
 	}
 
 	[Fact]
 	public void J2_ASlotStartsItsProfileAndShowsItNextTime() {
 		string prefs = Play.NewPrefs("IloscKufrowProfile3=4\n");
 		Play p = Play.Run("wait 7;look;tap click;wait 3;look;tap Profile3;wait 0.5;look;quit", prefs);
-		List<string> looks = Looks(p);
+		string[] looks = Screens(p);
 		Assert.Contains("TapToStart", looks[0]);
 		Assert.DoesNotContain("Profile3", looks[0]);
 		Assert.Matches("(?m)^Label3 1008,544 \"Empty\"$", looks[1]);
 		Assert.Matches("(?m)^Chests3 1008,469 \"4\"$", looks[1]);
 		Assert.DoesNotContain("Delete3", looks[1]);
-		Assert.StartsWith("scene Intro_Op", looks[2]);
+		Assert.StartsWith("Intro_Op", looks[2]);
 		Assert.Contains("Loading files, player: Profile3", p.Log);
 		Assert.Contains("Profile3Start=1", p.Prefs);
 		Assert.Contains("bTutorialCompleteProfile3=0", p.Prefs);
 
-		string next = Looks(Play.Run(OpenMenu + "look;quit", prefs))[0];
+		string next = Screens(Play.Run(OpenMenu + "look;quit", prefs))[0];
 		Assert.Matches("(?m)^Label3 1008,544 \"Profile 3\"$", next);
 		Assert.Matches("(?m)^Delete3 1008,614 sprite button_delete$", next);
 		Assert.Matches("(?m)^Label1 358,544 \"Empty\"$", next);
@@ -62,7 +56,7 @@ public class MenuTests {
 	public void J3_DeletingAProfileEmptiesItsSlot() {
 		string prefs = Play.NewPrefs("Profile1Start=1\nProfile2Start=1\nIloscKufrowProfile2=5\nstars_0Profile2=3\nIntroFirstTimeProfile2=2\n");
 		Play p = Play.Run(OpenMenu + "tap Delete2;look;tap No2;look;tap Delete2;tap Yes2;wait 0.5;tap click;wait 3;look;quit", prefs);
-		List<string> looks = Looks(p);
+		string[] looks = Screens(p);
 		Assert.Contains("DeleteText2 683,459 \"Delete profile 2?\"", looks[0]);
 		Assert.Contains("Yes2 ", looks[0]);
 		Assert.DoesNotContain("Yes2 ", looks[1]);
@@ -77,13 +71,14 @@ public class MenuTests {
 
 	[Fact]
 	public void J4_MainMenuButtonsAndTheQuitPanel() {
-		Play p = Play.Run(OpenMenu + "tap Options;look;tap Back;wait 0.5;tap click;wait 3;key Escape;look;tap No;look;tap Credits;wait 0.5;look;quit");
-		List<string> looks = Looks(p);
+		Play p = Play.Run(OpenMenu + "tap Options;tap Options;look;tap Back;wait 0.5;tap click;wait 3;key Escape;look;tap No;look;tap Credits;wait 0.5;look;quit");
+		string[] looks = Screens(p);
+		// A second tap on Options leaves its panel open.
 		Assert.Contains("OptionsText 683,534 \"OPTIONS\"", looks[0]);
 		Assert.Contains("QuitText 683,459 \"Quit the game?\"", looks[1]);
 		Assert.Contains("No 783,334 sprite button_no", looks[1]);
 		Assert.DoesNotContain("QuitText", looks[2]);
-		Assert.StartsWith("scene 04_Credits", looks[3]);
+		Assert.StartsWith("04_Credits", looks[3]);
 
 		// Exit quits, as does Yes on the quit panel: nothing runs after it, and the prefs are written.
 		p = Play.Run(OpenMenu + "tap Exit;look", Play.NewPrefs("Profile2Start=1\n"));
@@ -96,21 +91,22 @@ public class MenuTests {
 		// Music turned off in a level's pause menu: back in the menu, its taps make no sound.
 		string seed = "Profile1Start=1\nIntroFirstTimeProfile1=2\nbTutorialCompleteProfile1=1\nid_0Profile1=3\nbFinished_0Profile1=1\nstars_0Profile1=3\n";
 		p = Play.Run(OpenMenu + "tap Profile1;wait 1;click 600 300;wait 0.5;tap Stone2;wait 1;tap Pause;wait 0.5;tap Music;tap Exit;wait 1;tap ReturnMenu;wait 0.5;tap click;wait 3;tap Credits;wait 0.5;look;quit", Play.NewPrefs(seed));
-		Assert.StartsWith("scene 04_Credits", Looks(p)[0]);
+		Assert.StartsWith("04_Credits", Screens(p)[0]);
 		Assert.Single(Regex.Matches(p.Log, "sound: menu_click"));
 	}
 
 	[Fact]
 	public void J5_TheIntroPlaysThenTheMap() {
-		Play p = Play.Run(OpenMenu + "tap Profile1;wait 1;look;wait 3;look;wait 9;look;wait 7.5;look;quit");
-		List<string> looks = Looks(p);
-		Assert.StartsWith("scene Intro_Op", looks[0]);
+		// The narration with its lines in turn, then the king, whom a tap skips to the map.
+		Play p = Play.Run(OpenMenu + "tap Profile1;wait 1;look;wait 3;look;wait 9;look;click 600 300;wait 0.5;look;quit");
+		string[] looks = Screens(p);
+		Assert.StartsWith("Intro_Op", looks[0]);
 		Assert.Contains("IntroLine1 683,134 \"intro line 1\"", looks[0]);
 		Assert.Contains("IntroLine2 683,134 \"intro line 2\"", looks[1]);
 		Assert.DoesNotContain("IntroLine1", looks[1]);
-		Assert.StartsWith("scene Intro_King", looks[2]);
+		Assert.StartsWith("Intro_King", looks[2]);
 		Assert.Contains("King 683,334 sprite king", looks[2]);
-		Assert.StartsWith("scene 03_Map", looks[3]);
+		Assert.StartsWith("03_Map", looks[3]);
 		Assert.Contains("ReturnMenu_sprite", looks[3]);
 		Assert.Contains("sound: intro_narration", p.Log);
 		Assert.Contains("sound: king_speech", p.Log);
@@ -125,17 +121,18 @@ public class MenuTests {
 			seed += "id_" + i + "Profile1=" + (i + 3) + "\nbFinished_" + i + "Profile1=1\nstars_" + i + "Profile1=3\n";
 		}
 		Play p = Play.Run(OpenMenu + "tap Profile1;wait 1;click 600 300;wait 0.5;tap Stone12;wait 1;click 1316 80;click 1316 280;wait 0.5;look;wait 3;look;wait 14;look;wait 2;look;wait 23;look;tap Back;wait 0.5;look;quit", Play.NewPrefs(seed));
-		List<string> looks = Looks(p);
-		Assert.StartsWith("scene VictoryScreen", looks[0]);
+		string[] looks = Screens(p);
+		Assert.StartsWith("VictoryScreen", looks[0]);
 		Assert.DoesNotContain("VictoryCrowd", looks[0]);
 		Assert.True(Y(looks[1], "VictoryText") < Y(looks[0], "VictoryText"));
 		Assert.Contains("VictoryCrowd 683,38 sprite victory_crowd", looks[1]);
+		Assert.DoesNotContain("EnemyInfo", looks[1]);
 		Assert.Contains("sound: victory_music", p.Log);
-		Assert.StartsWith("scene 04_Credits", looks[2]);
+		Assert.StartsWith("04_Credits", looks[2]);
 		Assert.True(Y(looks[3], "CreditsLine1") > Y(looks[2], "CreditsLine1"));
 		Assert.Contains("CreditsLine8 683,384 \"Thanks for playing\"", looks[4]);
 		Assert.Contains("koniec logo", p.Log);
-		Assert.StartsWith("scene 02_Menu", looks[5]);
+		Assert.StartsWith("02_Menu", looks[5]);
 	}
 
 	[Fact]
@@ -147,7 +144,7 @@ public class MenuTests {
 		Assert.Contains("IloscKufrowProfile2=3", p.Prefs);
 		Assert.Contains("IntroFirstTimeProfile2=2", p.Prefs);
 		Assert.Contains("id_0Profile2=3", p.Prefs);
-		string next = Looks(Play.Run(OpenMenu + "look;quit", prefs))[0];
+		string next = Screens(Play.Run(OpenMenu + "look;quit", prefs))[0];
 		Assert.Matches("(?m)^Label2 683,544 \"Profile 2\"$", next);
 		Assert.Matches("(?m)^Chests2 683,469 \"3\"$", next);
 	}
@@ -166,11 +163,11 @@ public class MenuTests {
 		// its slot and Play go straight to the map once this run's intro is over.
 		string prefs = Play.NewPrefs("Profile1Start=1\nIntroFirstTimeProfile1=2\n");
 		Play p = Play.Run(OpenMenu + "tap Profile2;wait 1;look;click 600 300;wait 0.5;look;tap ReturnMenu;wait 0.5;tap click;wait 3;tap Profile1;wait 1;look;tap ReturnMenu;wait 0.5;tap click;wait 3;tap Play;wait 1;look;quit", prefs);
-		List<string> looks = Looks(p);
-		Assert.StartsWith("scene Intro_Op", looks[0]);
-		Assert.StartsWith("scene 03_Map", looks[1]);
-		Assert.StartsWith("scene 03_Map", looks[2]);
-		Assert.StartsWith("scene 03_Map", looks[3]);
+		string[] looks = Screens(p);
+		Assert.StartsWith("Intro_Op", looks[0]);
+		Assert.StartsWith("03_Map", looks[1]);
+		Assert.StartsWith("03_Map", looks[2]);
+		Assert.StartsWith("03_Map", looks[3]);
 		Assert.Single(Regex.Matches(p.Log, "sound: intro_narration"));
 		Assert.Contains("IntroFirstTimeProfile2=2", p.Prefs);
 	}

@@ -179,11 +179,12 @@ static partial class Scenes {
 		mc._QuitYesNo = quit;
 		Make.Obj("MainMenuEsc", null, 0, 0).AddComponent<MainMenuEsc>()._QuitYesNo = quit;
 
-		// The options panel; Back reloads the menu.
+		// The options panel; Back reloads the menu. Back stands clear of the menu's buttons, so a second
+		// tap on Options does not land on it.
 		GameObject options = MenuPanel("OptionsPanel", "options_panel");
 		Make.Text("OptionsText", options, 0, 3, "OPTIONS");
 		Make.Sprite("GameCenter", options, 0, 0.5f, "button_gamecenter").gameObject.AddComponent<GCButton>();
-		MenuButton("Back", options, 0, -2.5f, 4, 1.4f, "button_back").AddComponent<YesNo>().back = true;
+		MenuButton("Back", options, 6.5f, -2.5f, 4, 1.4f, "button_back").AddComponent<YesNo>().back = true;
 		mc._tOptionsPanel = options.transform;
 
 		Make.Obj("NoSoundMenu", null, 0, 0).AddComponent<NoSoundMenu>();
@@ -243,24 +244,31 @@ static partial class Scenes {
 		GameObject roll = Make.Obj("Roll", root, 0, -300);
 		roll.AddComponent<Credists>();
 		string[] lines = { "CREDITS", "Game design", "Programming", "Art", "Animation", "Music and sound", "Testing", "Thanks for playing" };
+		// Widgets are scaled to their size in pixels, as NGUI's are: labels to their font size.
 		for(int i = 0; i < lines.Length; i++) {
 			float y = i == lines.Length - 1 ? -1925 : -i * 250;
-			Make.Obj("CreditsLine" + (i + 1), roll, 0, y).AddComponent<UILabel>().text = lines[i];
+			GameObject line = Make.Obj("CreditsLine" + (i + 1), roll, 0, y);
+			line.AddComponent<UILabel>().text = lines[i];
+			line.transform.localScale = new Vector3(32, 32, 1);
 		}
-		GameObject back = MenuButton("Back", root, 380, -320, 200, 80, "button_back");
+		GameObject back = MenuButton("Back", root, 380, -320, 1, 1, "button_back");
+		back.transform.localScale = new Vector3(200, 80, 1);
 		back.AddComponent<Credits>();
 		// Scaled once its children are in place, so they keep their pixel positions.
 		root.transform.localScale = new Vector3(1 / 384f, 1 / 384f, 1);
 	}
 
 	static void Victory() {
+		// Laid out 40 units right, so the zoomed-out view does not reach the kept enemy info panels
+		// waiting below the origin's view.
 		Camera cam = Make.MainCamera(false);
+		cam.transform.position += Vector3.right * 40;
 		Make.Audio(cam.gameObject, "victory_music", 14).playOnAwake = false;
 		cam.gameObject.AddComponent<FinalScreen>();
-		Make.Sprite("VictoryBackground", null, 0, 0, "victory_background");
-		Make.Text("VictoryText", null, 0, 4, "VICTORY");
+		Make.Sprite("VictoryBackground", null, 40, 0, "victory_background");
+		Make.Text("VictoryText", null, 40, 4, "VICTORY");
 		// Beyond the first view; the zoom out brings them in.
-		Make.Sprite("VictoryCrowd", null, 0, -9, "victory_crowd");
-		Make.Sprite("VictoryBanner", null, 0, 9, "victory_banner");
+		Make.Sprite("VictoryCrowd", null, 40, -9, "victory_crowd");
+		Make.Sprite("VictoryBanner", null, 40, 9, "victory_banner");
 	}
 }

@@ -163,10 +163,12 @@ namespace UnityEngine
 	public static class GUI
 	{
 		public static List<(string text, Rect rect)> drawnButtons = new List<(string text, Rect rect)>();
+		public static List<(string image, Rect rect)> drawnLabels = new List<(string image, Rect rect)>();
 		static List<(string text, Rect rect)> s_Drawing = new List<(string text, Rect rect)>();
+		static List<(string image, Rect rect)> s_Labels = new List<(string image, Rect rect)>();
 
-		internal static void BeginFrame() { s_Drawing = new List<(string text, Rect rect)>(); }
-		internal static void EndFrame() { drawnButtons = s_Drawing; }
+		internal static void BeginFrame() { s_Drawing = new List<(string text, Rect rect)>(); s_Labels = new List<(string image, Rect rect)>(); }
+		internal static void EndFrame() { drawnButtons = s_Drawing; drawnLabels = s_Labels; }
 
 		static bool Released(Rect r)
 		{
@@ -179,7 +181,7 @@ namespace UnityEngine
 			s_Drawing.Add((text, position));
 			return Released(position);
 		}
-		public static void Label(Rect position, Texture image) { }
+		public static void Label(Rect position, Texture image) { s_Labels.Add((image.name, position)); }
 	}
 
 	public enum KeyCode
