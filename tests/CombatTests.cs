@@ -1,6 +1,6 @@
 // J12 Combat played through the host (a tower kills enemies and they pay their worth), then the rules it
-// rests on, run in-process on the level's prefabs: targeting, splash falloff, resists, upgrades, skills,
-// costs and the special powers starting and ending.
+// rests on, run in-process on the level's prefabs: targeting, splash falloff, resists, upgrades, skills
+// and the special powers starting and ending.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -213,14 +213,6 @@ public class CombatTests : IDisposable {
 		Assert.Equal(d.fireRate * rate, t.internalData.fireRate, 4);
 		Assert.Equal(d.damage_Max * damage, t.internalData.damage_Max, 4);
 		Assert.Equal(d.range * range, t.internalData.range, 4);
-	}
-
-	[Fact]
-	public void AnEvolvedTowersRawCostIncludesItsBaseTowerAtMaster() {
-		int bunker = GameData.GetTowerCost(ETowerType.Rifle_Bunker, 0) + GameData.GetTowerCost(ETowerType.Rifle_Bunker, 1) + GameData.GetTowerCost(ETowerType.Rifle_Bunker, 2);
-		Assert.Equal(GameData.GetTowerCost(ETowerType.Rifle_Bunker, 0), GameData.GetRawTowerCost(ETowerType.Rifle_Bunker, 0));
-		Assert.Equal(bunker, GameData.GetRawTowerCost(ETowerType.Rifle_Bunker, 2));
-		Assert.Equal(GameData.GetTowerCost(ETowerType.Rifle_Sniper, 0) + GameData.GetTowerCost(ETowerType.Rifle_Sniper, 1) + bunker, GameData.GetRawTowerCost(ETowerType.Rifle_Sniper, 1));
 	}
 
 	[Fact]

@@ -56,6 +56,7 @@ public class LevelTests {
 		// The second tap pays and builds; the selector closes.
 		Assert.Contains("\"200\"", Line(s[2], "Money"));
 		Assert.Null(Line(s[2], "Socket2_sprite"));
+		Assert.Contains("Rangers_level1_front", Line(s[2], "Scout_front"));
 		Assert.Null(Line(s[2], "BtnLeft_sprite"));
 		// 90 left after the mortar: the forge, the mortar and the hammer are greyed.
 		Assert.Contains("Rangers_icon", Line(s[3], "BtnLeft_sprite"));
@@ -108,8 +109,8 @@ public class LevelTests {
 		Assert.Contains("DestroyFlagComProfile1=1", p.Prefs);
 		Assert.Contains("Level1ComProfile1=1", p.Prefs);
 
-		// Level_2 lost (no chests), restarted, won with 1 HP (one chest), left for the map.
-		p = Play.Run(ToMap + "tap Stone2;wait 1;" + Cheats + Lose + "look;tap EndRestart;wait 1;look;" + Win1 + "look;tap EndExit;wait 1;look", Profile("", 1));
+		// Level_2, once won with 2 stars: lost (no chests), restarted, won with 1 HP (one chest); the best stars stay.
+		p = Play.Run(ToMap + "tap Stone2;wait 1;" + Cheats + Lose + "look;tap EndRestart;wait 1;look;" + Win1 + "look;tap EndExit;wait 1;look", Profile("", 1, 2));
 		s = Screens(p);
 		Assert.NotNull(Line(s[0], "Defeat"));
 		Assert.Null(Line(s[0], "Chest1"));
@@ -117,13 +118,15 @@ public class LevelTests {
 		Assert.Null(Line(s[1], "Defeat"));
 		Assert.NotNull(Line(s[2], "Chest1"));
 		Assert.Null(Line(s[2], "Chest2"));
-		Assert.Contains("R_Bronze", Line(s[3], "Medal2"));
-		Assert.Contains("stars_1Profile1=1", p.Prefs);
+		Assert.Contains("R_Silver", Line(s[3], "Medal2"));
+		Assert.Contains("stars_1Profile1=2", p.Prefs);
+		Assert.Contains("achievement 2 30%", p.Log);
 
 		// Level_12 won opens the victory screen.
 		p = Play.Run(ToMap + "tap Stone12;wait 1;" + Cheats + WinFull + "look", Profile("", Enumerable.Repeat(1, 11).ToArray()));
 		Assert.StartsWith("VictoryScreen", Screens(p)[0]);
 		Assert.Contains("stars_11Profile1=3", p.Prefs);
+		Assert.Contains("achievement 12 100%", p.Log);
 	}
 
 	[Fact]
