@@ -106,11 +106,6 @@ static class Data {
 		a.levels = Levels().levels;
 	}
 
-	// The number of levels in Levels.json (the level scenes' indices are 0 to LevelCount - 1).
-	public static int LevelCount() {
-		return Levels().levelData.Count;
-	}
-
 	// A level scene's LevelController (id, HP, startMoney) and WaveController (waves).
 	public static void FillLevel(int index, LevelController lc, WaveController wc) {
 		Level l = Levels().levelData[index];
