@@ -12,6 +12,10 @@ static class Program {
 		if(args.Length > 0) {
 			PlayerPrefs.path = args[0];
 		}
+		// A fresh install plays in English until the prefs file says otherwise.
+		if(!PlayerPrefs.HasKey("curLang")) {
+			PlayerPrefs.SetString("curLang", "English");
+		}
 		Scenes.Register();
 		Engine.LoadFirstScene();
 		Engine.Frame();
@@ -39,9 +43,9 @@ static class Program {
 			return;
 		case "tap":
 			string name = line.Substring(line.IndexOf(' ') + 1).Trim();
-			GameObject o = w.Length > 1 ? Engine.LiveObjects().FirstOrDefault(g => g.name == name) : null;
+			GameObject o = w.Length > 1 ? Engine.LiveObjects().FirstOrDefault(g => g.name == name && OnScreen(ScreenPoint(g))) : null;
 			if(o == null) {
-				Console.WriteLine("no live object named " + name);
+				Console.WriteLine("no live object named " + name + " on the screen");
 				return;
 			}
 			Press(ScreenPoint(o));
@@ -108,6 +112,10 @@ static class Program {
 		return cam != null ? cam.WorldToScreenPoint(p) : p;
 	}
 
+	static bool OnScreen(Vector3 p) {
+		return p.x >= 0 && p.y >= 0 && p.x <= Screen.width && p.y <= Screen.height;
+	}
+
 	static string Look() {
 		StringBuilder sb = new StringBuilder();
 		sb.AppendFormat("scene {0} {1}x{2}\n", Application.loadedLevelName, Screen.width, Screen.height);
@@ -121,7 +129,7 @@ static class Program {
 				continue;
 			}
 			Vector3 p = cam != null ? cam.WorldToScreenPoint(o.transform.position) : o.transform.position;
-			if(p.x < 0 || p.y < 0 || p.x > Screen.width || p.y > Screen.height) {
+			if(!OnScreen(p)) {
 				continue;
 			}
 			sb.AppendFormat(CultureInfo.InvariantCulture, "{0} {1:0},{2:0}", o.name, p.x, p.y);

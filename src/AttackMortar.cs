@@ -24,8 +24,8 @@ public class AttackMortar : IAttackHit {
 						// 0.5.
 						float mod = (radius - Mathf.Clamp( Vector3.Distance(center, go.transform.position)-offset, 0, radius))/radius;
 						
-						CDamageEvent reduxEvent = evt;
-						reduxEvent.dam *= mod;
+						CDamageEvent reduxEvent = new CDamageEvent(evt.dam * mod, evt.type);
+						if(evt.bSpecialPower) reduxEvent.AddPower(evt.powerName);
 						
 						// Skill 24 multiplies the damage after the falloff is applied.
 						if(GameData.GetSkillByID(24).bUnlocked) reduxEvent.dam*=1.5f;

@@ -23,8 +23,8 @@ public class AttackSplash : IAttackHit {
 						// Same falloff as the mortar, including skill 23. There is no skill 24
 						// bonus here.
 						float mod = (radius - Mathf.Clamp( Vector3.Distance(center, go.transform.position) - offset, 0, radius))/radius;
-						CDamageEvent reduxEvent = evt;
-						reduxEvent.dam *= mod;
+						CDamageEvent reduxEvent = new CDamageEvent(evt.dam * mod, evt.type);
+						if(evt.bSpecialPower) reduxEvent.AddPower(evt.powerName);
 						go.Damage(reduxEvent);
 					}
 					else

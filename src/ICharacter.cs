@@ -184,6 +184,7 @@ public class ICharacter : MonoBehaviour {
 	
 	
 	public virtual void Damage(CDamageEvent dam) {
+		if(bDead) return;
 		float resMod = 1.0f;
 		switch ( dam.type) {
 		case EDamageType.Magic:

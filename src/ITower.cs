@@ -229,7 +229,6 @@ public class ITower : MonoBehaviour {
 								val = c.physicalResist;
 							}
 							bTargetFound = true;
-							break;
 						}
 					} else {
 						if(c.physicalResist >= val) {
@@ -237,7 +236,6 @@ public class ITower : MonoBehaviour {
 							val = c.physicalResist;
 						}
 						bTargetFound = true;
-						break;
 					}
 				
 				}
@@ -269,7 +267,6 @@ public class ITower : MonoBehaviour {
 								val = c.magicalResist;
 							}
 							bTargetFound = true;
-							break;
 						}
 					} else {
 						if(c.magicalResist >= val) {
@@ -277,7 +274,6 @@ public class ITower : MonoBehaviour {
 							val = c.magicalResist;
 						}
 						bTargetFound = true;
-						break;
 					}
 				
 				}

@@ -76,7 +76,8 @@ public class LevelController : MonoBehaviour
     {
         nMonsterAtLevel--;
 
-        if (WaveController.CanCallNewWave() == false && nMonsterAtLevel == 0)
+        // While the level unloads its enemies are destroyed with it, and there is no level left to end.
+        if (WaveController.CanCallNewWave() == false && nMonsterAtLevel == 0 && Instance() != null)
         {
             Instance().StartCoroutine(Instance().EndCounter());
         }

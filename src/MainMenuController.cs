@@ -130,6 +130,17 @@ public class MainMenuController : MonoBehaviour
 	private void OnButtonPlayUp(TouchZone z)
 	{
 		glowPlay.gameObject.active = false;
+		// Before a slot is tapped there is no App yet: Play starts the last started profile as its
+		// slot does, and does nothing where no profile has been started.
+		if(AppController.Instance() == null)
+		{
+			foreach(ProfileController slot in FindObjectsOfType(typeof(ProfileController)))
+			{
+				string n = slot.Profile1 ? "Profile1" : slot.Profile2 ? "Profile2" : "Profile3";
+				if(n == ProfileController.ProfileName && PlayerSave.GetInt(n + "Start", 0) == 1) slot.gameObject.SendMessage("OnClick");
+			}
+			return;
+		}
 		// The key is per profile: 0 or missing means the intro has not been seen for this profile,
 		// so the intro scene plays before the map.
 		if(PlayerSave.GetInt("IntroFirstTime"+AppController.profileName, 0) == 0)

@@ -28,7 +28,8 @@ public class PowerEnemyQueenDebuff : ISpecialPower {
 	
 	void SpecialPowerBegin(ISpecialPower p) {
 		// The fire rate must stay above zero while this applies, since the attack interval is 1
-		// divided by it.
+		// divided by it: a second debuff on the same tower does not stack.
+		if(GetComponents<PowerEnemyQueenDebuff>().Length > 1) speedMod = 0;
 		t.SetModiferFireRate(speedMod);
 	}
 	void OnSpecialEnd(ISpecialPower p) {

@@ -405,9 +405,13 @@ public class SelectorController : MonoBehaviour
 				SetButton(null, new TouchZone.OnTouchEventDelegate(OnButtonSell), _bLeft, _sLeft, _idBtOk);
 				 // The raw cost at the current level is the amount the refund is based on.
 				 nCost = GameData.GetRawTowerCost(currentSocket.GetTower().towerType, (int)currentSocket.GetTower().currentLevel);
-				// The sell preview shows 75% of the raw cost at the current level, truncated
-				// toward zero. For example, a raw cost of 150 shows 112.
-				nCost = (int)(nCost * 0.75f);
+				// The sell preview shows what the sale pays: 75% of the raw cost at the current
+				// level, 10% less for scout types with skill 2, truncated toward zero. For example,
+				// a raw cost of 150 shows 112.
+				float nCostToSend = 0.75f * nCost;
+				if (currentSocket.GetTower().towerType == ETowerType.Scout_Streamer || currentSocket.GetTower().towerType ==ETowerType.Scout_Axe)
+				if (GameData.GetSkillByID(2).bUnlocked) nCostToSend = nCostToSend * 0.9f;
+				nCost = (int)nCostToSend;
 				infoPanel.SetMoneyPanelValue(nCost);
 			}
 			else

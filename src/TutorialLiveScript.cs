@@ -113,12 +113,13 @@ public class TutorialLiveScript : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The zero wait defers the pause by a frame. The current speed is stored so resume can restore
-	/// it.
+	/// The zero wait defers the pause by a frame. The speed before the first board is stored so
+	/// resume can restore it; a second board while paused keeps it.
 	/// </summary>
 	IEnumerator stopGame(){
 		yield return new WaitForSeconds(0);
-		timeScale = AppController.GetAppSpeed();
+		if(!isStop) timeScale = AppController.GetAppSpeed();
+		isStop = true;
  		AppController.SetAppSpeed( 0 );
 		
 	}
@@ -127,6 +128,7 @@ public class TutorialLiveScript : MonoBehaviour {
 		
 		// Restores the speed saved by the last pause. Before any pause the stored value is 0.
 		AppController.SetAppSpeed(timeScale);
+		isStop = false;
 		yield return new WaitForSeconds(0);
 	}
 	

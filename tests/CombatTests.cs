@@ -123,12 +123,13 @@ public class CombatTests : IDisposable {
 	}
 
 	// Each mode: the probe at a new spot, a flyer found first, then walkers; an enemy beyond range is never picked.
+	// Armoured and Resistant take the highest resist (the later on a tie), whatever is found before it.
 	[Theory]
-	[InlineData(ETargetingMode.None, "Goblin_Flyer", "Goblin,Troll")]
-	[InlineData(ETargetingMode.EliteHunter, "Goblin_Flyer", "Goblin,Troll,Goblin_Racer")]
-	[InlineData(ETargetingMode.Armoured, "Banshee", "Orc")]
-	[InlineData(ETargetingMode.Resistant, "Vampire_Bat", "Goblin")]
-	public void TowersPickTargetsByTheirModeAndFlyersOnlyWhereAllowed(ETargetingMode mode, string flyer, string walkers) {
+	[InlineData(ETargetingMode.None, "Goblin_Flyer", "Goblin,Troll", "Flyer", "Goblin")]
+	[InlineData(ETargetingMode.EliteHunter, "Goblin_Flyer", "Goblin,Troll,Goblin_Racer", "Troll", "Troll")]
+	[InlineData(ETargetingMode.Armoured, "Spectre", "Goblin,Scorpion", "Scorpion", "Scorpion")]
+	[InlineData(ETargetingMode.Resistant, "Vampire_Bat", "Goblin,Zombie", "Flyer", "Zombie")]
+	public void TowersPickTargetsByTheirModeAndFlyersOnlyWhereAllowed(ETargetingMode mode, string flyer, string walkers, string withFlyers, string withoutFlyers) {
 		ProbeTower t = Keep(new GameObject("Probe")).AddComponent<ProbeTower>();
 		t.transform.position = new Vector3(0, -20, 0);
 		Enemy("Goblin", "Far", 0, -26);
@@ -139,25 +140,35 @@ public class CombatTests : IDisposable {
 			Enemy(w[i], w[i], -1 - 0.5f * i, -20);
 		}
 		// The elite hunter takes the last elite it sees, whatever else is there.
-		Assert.Equal(mode == ETargetingMode.EliteHunter ? "Troll" : "Flyer", t.Pick(mode, true));
-		Assert.Equal(mode == ETargetingMode.EliteHunter ? "Troll" : w[0], t.Pick(mode, false));
+		Assert.Equal(withFlyers, t.Pick(mode, true));
+		Assert.Equal(withoutFlyers, t.Pick(mode, false));
 	}
 
-	[Fact]
-	public void AMortarShellHitsFullyNearItsCentreAndLessFurtherOut() {
+	// One shell of each kind hits four goblins with one event, twice: each goblin gets its own share of the
+	// event's damage, and the event keeps it.
+	[Theory]
+	[InlineData("Mortar", 0)]
+	[InlineData("Mortar_Cluster", 10)]
+	public void AShellHitsFullyNearItsCentreAndLessFurtherOut(string prefab, float y) {
 		// Radius 1.5: full damage within 0.65 of the centre, then down to none at 2.15.
 		float[] distances = { 0.4f, 1.15f, 1.8f, 2.5f };
-		float[] expected = { 10, 10 * (1.5f - 0.5f) / 1.5f, 10 * (1.5f - 1.15f) / 1.5f, 0 };
+		float[] expected = { 4, 4 * (1.5f - 0.5f) / 1.5f, 4 * (1.5f - 1.15f) / 1.5f, 0 };
+		ICharacter[] c = new ICharacter[distances.Length];
 		for(int i = 0; i < distances.Length; i++) {
-			ICharacter c = Enemy("Goblin", "Target" + i, distances[i], 10 * i);
-			Engine.Frame();
-			IAttackHit shell = UnityEngine.Object.Instantiate(Resources.Load("Other/Mortar", typeof(IAttackHit)), new Vector3(0, 10 * i, 0), Quaternion.identity) as IAttackHit;
-			shell.SetRadius(1.5f);
-			shell.OnMissleHit(new CDamageEvent(10, EDamageType.Physical));
-			Assert.Equal(20 - expected[i], c.health, 3);
+			c[i] = Enemy("Goblin", "Target" + i, distances[i], y);
 		}
 		Engine.Frame();
-		Assert.Null(GameObject.Find("Mortar(Clone)"));
+		CDamageEvent evt = new CDamageEvent(4, EDamageType.Physical);
+		IAttackHit shell = UnityEngine.Object.Instantiate(Resources.Load("Other/" + prefab, typeof(IAttackHit)), new Vector3(0, y, 0), Quaternion.identity) as IAttackHit;
+		shell.SetRadius(1.5f);
+		shell.OnMissleHit(evt);
+		shell.OnMissleHit(evt);
+		Assert.Equal(4, evt.dam);
+		for(int i = 0; i < distances.Length; i++) {
+			Assert.Equal(20 - 2 * expected[i], c[i].health, 3);
+		}
+		Engine.Frame();
+		Assert.Null(GameObject.Find(prefab + "(Clone)"));
 		Assert.NotNull(GameObject.Find("Boom(Clone)"));
 	}
 
@@ -181,6 +192,21 @@ public class CombatTests : IDisposable {
 			c.Damage(new CDamageEvent(1, EDamageType.Other));
 			Assert.Equal(1, h - c.health, 4);
 		}
+		// Killed by three hits in one frame: it pays its worth once, and the later hits find it dead.
+		GameObject level = Keep(new GameObject("Level"));
+		level.active = false;
+		StatusBarController bar = level.AddComponent<StatusBarController>();
+		bar.tm_money = level.AddComponent<tk2dTextMesh>();
+		typeof(StatusBarController).GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, bar);
+		typeof(LevelController).GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, level.AddComponent<LevelController>());
+		MoneyController.SetMoney(0);
+		c.Damage(new CDamageEvent(200, EDamageType.Other));
+		float left = c.health;
+		c.Damage(new CDamageEvent(200, EDamageType.Other));
+		c.Damage(new CDamageEvent(200, EDamageType.Other));
+		Assert.Equal(left, c.health);
+		Engine.Frame();
+		Assert.Equal(c.moneyWorth, MoneyController.GetMoney());
 	}
 
 	[Fact]
@@ -257,6 +283,8 @@ public class CombatTests : IDisposable {
 		float hornRate = horn.internalData.fireRate, mageDamage = mage.internalData.damage_Min, queenRate = queen.internalData.fireRate;
 		horn.gameObject.AddComponent<PowerSkillHorn>();
 		mage.gameObject.AddComponent<PowerEnemyMageDebuff>();
+		// A second queen's debuff does not stack: the fire rate stays above zero.
+		queen.gameObject.AddComponent<PowerEnemyQueenDebuff>();
 		queen.gameObject.AddComponent<PowerEnemyQueenDebuff>();
 		Frames(2);
 		Assert.Equal(hornRate * 1.1f, horn.internalData.fireRate, 4);

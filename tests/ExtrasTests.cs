@@ -89,6 +89,13 @@ public class ExtrasTests {
 		Assert.False(Shows(l[8], "EndDialog_Commander"));
 		Assert.True(Shows(l[8], "EndBoard"));
 		Assert.True(Shows(l[8], "Chest1"));
+
+		// Both boards at once, then resume: the game runs again; a click on the shrunk first button opens nothing.
+		p = Play.Run(ToLevel1 + PastTutorial + "wait 9;tap LiveInfo1;tap LiveInfo2;wait 0.5;look;tap LiveResume;wait 1.5;click 83 484;tap CallWave;wait 4;look;");
+		l = Screens(p);
+		Assert.True(Shows(l[0], "LiveBoard2_text"));
+		Assert.False(Shows(l[1], "LiveBoard1_text"));
+		Assert.True(Shows(l[1], "Goblin_anim"));
 	}
 
 	[Fact]

@@ -21,7 +21,7 @@ public class LevelTests {
 
 	[Fact]
 	public void J9_TheCallStartsTheWavesThatWalkThePathAndTakeHP() {
-		Play p = Play.Run(ToMap + "tap Stone1;" + SkipTalk + "look;tap CallWave;wait 3;look;wait 40;look", Profile(""));
+		Play p = Play.Run(ToMap + "tap Stone1;" + SkipTalk + "look;tap CallWave;wait 3;look;wait 40;look;tap Speed;wait 12;tap Pause;wait 0.1;tap Exit;wait 1;look", Profile(""));
 		string[] s = Screens(p);
 		Assert.Contains("\"0/4\"", Line(s[0], "Wave"));
 		Assert.Contains("\"250\"", Line(s[0], "Money"));
@@ -35,19 +35,24 @@ public class LevelTests {
 		// Waves 2 and 3 came by themselves 5 s after the one before; the goblins at the path's end took HP.
 		Assert.Contains("\"3/4\"", Line(s[2], "Wave"));
 		Assert.DoesNotContain("\"30\"", Line(s[2], "HP"));
+		// Left after the last wave's call with enemies on the field: the map, and nothing thrown.
+		Assert.Contains("Can call false", p.Log);
+		Assert.StartsWith("03_Map", s[3]);
+		Assert.DoesNotContain("Exception", p.Log);
 	}
 
 	[Fact]
 	public void J10_ASocketOpensTheSelectorAndASecondTapBuilds() {
 		Play p = Play.Run(ToMap + "tap Stone2;wait 1;tap Socket2;wait 0.3;look;tap BtnLeft;wait 0.3;look;tap BtnLeft;wait 0.3;look;"
-			+ Twice("Socket3", "BtnCenter") + "tap Socket4;wait 0.3;look;tap Ground;wait 0.3;look", Profile("curLang=English\n", 1));
+			+ Twice("Socket3", "BtnCenter") + "tap Socket4;wait 0.3;look;tap Ground;wait 0.3;look", Profile("", 1));
 		string[] s = Screens(p);
 		Assert.Contains("Rangers_icon", Line(s[0], "BtnLeft_sprite"));
 		Assert.Contains("Rifles_icon", Line(s[0], "BtnLCenter_sprite"));
 		Assert.Contains("Cannon_icon", Line(s[0], "BtnCenter_sprite"));
 		Assert.Contains("Flamers_icon", Line(s[0], "BtnRCenter_sprite"));
 		Assert.Contains("Hammer_icon", Line(s[0], "BtnRight_sprite"));
-		// The first tap: the ok icon, the info scroll with the price, the range circle; nothing paid yet.
+		// The first tap: the ok icon, the info scroll with the tower's name (English by default) and the
+		// price, the range circle; nothing paid yet.
 		Assert.Contains("icon_ok", Line(s[1], "BtnLeft_sprite"));
 		Assert.Contains("\"Rangers\"", Line(s[1], "TowerName"));
 		Assert.Contains("\"70\"", Line(s[1], "Price"));
@@ -75,7 +80,7 @@ public class LevelTests {
 			up += Twice(w[0], w[1]) + Twice(w[0], "BtnRight") + Twice(w[0], "BtnRight") + Twice(w[0], "BtnRight");
 		}
 		Play p = Play.Run(ToMap + "tap Stone2;wait 1;" + Cheats + Money + Money + Money + Cheats + up
-			+ "look;tap Socket1;wait 0.3;tap BtnLeft;wait 0.2;look;tap BtnLeft;wait 0.3;look", Profile("curLang=English\n", 1));
+			+ "look;tap Socket1;wait 0.3;tap BtnLeft;wait 0.2;look;tap BtnLeft;wait 0.3;look", Profile("", 1));
 		string[] s = Screens(p);
 		// 3270 less the five chains: base, upgrade, master and the evolved tower's cost.
 		Assert.Contains("\"850\"", Line(s[0], "Money"));
@@ -131,14 +136,16 @@ public class LevelTests {
 
 	[Fact]
 	public void SellingAScoutPaysThreeQuartersAndTenPercentLessWithSkill2() {
-		string steps = ToMap + "tap Stone2;wait 1;" + Twice("Socket2", "BtnLeft") + "look;" + Twice("Socket2", "BtnLeft") + "look";
+		string steps = ToMap + "tap Stone2;wait 1;" + Twice("Socket2", "BtnLeft") + "look;tap Socket2;wait 0.3;tap BtnLeft;wait 0.2;look;tap BtnLeft;wait 0.3;look";
 		string[] plain = Screens(Play.Run(steps, Profile("", 1)));
 		Assert.Contains("\"200\"", Line(plain[0], "Money"));
-		Assert.Contains("\"252\"", Line(plain[1], "Money"));
-		// Skill 2 takes 10% off the scout (63) and off its refund (47).
+		Assert.Contains("\"52\"", Line(plain[1], "Price"));
+		Assert.Contains("\"252\"", Line(plain[2], "Money"));
+		// Skill 2 takes 10% off the scout (63) and off its refund (47), which the preview shows.
 		string[] skill = Screens(Play.Run(steps, Profile("skill_2Profile1=1\n", 1)));
 		Assert.Contains("\"207\"", Line(skill[0], "Money"));
-		Assert.Contains("\"254\"", Line(skill[1], "Money"));
+		Assert.Contains("\"47\"", Line(skill[1], "Price"));
+		Assert.Contains("\"254\"", Line(skill[2], "Money"));
 	}
 
 	[Fact]

@@ -9,7 +9,7 @@ using static Play;
 
 public class MenuTests {
 	// The splashes play out, then the logo is tapped and the menu's buttons are live.
-	const string OpenMenu = "wait 7;tap click;wait 3;";
+	const string OpenMenu = "wait 9;tap click;wait 3;";
 
 	static int Y(string look, string name) {
 		return int.Parse(Regex.Match(look, "(?m)^" + name + @" \d+,(\d+)").Groups[1].Value);
@@ -34,7 +34,7 @@ public class MenuTests {
 	[Fact]
 	public void J2_ASlotStartsItsProfileAndShowsItNextTime() {
 		string prefs = Play.NewPrefs("IloscKufrowProfile3=4\n");
-		Play p = Play.Run("wait 7;look;tap click;wait 3;look;tap Profile3;wait 0.5;look;quit", prefs);
+		Play p = Play.Run("wait 9;look;tap click;wait 3;look;tap Profile3;wait 0.5;look;quit", prefs);
 		string[] looks = Screens(p);
 		Assert.Contains("TapToStart", looks[0]);
 		Assert.DoesNotContain("Profile3", looks[0]);
@@ -71,9 +71,10 @@ public class MenuTests {
 
 	[Fact]
 	public void J4_MainMenuButtonsAndTheQuitPanel() {
-		Play p = Play.Run(OpenMenu + "tap Options;tap Options;look;tap Back;wait 0.5;tap click;wait 3;key Escape;look;tap No;look;tap Credits;wait 0.5;look;quit");
+		Play p = Play.Run(OpenMenu + "tap Play;wait 1;tap Options;tap Options;look;tap Back;wait 0.5;tap click;wait 3;key Escape;look;tap No;look;tap Credits;wait 0.5;look;quit");
 		string[] looks = Screens(p);
-		// A second tap on Options leaves its panel open.
+		// Play with no profile started does nothing; a second tap on Options leaves its panel open.
+		Assert.DoesNotContain("Exception", p.Log);
 		Assert.Contains("OptionsText 683,534 \"OPTIONS\"", looks[0]);
 		Assert.Contains("QuitText 683,459 \"Quit the game?\"", looks[1]);
 		Assert.Contains("No 783,334 sprite button_no", looks[1]);
@@ -170,6 +171,10 @@ public class MenuTests {
 		Assert.StartsWith("03_Map", looks[3]);
 		Assert.Single(Regex.Matches(p.Log, "sound: intro_narration"));
 		Assert.Contains("IntroFirstTimeProfile2=2", p.Prefs);
+		// At a run's first menu visit there is no App yet: Play starts the last started profile as its slot does.
+		p = Play.Run(OpenMenu + "tap Play;wait 1;look;quit", Play.NewPrefs("Profile2Start=1\n"));
+		Assert.StartsWith("Intro_Op", Screens(p)[0]);
+		Assert.Contains("Loading files, player: Profile2", p.Log);
 	}
 
 }

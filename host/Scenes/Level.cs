@@ -132,13 +132,11 @@ static partial class Scenes {
 		}
 		info.prog1 = bars[0]; info.prog2 = bars[1]; info.prog3 = bars[2]; info.prog4 = bars[3]; info.prog5 = bars[4];
 		info.prog1dam = bars[5]; info.prog2dam = bars[6]; info.prog3dam = bars[7]; info.prog4dam = bars[8]; info.prog5dam = bars[9];
-		// The names by curLang; only English ones here, so every language shows them.
+		// The English names, picked by curLang; the other languages' fields stay empty.
 		string[] keys = { "Ran", "URan", "Rif", "URif", "Mor", "UMor", "Flam", "UFlam", "Ham", "UHam" };
 		string[] titles = { "Rangers", "Repeater", "Rifle Squad", "Sniper Squad", "Mortar", "Howitzer", "Forge", "Flamer", "Rune Smith", "Big Hammer" };
 		for(int i = 0; i < keys.Length; i++) {
-			foreach(string lang in new[] { "pl", "es", "eng", "ru", "fr", "ger" }) {
-				Make.Set(info, lang + keys[i], titles[i]);
-			}
+			Make.Set(info, "eng" + keys[i], titles[i]);
 		}
 	}
 

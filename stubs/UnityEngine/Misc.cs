@@ -127,6 +127,7 @@ namespace UnityEngine
 			string s;
 			return Data.TryGetValue(key, out s) ? s : defaultValue;
 		}
+		public static void SetString(string key, string value) { Data[key] = value; }
 		public static bool HasKey(string key) { return Data.ContainsKey(key); }
 		public static void DeleteKey(string key) { Data.Remove(key); }
 		public static void Save()
@@ -167,7 +168,9 @@ namespace UnityEngine
 		static List<(string text, Rect rect)> s_Drawing = new List<(string text, Rect rect)>();
 		static List<(string image, Rect rect)> s_Labels = new List<(string image, Rect rect)>();
 
-		internal static void BeginFrame() { s_Drawing = new List<(string text, Rect rect)>(); s_Labels = new List<(string image, Rect rect)>(); }
+		static bool s_Taken;
+
+		internal static void BeginFrame() { s_Drawing = new List<(string text, Rect rect)>(); s_Labels = new List<(string image, Rect rect)>(); s_Taken = false; }
 		internal static void EndFrame() { drawnButtons = s_Drawing; drawnLabels = s_Labels; }
 
 		static bool Released(Rect r)
@@ -179,7 +182,9 @@ namespace UnityEngine
 		public static bool Button(Rect position, string text)
 		{
 			s_Drawing.Add((text, position));
-			return Released(position);
+			// one click is taken by the first button drawn under the mouse in the frame
+			if (s_Taken || !Released(position)) return false;
+			return s_Taken = true;
 		}
 		public static void Label(Rect position, Texture image) { s_Labels.Add((image.name, position)); }
 	}

@@ -50,7 +50,8 @@ namespace UnityEngine
 			{
 				if (Mathf.Abs(d[i]) < 1e-9f)
 				{
-					if (o[i] < min[i] || o[i] > max[i]) return false;
+					// a box with no extent across the ray is not hit
+					if (o[i] < min[i] || o[i] > max[i] || max[i] <= min[i]) return false;
 					continue;
 				}
 				float t1 = (min[i] - o[i]) / d[i], t2 = (max[i] - o[i]) / d[i];
