@@ -92,6 +92,9 @@ public class AppController : MonoBehaviour
     void Start()
     {
         profile = Profile();
+        // Loading replaces the level list, so the lookup is built again from the loaded levels.
+        dict_levels.Clear();
+        foreach (var item in levels) dict_levels.Add(item.id, item);
     }
 
     public class CProfile

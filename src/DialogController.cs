@@ -133,6 +133,10 @@ public class DialogController : MonoBehaviour
     IEnumerator EndDialog()
     {
         Debug.Log("End dialog");
+        // Next and Skip are cleared too, so a tap during the exit neither passes the last cloud nor
+        // ends the dialog twice.
+        if (button_Next != null) button_Next.onTouchEnd = null;
+        if (button_Skip != null) button_Skip.onTouchEnd = null;
         iTween.MoveBy(d_Officer, Vector3.down * 5, .5f);
         yield return new WaitForSeconds(.3f);
         iTween.MoveBy(d_Commander, Vector3.down * 5, .5f);

@@ -46,8 +46,8 @@ public class GameData : MonoBehaviour
     public List<TowerStatData> towerData;
 
     /// <summary>
-    /// Static dictionaries outlive the instance; a second GameData running Awake would throw on
-    /// duplicate keys.
+    /// Static dictionaries outlive the instance, so a second GameData removes itself in Awake
+    /// instead of filling them again.
     /// </summary>
     static Dictionary<EEnemyType, string> dict_Enemies = new Dictionary<EEnemyType, string>();
     static Dictionary<int, CSkill> skills_id = new Dictionary<int, CSkill>();
@@ -202,6 +202,7 @@ public class GameData : MonoBehaviour
 
     void Awake()
     {
+        if (_instance != null && _instance != this) { Destroy(gameObject); return; }
         DontDestroyOnLoad(gameObject);
         _instance = this;
         // Skills are filled first so later GetSkillByID calls, such as those in tower Start, can

@@ -170,6 +170,7 @@ public class ITower : MonoBehaviour {
 		} else {
 			if(!IsTargetInRange()) {
 				target = null;
+				targetCharacter = null;
 			}
 			
 			// A destroyed character component compares equal to null in Unity, so dead targets are

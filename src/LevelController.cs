@@ -249,7 +249,7 @@ public class LevelController : MonoBehaviour
 
         if (name == "Level_1")
         {
-            PlayerSave.SetInt("Level1Com" + AppController.profileName, 1);
+            if (levelResult > 0) PlayerSave.SetInt("Level1Com" + AppController.profileName, 1);
             if (levelResult == 1)
             {
                 GameCenterBinding.reportAchievement("1", 30);
@@ -271,7 +271,7 @@ public class LevelController : MonoBehaviour
 
         if (name == "Level_2")
         {
-            PlayerSave.SetInt("Level2Com" + AppController.profileName, 1);
+            if (levelResult > 0) PlayerSave.SetInt("Level2Com" + AppController.profileName, 1);
             if (levelResult == 1)
             {
                 GameCenterBinding.reportAchievement("2", 30);

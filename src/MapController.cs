@@ -123,7 +123,7 @@ public class MapController : MonoBehaviour
 			}  
 			
 			// The first stone can always be tapped, even when it is locked.
-			if(i == 0)			mapPoints[i].Activate();
+			else if(i == 0)			mapPoints[i].Activate();
 			
 			// Hides every path dot so the loop below can reveal them in order.
 			foreach(Renderer r in mapPoints[i].points)

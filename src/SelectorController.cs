@@ -258,11 +258,11 @@ public class SelectorController : MonoBehaviour
 	private void ShowSelector()
 	{
 		bool bHere = true;
-		// The hint object is destroyed on every show. If isBuildHere is set, a second show will
-		// find the object already destroyed.
+		// The hint object is destroyed on the first show.
 		if (isBuildHere)
 		{
 			Destroy(buildHere.gameObject);
+			isBuildHere = false;
 		}
 		bScale = true;
 		bScaleUp = true;
@@ -308,7 +308,7 @@ public class SelectorController : MonoBehaviour
 		case ESocketMode.Tower_Build:
 		{
 			
-			if (MoneyController.CanBuyWith(GameData.GetTowerCost(ETowerType.Scout_Axe, 0)))
+			if (MoneyController.CanBuyWith((int)(GameData.GetTowerCost(ETowerType.Scout_Axe, 0) * (GameData.GetSkillByID(2).bUnlocked ? 0.9f : 1f))))
 			{
 				// An affordable button that was tapped once shows the ok icon to ask for
 				// confirmation. A button the player cannot afford keeps its handler but shows the

@@ -42,10 +42,11 @@ public class SplashScreenController : MonoBehaviour
 		
 		
 		
-		// Timed advance. It reschedules using the splash at splashID and signals the coroutine to
-		// fade out.
+		// Timed advance. It moves to the next splash, reschedules with its time and signals the
+		// coroutine to fade out.
 		if(time > timer)
 		{
+			splashID++;
 			if(splashObjects.Count > splashID)
 			{
 				timer = time + splashObjects[splashID].timer;
@@ -78,7 +79,8 @@ public class SplashScreenController : MonoBehaviour
 		yield return new WaitForSeconds(1f);
 		
 		// Each splash fades in over 0.5 s, waits for the change signal, fades out, then pauses
-		// 0.75 s. bClicker is cleared so a click on one splash does not skip the next.
+		// 0.75 s. bClicker is cleared, and again after the pause, so a click on one splash does not
+		// skip the next.
 		foreach(Splash s in splashObjects)
 		{
 			iTween.FadeTo(s.o, 1f, 0.5f);
@@ -91,6 +93,7 @@ public class SplashScreenController : MonoBehaviour
 			
 			iTween.FadeTo(s.o, 0.0f, 0.5f);
 			yield return new WaitForSeconds(0.75f);
+			bClicker = false;
 			bChangeSplash = false;
 		}
 		

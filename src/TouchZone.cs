@@ -58,7 +58,7 @@ public class TouchZone : MonoBehaviour {
 	}
 	
 	public void OnTouchEnd(Touch t) {
-		if(!bDown)
+		if(bDown)
 		{
 			if(t.fingerId != -1){
 				fingerID = -1;

@@ -73,8 +73,8 @@ public class TowerMortar_Repeater : ITower
 			hit.transform.parent = transform;
 			hit.SetRadius(splashRadius);
 			
-			// One array is shared by every shell in the loop and across attacks, and it is
-			// overwritten before each MoveTo.
+			// Each shell gets its own array, since the tween reads its path after this loop.
+			trajectory = new Vector3[3];
 			trajectory[0] = attackSlot.position;
 			// Apex 5 units up; the scatter is only partly applied at the apex so the shells split
 			// near the end.

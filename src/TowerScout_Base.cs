@@ -95,10 +95,10 @@ public class TowerScout_Base : ITower
 		switch (d)
 		{
 			// 0 is left and hammer, 1 is center and beer, 2 is right and axe; Shot uses the same
-			// numbering.
-			case 0: PlayAttack("Hammer", anim_left); break;
-			case 1: PlayAttack("Beer", anim_center); break;
-			case 2: PlayAttack("Axe", anim_right); break;
+			// numbering. The thrower's forced idle waits until its clip completes.
+			case 0: PlayAttack("Hammer", anim_left); timer_left = float.MaxValue; break;
+			case 1: PlayAttack("Beer", anim_center); timer_center = float.MaxValue; break;
+			case 2: PlayAttack("Axe", anim_right); timer_right = float.MaxValue; break;
 		}		
 	}
 	
@@ -294,8 +294,8 @@ public class TowerScout_Base : ITower
 				Attack();
 			}
 			
-			// Forces idle after the timer even if no throw happened; the flag is set first so
-			// AnimIdle_Left acts on it.
+			// Forces idle after the timer even if no throw happened (a thrower's timer is held until
+			// its clip completes); the flag is set first so AnimIdle_Left acts on it.
 			if (!bIdle_Left && time > timer_left)
 			{
 				bIdle_Left = true;

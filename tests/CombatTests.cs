@@ -3,6 +3,7 @@
 // and the special powers starting and ending.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -170,6 +171,29 @@ public class CombatTests : IDisposable {
 		Engine.Frame();
 		Assert.Null(GameObject.Find(prefab + "(Clone)"));
 		Assert.NotNull(GameObject.Find("Boom(Clone)"));
+	}
+
+	// Each howitzer shell flies its own scattered path; a ranger whose idle comes due as it starts a throw
+	// still throws.
+	[Fact]
+	public void ShotsStartedAreThrownAndClusterShellsScatter() {
+		BindingFlags f = BindingFlags.Instance | BindingFlags.NonPublic;
+		ITower howitzer = Tower("Tower_RepeaterMortar");
+		ITower scout = Tower("Tower_Scout");
+		scout.transform.position = new Vector3(0, 70, 0);
+		Enemy("Goblin", "ForHowitzer", 1, 60).SetPath("CombatPath");
+		Enemy("Goblin", "ForScout", 1, 70).SetPath("CombatPath");
+		foreach(ITower t in new[] { howitzer, scout }) {
+			typeof(ITower).GetField("timer", f).SetValue(t, 0f);
+		}
+		foreach(string idle in new[] { "timer_left", "timer_right", "timer_center" }) {
+			typeof(TowerScout_Base).GetField(idle, f).SetValue(scout, 0f);
+		}
+		Frames(20);
+		IAttackHit[] shells = howitzer.GetComponentsInChildren<IAttackHit>();
+		Assert.True(shells.Length > 1);
+		Assert.True(shells.Select(s => s.transform.position).Distinct().Count() == shells.Length);
+		Assert.NotEmpty(scout.GetComponentsInChildren<IAttackHit>());
 	}
 
 	[Fact]

@@ -63,7 +63,7 @@ public class ExtrasTests {
 	// The second info button comes 5 s after the first, not while the first one's board holds the game.
 	[Fact]
 	public void J16_DialogTutorialLiveInfoArrowsAndEndDialog() {
-		Play p = Play.Run(ToLevel1 + "look;tap Dialog_Next;look;tap Dialog;tap Dialog_Skip;wait 1.5;look;tap TutorialNext;look;tap TutorialSkip;wait 2.5;look;tap LiveInfo1;wait 6;look;tap LiveResume;wait 6;look;" + CheatMenu + Win1HP + "wait 1.5;look;tap EndDialog_Next;tap EndDialog_Next;wait 1.5;look;");
+		Play p = Play.Run(ToLevel1 + "look;tap Dialog_Next;look;tap Dialog;tap Dialog_Skip;wait 1.5;look;tap TutorialNext;look;tap TutorialSkip;wait 2.5;look;tap LiveInfo1;wait 6;look;tap LiveResume;wait 6;look;" + CheatMenu + Win1HP + "wait 1.5;look;tap EndDialog_Next;tap EndDialog_Next;tap EndDialog_Skip;wait 1.5;look;");
 		string[] l = Screens(p);
 		Assert.True(Shows(l[0], "Dialog_Cloud1"));
 		Assert.True(Shows(l[1], "Dialog_Cloud2"));
@@ -89,6 +89,7 @@ public class ExtrasTests {
 		Assert.False(Shows(l[8], "EndDialog_Commander"));
 		Assert.True(Shows(l[8], "EndBoard"));
 		Assert.True(Shows(l[8], "Chest1"));
+		Assert.DoesNotContain("Exception", p.Log);
 
 		// Both boards at once, then resume: the game runs again; a click on the shrunk first button opens nothing.
 		p = Play.Run(ToLevel1 + PastTutorial + "wait 9;tap LiveInfo1;tap LiveInfo2;wait 0.5;look;tap LiveResume;wait 1.5;click 83 484;tap CallWave;wait 4;look;");

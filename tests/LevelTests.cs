@@ -150,9 +150,11 @@ public class LevelTests {
 
 	[Fact]
 	public void ALevelsEndSetsItsUnlockKeysWonOrLost() {
-		Play p = Play.Run(ToMap + "tap Stone4;wait 1;" + Cheats + Lose + "quit", Profile("", 1, 1, 1));
+		Play p = Play.Run(ToMap + "tap Stone4;wait 1;" + Cheats + Lose + "wait 3;tap EndExit;wait 2;tap Stone1;wait 1;" + Lose + "quit", Profile("", 1, 1, 1));
 		Assert.Contains("BugsUnlockProfile1=1", p.Prefs);
 		Assert.Contains("bFinished_3Profile1=0", p.Prefs);
+		// Level_1 lost: not marked complete for the map's next-level hint.
+		Assert.DoesNotContain("Level1Com", p.Prefs);
 		p = Play.Run(ToMap + "tap Stone5;wait 1;" + Cheats + Win1 + "tap EndExit;wait 1;tap Stone8;wait 1;" + WinFull + "quit", Profile("", Enumerable.Repeat(1, 7).ToArray()));
 		Assert.Contains("UndeadUnlockProfile1=1", p.Prefs);
 		Assert.Contains("LegionUnlockProfile1=1", p.Prefs);

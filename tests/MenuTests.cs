@@ -25,9 +25,9 @@ public class MenuTests {
 		Assert.Contains("Splash2 683,384 sprite splash_2", looks[2]);
 		Assert.DoesNotContain("Splash1", looks[2]);
 		Assert.StartsWith("02_Menu", looks[3]);
-		// A tap on each splash moves on at once.
-		looks = Screens(Play.Run("wait 1.1;tap clicker;wait 0.8;look;tap clicker;wait 0.8;look"));
-		Assert.StartsWith("01_Splash", looks[0]);
+		// A tap on each splash moves on at once; one in the pause between them skips nothing.
+		looks = Screens(Play.Run("wait 1.1;tap clicker;wait 0.3;tap clicker;wait 1.3;look;tap clicker;wait 0.8;look"));
+		Assert.Contains("Splash2 683,384", looks[0]);
 		Assert.StartsWith("02_Menu", looks[1]);
 	}
 
