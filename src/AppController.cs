@@ -47,13 +47,6 @@ public class AppController : MonoBehaviour
         loading = GetComponentsInChildren<Renderer>();
         HideLoader();
 
-        foreach (var item in levels)
-        {
-            // Dictionary.Add throws on a duplicate level id, so ids in the levels list must be
-            // unique.
-            dict_levels.Add(item.id, item);
-        }
-
         Application.targetFrameRate = 60;
     }
     public static void SafeLoadLevel(int i)
@@ -92,9 +85,13 @@ public class AppController : MonoBehaviour
     void Start()
     {
         profile = Profile();
-        // Loading replaces the level list, so the lookup is built again from the loaded levels.
-        dict_levels.Clear();
-        foreach (var item in levels) dict_levels.Add(item.id, item);
+        // Built once the profile has loaded, since loading replaces the level list.
+        foreach (var item in levels)
+        {
+            // Dictionary.Add throws on a duplicate level id, so ids in the levels list must be
+            // unique.
+            dict_levels.Add(item.id, item);
+        }
     }
 
     public class CProfile

@@ -308,7 +308,7 @@ public class SelectorController : MonoBehaviour
 		case ESocketMode.Tower_Build:
 		{
 			
-			if (MoneyController.CanBuyWith((int)(GameData.GetTowerCost(ETowerType.Scout_Axe, 0) * (GameData.GetSkillByID(2).bUnlocked ? 0.9f : 1f))))
+			if (MoneyController.CanBuyWith(ScoutCost()))
 			{
 				// An affordable button that was tapped once shows the ok icon to ask for
 				// confirmation. A button the player cannot afford keeps its handler but shows the
@@ -408,10 +408,7 @@ public class SelectorController : MonoBehaviour
 				// The sell preview shows what the sale pays: 75% of the raw cost at the current
 				// level, 10% less for scout types with skill 2, truncated toward zero. For example,
 				// a raw cost of 150 shows 112.
-				float nCostToSend = 0.75f * nCost;
-				if (currentSocket.GetTower().towerType == ETowerType.Scout_Streamer || currentSocket.GetTower().towerType ==ETowerType.Scout_Axe)
-				if (GameData.GetSkillByID(2).bUnlocked) nCostToSend = nCostToSend * 0.9f;
-				nCost = (int)nCostToSend;
+				nCost = (int)SellRefund(nCost);
 				infoPanel.SetMoneyPanelValue(nCost);
 			}
 			else
@@ -516,6 +513,18 @@ public class SelectorController : MonoBehaviour
 	
 	//========= SCOUT
 	
+	private int ScoutCost()
+	{
+		int nCost = GameData.GetTowerCost(ETowerType.Scout_Axe, 0);
+		if (GameData.GetSkillByID(2).bUnlocked)	
+		{
+			// Skill 2 gives a 10% discount on the Scout, truncated toward zero. For example, 125
+			// becomes 112. The scout button's icon and its build charge both use it.
+			nCost = (int)(nCost * 0.9f);
+		}
+		return nCost;
+	}
+	
 	private void OnButtonBuildScout_Base(TouchZone z)
 	{
 		// Arming a different button drops the previous one before the view is rebuilt, so only one
@@ -530,13 +539,7 @@ public class SelectorController : MonoBehaviour
 		SetSocketView();
 		SoundController.PlayAudioClip(clip_click);
 		
-		int nCost = GameData.GetTowerCost(ETowerType.Scout_Axe, 0);
-		if (GameData.GetSkillByID(2).bUnlocked)	
-		{
-			// Skill 2 gives a 10% discount on the Scout, truncated toward zero. For example, 125
-			// becomes 112. Only this scout build path applies it in the preview and in the charge.
-			nCost = (int)(nCost * 0.9f);
-		}
+		int nCost = ScoutCost();
 		if (lastButton == null)
 		{
 			lastButton = z;
@@ -754,6 +757,20 @@ public class SelectorController : MonoBehaviour
 		}
 	}
 	
+	private float SellRefund(int nCost)
+	{
+		//75 procent
+		float nCostToSend = 0.75f * nCost;
+		// This condition has no braces, so it wraps the skill check below. Skill 2 is only tested
+		// for scout types.
+		if (currentSocket.GetTower().towerType == ETowerType.Scout_Streamer || currentSocket.GetTower().towerType ==ETowerType.Scout_Axe)
+		if (GameData.GetSkillByID(2).bUnlocked)	
+		{
+			nCostToSend = nCostToSend * 0.9f;
+		}
+		return nCostToSend;
+	}
+	
 	private void OnButtonSell(TouchZone z)
 	{
 		if (lastButton != null && lastButton != z)
@@ -766,15 +783,7 @@ public class SelectorController : MonoBehaviour
 		// unlocked get a further 10% off that, and the result is truncated toward zero when it is
 		// paid out. For example, 200 gives 150, and with skill 2 it gives 135.
 		int nCost = GameData.GetRawTowerCost(currentSocket.GetTower().towerType, (int)currentSocket.GetTower().currentLevel);
-		//75 procent
-		float nCostToSend = 0.75f * nCost;
-		// This condition has no braces, so it wraps the skill check below. Skill 2 is only tested
-		// for scout types.
-		if (currentSocket.GetTower().towerType == ETowerType.Scout_Streamer || currentSocket.GetTower().towerType ==ETowerType.Scout_Axe)
-		if (GameData.GetSkillByID(2).bUnlocked)	
-		{
-			nCostToSend = nCostToSend * 0.9f;
-		}
+		float nCostToSend = SellRefund(nCost);
 		
 		SoundController.PlayAudioClip(clip_click);
 		
