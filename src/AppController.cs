@@ -124,7 +124,7 @@ public class AppController : MonoBehaviour
         public void Save()
         {
             CalcCompletition();
-            PlayerSave.SetInt("bTutorialComplete" + AppController.profileName, Bool2Int(this.bTutorialComplete));
+            PlayerPrefs.SetInt("bTutorialComplete" + AppController.profileName, Bool2Int(this.bTutorialComplete));
 
             // The saved results are always the live levels list from AppController, whatever was
             // in levelResults before.
@@ -133,7 +133,7 @@ public class AppController : MonoBehaviour
             foreach (var item in GameData.Instance().skills)
             {
                 string key = "skill_" + item.id;
-                PlayerSave.SetInt(key + AppController.profileName, Bool2Int(item.bUnlocked));
+                PlayerPrefs.SetInt(key + AppController.profileName, Bool2Int(item.bUnlocked));
             }
 
             // Level data is stored by list position, with keys like "stars_3" plus the profile
@@ -144,25 +144,25 @@ public class AppController : MonoBehaviour
                 string key2 = "id_" + c;
                 string key3 = "stars_" + c;
 
-                PlayerSave.SetInt(key + AppController.profileName, Bool2Int(this.levelResults[c].bFinished));
-                PlayerSave.SetInt(key2 + AppController.profileName, this.levelResults[c].id);
-                PlayerSave.SetInt(key3 + AppController.profileName, this.levelResults[c].starsBase);
+                PlayerPrefs.SetInt(key + AppController.profileName, Bool2Int(this.levelResults[c].bFinished));
+                PlayerPrefs.SetInt(key2 + AppController.profileName, this.levelResults[c].id);
+                PlayerPrefs.SetInt(key3 + AppController.profileName, this.levelResults[c].starsBase);
 
             }
-            PlayerSave.Save();
+            PlayerPrefs.Save();
         }
 
         public CProfile Load()
         {
             Debug.Log("Loading files, player: " + profileName);
-            if (PlayerSave.HasKey("bTutorialComplete" + AppController.profileName))
+            if (PlayerPrefs.HasKey("bTutorialComplete" + AppController.profileName))
             {
-                bTutorialComplete = Int2Bool(PlayerSave.GetInt("bTutorialComplete" + AppController.profileName));
+                bTutorialComplete = Int2Bool(PlayerPrefs.GetInt("bTutorialComplete" + AppController.profileName));
 
 
                 // Reads consecutive indexes until the first missing "id_" key, so a gap ends the
                 // load early.
-                for (int c = 0; PlayerSave.HasKey("id_" + c + AppController.profileName); c++)
+                for (int c = 0; PlayerPrefs.HasKey("id_" + c + AppController.profileName); c++)
                 {
                     string key = "bFinished_" + c;
                     string key2 = "id_" + c;
@@ -170,9 +170,9 @@ public class AppController : MonoBehaviour
 
 
                     levelResults.Add(new CLevelFinish());
-                    levelResults[c].bFinished = Int2Bool(PlayerSave.GetInt(key + AppController.profileName));
-                    levelResults[c].id = PlayerSave.GetInt(key2 + AppController.profileName);
-                    levelResults[c].starsBase = PlayerSave.GetInt(key3 + AppController.profileName);
+                    levelResults[c].bFinished = Int2Bool(PlayerPrefs.GetInt(key + AppController.profileName));
+                    levelResults[c].id = PlayerPrefs.GetInt(key2 + AppController.profileName);
+                    levelResults[c].starsBase = PlayerPrefs.GetInt(key3 + AppController.profileName);
                     // Names come from the live level list at the same index, so saved entries must
                     // not outnumber the configured levels.
                     levelResults[c].name = AppController.Instance().levels[c].name;
@@ -208,7 +208,7 @@ public class AppController : MonoBehaviour
                 foreach (var item in GameData.Instance().skills)
                 {
                     string key = "skill_" + item.id;
-                    item.bUnlocked = Int2Bool(PlayerSave.GetInt(key + AppController.profileName));
+                    item.bUnlocked = Int2Bool(PlayerPrefs.GetInt(key + AppController.profileName));
                 }
                 return this;
             }

@@ -11,7 +11,7 @@ public class Czity2 : MonoBehaviour {
 
         AppController.Instance().skillPoints += 3;
 
-        PlayerSave.SetInt(key, AppController.Instance().skillPoints);
+        PlayerPrefs.SetInt(key, AppController.Instance().skillPoints);
 		}
 		
 		

@@ -6,7 +6,7 @@ public class DestroyStartHere : MonoBehaviour {
 	void Start () {
 	
 		// Hidden once this profile's flag equals 1. A missing or other value shows it.
-		if(PlayerSave.GetInt ("DestroyFlagCom"+AppController.profileName, 0) == 1){
+		if(PlayerPrefs.GetInt ("DestroyFlagCom"+AppController.profileName, 0) == 1){
 			gameObject.renderer.enabled = false;
 		}else {
 			gameObject.renderer.enabled = true;

@@ -67,29 +67,29 @@ public class Encykopedia2 : MonoBehaviour {
 		
 		// Lock Buttons
 		
-		if (PlayerSave.GetInt("BugsUnlock" + AppController.profileName, 0) == 0){
+		if (PlayerPrefs.GetInt("BugsUnlock" + AppController.profileName, 0) == 0){
 			BugsB.GetComponentInChildren<Renderer>().enabled = false;
 			BugsB.gameObject.active = false;
 		}
-		if (PlayerSave.GetInt("BugsUnlock" + AppController.profileName, 0) == 1){
+		if (PlayerPrefs.GetInt("BugsUnlock" + AppController.profileName, 0) == 1){
 			BugsB.GetComponentInChildren<Renderer>().enabled = true;
 			BugsB.gameObject.active = true;
 		}
 		// Undead
-		if (PlayerSave.GetInt("UndeadUnlock" + AppController.profileName, 0) == 0){
+		if (PlayerPrefs.GetInt("UndeadUnlock" + AppController.profileName, 0) == 0){
 			UndeadB.GetComponentInChildren<Renderer>().enabled = false;
 			UndeadB.gameObject.active = false;
 		}
-		if (PlayerSave.GetInt("UndeadUnlock" + AppController.profileName, 0) == 1){
+		if (PlayerPrefs.GetInt("UndeadUnlock" + AppController.profileName, 0) == 1){
 			UndeadB.GetComponentInChildren<Renderer>().enabled = true;
 			UndeadB.gameObject.active = true;
 		}
 		// Legion
-		if (PlayerSave.GetInt("LegionUnlock" + AppController.profileName, 0) == 0){
+		if (PlayerPrefs.GetInt("LegionUnlock" + AppController.profileName, 0) == 0){
 			Legion.GetComponentInChildren<Renderer>().enabled = false;
 			Legion.gameObject.active = false;
 		}
-		if (PlayerSave.GetInt("LegionUnlock" + AppController.profileName, 0) == 1){
+		if (PlayerPrefs.GetInt("LegionUnlock" + AppController.profileName, 0) == 1){
 			Legion.GetComponentInChildren<Renderer>().enabled = true;
 			Legion.gameObject.active = true;
 		}

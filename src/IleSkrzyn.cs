@@ -45,8 +45,8 @@ public class IleSkrzyn : MonoBehaviour
     public string PokazIloscKufrow()
     {
         
-            string textLabel = PlayerSave.GetInt("IloscKufrow" + name, 0).ToString();
-            Debug.Log(PlayerSave.GetInt("IloscKufrow" + name, 0));
+            string textLabel = PlayerPrefs.GetInt("IloscKufrow" + name, 0).ToString();
+            Debug.Log(PlayerPrefs.GetInt("IloscKufrow" + name, 0));
         
             return textLabel;
     }

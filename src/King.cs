@@ -15,7 +15,7 @@ public class King : MonoBehaviour {
 			// does the same at once.
 			yield return new WaitForSeconds(audio.clip.length + 1f);
 			Intro.isIntroOff = false;
-			PlayerSave.SetInt("IntroFirstTime" + AppController.profileName, 2);
+			PlayerPrefs.SetInt("IntroFirstTime" + AppController.profileName, 2);
 			Application.LoadLevel("03_Map");
 		}
 			
@@ -25,7 +25,7 @@ public class King : MonoBehaviour {
 		if(Input.GetMouseButtonDown(0))
 		{
 			Intro.isIntroOff = false;
-			PlayerSave.SetInt("IntroFirstTime" + AppController.profileName, 2);
+			PlayerPrefs.SetInt("IntroFirstTime" + AppController.profileName, 2);
 			Application.LoadLevel("03_Map");		
 		}
 	

@@ -205,11 +205,11 @@ public class LevelController : MonoBehaviour
                 print("FAIL");
             }
             else {
-                if (PlayerSave.GetInt("DestroyFlagCom" + AppController.profileName, 0) == 0 && Application.loadedLevelName == "Level_1") {
+                if (PlayerPrefs.GetInt("DestroyFlagCom" + AppController.profileName, 0) == 0 && Application.loadedLevelName == "Level_1") {
                     Debug.Log("Nazwa mapy " + Application.loadedLevelName);
-                    Debug.Log("destriy flag  " + PlayerSave.GetInt("DestroyFlagCom" + AppController.profileName, 0));
-                    PlayerSave.SetInt("DestroyFlagCom" + AppController.profileName, 1);
-                    Debug.Log("destriy flag  " + PlayerSave.GetInt("DestroyFlagCom" + AppController.profileName, 0));
+                    Debug.Log("destriy flag  " + PlayerPrefs.GetInt("DestroyFlagCom" + AppController.profileName, 0));
+                    PlayerPrefs.SetInt("DestroyFlagCom" + AppController.profileName, 1);
+                    Debug.Log("destriy flag  " + PlayerPrefs.GetInt("DestroyFlagCom" + AppController.profileName, 0));
                 }
                 print("EEEND");
             }
@@ -249,7 +249,7 @@ public class LevelController : MonoBehaviour
 
         if (name == "Level_1")
         {
-            if (levelResult > 0) PlayerSave.SetInt("Level1Com" + AppController.profileName, 1);
+            if (levelResult > 0) PlayerPrefs.SetInt("Level1Com" + AppController.profileName, 1);
             if (levelResult == 1)
             {
                 GameCenterBinding.reportAchievement("1", 30);
@@ -260,18 +260,18 @@ public class LevelController : MonoBehaviour
             }
             if (levelResult == 3)
             {
-                if (PlayerSave.GetInt(name + AppController.profileName, 0) == 0)
+                if (PlayerPrefs.GetInt(name + AppController.profileName, 0) == 0)
                 {
                     GameCenterBinding.reportAchievement("1", 100);
                     GameCenterBinding.showCompletionBannerForAchievements();
                 }
-                PlayerSave.SetInt(name + AppController.profileName, 1);
+                PlayerPrefs.SetInt(name + AppController.profileName, 1);
             }
         }
 
         if (name == "Level_2")
         {
-            if (levelResult > 0) PlayerSave.SetInt("Level2Com" + AppController.profileName, 1);
+            if (levelResult > 0) PlayerPrefs.SetInt("Level2Com" + AppController.profileName, 1);
             if (levelResult == 1)
             {
                 GameCenterBinding.reportAchievement("2", 30);
@@ -284,12 +284,12 @@ public class LevelController : MonoBehaviour
             }
             if (levelResult == 3)
             {
-                if (PlayerSave.GetInt(name + AppController.profileName, 0) == 0)
+                if (PlayerPrefs.GetInt(name + AppController.profileName, 0) == 0)
                 {
                     GameCenterBinding.reportAchievement("2", 100);
                     GameCenterBinding.showCompletionBannerForAchievements();
                 }
-                PlayerSave.SetInt(name + AppController.profileName, 1);
+                PlayerPrefs.SetInt(name + AppController.profileName, 1);
             }
         }
 
@@ -307,18 +307,18 @@ public class LevelController : MonoBehaviour
             }
             if (levelResult == 3)
             {
-                if (PlayerSave.GetInt(name + AppController.profileName, 0) == 0)
+                if (PlayerPrefs.GetInt(name + AppController.profileName, 0) == 0)
                 {
                     GameCenterBinding.reportAchievement("3", 100);
                     GameCenterBinding.showCompletionBannerForAchievements();
                 }
-                PlayerSave.SetInt(name + AppController.profileName, 1);
+                PlayerPrefs.SetInt(name + AppController.profileName, 1);
             }
         }
 
         if (name == "Level_4")
         {
-            PlayerSave.SetInt("BugsUnlock" + AppController.profileName, 1);
+            PlayerPrefs.SetInt("BugsUnlock" + AppController.profileName, 1);
             if (levelResult == 1)
             {
                 GameCenterBinding.reportAchievement("4", 30);
@@ -331,18 +331,18 @@ public class LevelController : MonoBehaviour
             }
             if (levelResult == 3)
             {
-                if (PlayerSave.GetInt(name + AppController.profileName, 0) == 0)
+                if (PlayerPrefs.GetInt(name + AppController.profileName, 0) == 0)
                 {
                     GameCenterBinding.reportAchievement("4", 100);
                     GameCenterBinding.showCompletionBannerForAchievements();
                 }
-                PlayerSave.SetInt(name + AppController.profileName, 1);
+                PlayerPrefs.SetInt(name + AppController.profileName, 1);
             }
         }
 
         if (name == "Level_5")
         {
-            PlayerSave.SetInt("UndeadUnlock" + AppController.profileName, 1);
+            PlayerPrefs.SetInt("UndeadUnlock" + AppController.profileName, 1);
             if (levelResult == 1)
             {
                 GameCenterBinding.reportAchievement("5", 30);
@@ -355,12 +355,12 @@ public class LevelController : MonoBehaviour
             }
             if (levelResult == 3)
             {
-                if (PlayerSave.GetInt(name + AppController.profileName, 0) == 0)
+                if (PlayerPrefs.GetInt(name + AppController.profileName, 0) == 0)
                 {
                     GameCenterBinding.reportAchievement("5", 100);
                     GameCenterBinding.showCompletionBannerForAchievements();
                 }
-                PlayerSave.SetInt(name + AppController.profileName, 1);
+                PlayerPrefs.SetInt(name + AppController.profileName, 1);
             }
         }
 
@@ -378,12 +378,12 @@ public class LevelController : MonoBehaviour
             }
             if (levelResult == 3)
             {
-                if (PlayerSave.GetInt(name + AppController.profileName, 0) == 0)
+                if (PlayerPrefs.GetInt(name + AppController.profileName, 0) == 0)
                 {
                     GameCenterBinding.reportAchievement("6", 100);
                     GameCenterBinding.showCompletionBannerForAchievements();
                 }
-                PlayerSave.SetInt(name + AppController.profileName, 1);
+                PlayerPrefs.SetInt(name + AppController.profileName, 1);
             }
         }
 
@@ -401,18 +401,18 @@ public class LevelController : MonoBehaviour
             }
             if (levelResult == 3)
             {
-                if (PlayerSave.GetInt(name + AppController.profileName, 0) == 0)
+                if (PlayerPrefs.GetInt(name + AppController.profileName, 0) == 0)
                 {
                     GameCenterBinding.reportAchievement("7", 100);
                     GameCenterBinding.showCompletionBannerForAchievements();
                 }
-                PlayerSave.SetInt(name + AppController.profileName, 1);
+                PlayerPrefs.SetInt(name + AppController.profileName, 1);
             }
         }
 
         if (name == "Level_8")
         {
-            PlayerSave.SetInt("LegionUnlock" + AppController.profileName, 1);
+            PlayerPrefs.SetInt("LegionUnlock" + AppController.profileName, 1);
             if (levelResult == 1)
             {
                 GameCenterBinding.reportAchievement("8", 30);
@@ -425,12 +425,12 @@ public class LevelController : MonoBehaviour
             }
             if (levelResult == 3)
             {
-                if (PlayerSave.GetInt(name + AppController.profileName, 0) == 0)
+                if (PlayerPrefs.GetInt(name + AppController.profileName, 0) == 0)
                 {
                     GameCenterBinding.reportAchievement("8", 100);
                     GameCenterBinding.showCompletionBannerForAchievements();
                 }
-                PlayerSave.SetInt(name + AppController.profileName, 1);
+                PlayerPrefs.SetInt(name + AppController.profileName, 1);
             }
         }
 
@@ -448,12 +448,12 @@ public class LevelController : MonoBehaviour
             }
             if (levelResult == 3)
             {
-                if (PlayerSave.GetInt(name + AppController.profileName, 0) == 0)
+                if (PlayerPrefs.GetInt(name + AppController.profileName, 0) == 0)
                 {
                     GameCenterBinding.reportAchievement("9", 100);
                     GameCenterBinding.showCompletionBannerForAchievements();
                 }
-                PlayerSave.SetInt(name + AppController.profileName, 1);
+                PlayerPrefs.SetInt(name + AppController.profileName, 1);
             }
         }
 
@@ -471,12 +471,12 @@ public class LevelController : MonoBehaviour
             }
             if (levelResult == 3)
             {
-                if (PlayerSave.GetInt(name + AppController.profileName, 0) == 0)
+                if (PlayerPrefs.GetInt(name + AppController.profileName, 0) == 0)
                 {
                     GameCenterBinding.reportAchievement("10", 100);
                     GameCenterBinding.showCompletionBannerForAchievements();
                 }
-                PlayerSave.SetInt(name + AppController.profileName, 1);
+                PlayerPrefs.SetInt(name + AppController.profileName, 1);
             }
         }
 
@@ -494,12 +494,12 @@ public class LevelController : MonoBehaviour
             }
             if (levelResult == 3)
             {
-                if (PlayerSave.GetInt(name + AppController.profileName, 0) == 0)
+                if (PlayerPrefs.GetInt(name + AppController.profileName, 0) == 0)
                 {
                     GameCenterBinding.reportAchievement("11", 100);
                     GameCenterBinding.showCompletionBannerForAchievements();
                 }
-                PlayerSave.SetInt(name + AppController.profileName, 1);
+                PlayerPrefs.SetInt(name + AppController.profileName, 1);
             }
         }
 
@@ -507,12 +507,12 @@ public class LevelController : MonoBehaviour
         // 100 as well as the level's own rating.
         if (name == "Level_12")
         {
-            int iNs = PlayerSave.GetInt(name + AppController.profileName, 0);
-            PlayerSave.SetInt("BarbarianUnlock" + AppController.profileName, 1);
+            int iNs = PlayerPrefs.GetInt(name + AppController.profileName, 0);
+            PlayerPrefs.SetInt("BarbarianUnlock" + AppController.profileName, 1);
 
             if (levelResult == 1 || levelResult == 2 || levelResult == 3)
             {
-                PlayerSave.SetInt("UnlockBattleMode" + AppController.profileName, 1);
+                PlayerPrefs.SetInt("UnlockBattleMode" + AppController.profileName, 1);
                 GameCenterBinding.reportAchievement("13", 100);
                 GameCenterBinding.showCompletionBannerForAchievements();
             }
@@ -529,12 +529,12 @@ public class LevelController : MonoBehaviour
             }
             if (levelResult == 3)
             {
-                if (PlayerSave.GetInt(name + AppController.profileName, 0) == 0)
+                if (PlayerPrefs.GetInt(name + AppController.profileName, 0) == 0)
                 {
                     GameCenterBinding.reportAchievement("12", 100);
                     GameCenterBinding.showCompletionBannerForAchievements();
                 }
-                PlayerSave.SetInt(name + AppController.profileName, 1);
+                PlayerPrefs.SetInt(name + AppController.profileName, 1);
             }
         }
 
@@ -544,15 +544,15 @@ public class LevelController : MonoBehaviour
         {
             if (levelResult == 1)
             {
-                PlayerSave.SetInt("BonusLevel1" + AppController.profileName, 1);
+                PlayerPrefs.SetInt("BonusLevel1" + AppController.profileName, 1);
             }
             if (levelResult == 2)
             {
-                PlayerSave.SetInt("BonusLevel1" + AppController.profileName, 2);
+                PlayerPrefs.SetInt("BonusLevel1" + AppController.profileName, 2);
             }
             if (levelResult == 3)
             {
-                PlayerSave.SetInt("BonusLevel1" + AppController.profileName, 3);
+                PlayerPrefs.SetInt("BonusLevel1" + AppController.profileName, 3);
             }
         }
 
@@ -560,15 +560,15 @@ public class LevelController : MonoBehaviour
         {
             if (levelResult == 1)
             {
-                PlayerSave.SetInt("BonusLevel2" + AppController.profileName, 1);
+                PlayerPrefs.SetInt("BonusLevel2" + AppController.profileName, 1);
             }
             if (levelResult == 2)
             {
-                PlayerSave.SetInt("BonusLevel2" + AppController.profileName, 2);
+                PlayerPrefs.SetInt("BonusLevel2" + AppController.profileName, 2);
             }
             if (levelResult == 3)
             {
-                PlayerSave.SetInt("BonusLevel2" + AppController.profileName, 3);
+                PlayerPrefs.SetInt("BonusLevel2" + AppController.profileName, 3);
             }
         }
     }
@@ -578,7 +578,7 @@ public class LevelController : MonoBehaviour
     /// </summary>
     void ShowEndPanel()
     {
-        PlayerSave.SetInt("IloscKufrow" + AppController.profileName, AppController.Instance().skillPoints);
+        PlayerPrefs.SetInt("IloscKufrow" + AppController.profileName, AppController.Instance().skillPoints);
         audio.Stop();
         InGameMenuController.Instance().ShowEndGamePanel(levelResult);
     }

@@ -16,31 +16,31 @@ public class LockEncyklo : MonoBehaviour {
 	void Update () {
 	
 		// Bugs
-		if (PlayerSave.GetInt("BugsUnlock" + AppController.profileName, 0) == 0){
+		if (PlayerPrefs.GetInt("BugsUnlock" + AppController.profileName, 0) == 0){
 			BugsB.gameObject.SetActiveRecursively(false);
 		}
-		if (PlayerSave.GetInt("BugsUnlock" + AppController.profileName, 0) == 1){
+		if (PlayerPrefs.GetInt("BugsUnlock" + AppController.profileName, 0) == 1){
 			BugsB.gameObject.SetActiveRecursively(true);
 		}
 		// Undead
-		if (PlayerSave.GetInt("UndeadUnlock" + AppController.profileName, 0) == 0){
+		if (PlayerPrefs.GetInt("UndeadUnlock" + AppController.profileName, 0) == 0){
 			UndeadB.gameObject.SetActiveRecursively(false);
 		}
-		if (PlayerSave.GetInt("UndeadUnlock" + AppController.profileName, 0) == 1){
+		if (PlayerPrefs.GetInt("UndeadUnlock" + AppController.profileName, 0) == 1){
 			UndeadB.gameObject.SetActiveRecursively(true);
 		}
 		// Legion
-		if (PlayerSave.GetInt("LegionUnlock" + AppController.profileName, 0) == 0){
+		if (PlayerPrefs.GetInt("LegionUnlock" + AppController.profileName, 0) == 0){
 			Legion.gameObject.SetActiveRecursively(false);
 		}
-		if (PlayerSave.GetInt("LegionUnlock" + AppController.profileName, 0) == 1){
+		if (PlayerPrefs.GetInt("LegionUnlock" + AppController.profileName, 0) == 1){
 			Legion.gameObject.SetActiveRecursively(true);
 		}
 		// Barbarian
-		if (PlayerSave.GetInt("BarbarianUnlock" + AppController.profileName, 0) == 0){
+		if (PlayerPrefs.GetInt("BarbarianUnlock" + AppController.profileName, 0) == 0){
 			Barbarian.gameObject.SetActiveRecursively(false);
 		}
-		if (PlayerSave.GetInt("BarbarianUnlock" + AppController.profileName, 0) == 1){
+		if (PlayerPrefs.GetInt("BarbarianUnlock" + AppController.profileName, 0) == 1){
 			Barbarian.gameObject.SetActiveRecursively(true);
 		}
 		

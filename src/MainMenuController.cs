@@ -137,13 +137,13 @@ public class MainMenuController : MonoBehaviour
 			foreach(ProfileController slot in FindObjectsOfType(typeof(ProfileController)))
 			{
 				string n = slot.Profile1 ? "Profile1" : slot.Profile2 ? "Profile2" : "Profile3";
-				if(n == ProfileController.ProfileName && PlayerSave.GetInt(n + "Start", 0) == 1) slot.gameObject.SendMessage("OnClick");
+				if(n == ProfileController.ProfileName && PlayerPrefs.GetInt(n + "Start", 0) == 1) slot.gameObject.SendMessage("OnClick");
 			}
 			return;
 		}
 		// The key is per profile: 0 or missing means the intro has not been seen for this profile,
 		// so the intro scene plays before the map.
-		if(PlayerSave.GetInt("IntroFirstTime"+AppController.profileName, 0) == 0)
+		if(PlayerPrefs.GetInt("IntroFirstTime"+AppController.profileName, 0) == 0)
 		{
 			AppController.SafeLoadLevel("Intro_Op");
 		}

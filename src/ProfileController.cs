@@ -25,7 +25,7 @@ public class ProfileController : MonoBehaviour
     {
         if (Profile1)
         {
-            if (PlayerSave.GetInt("Profile1Start", 0) == 1)
+            if (PlayerPrefs.GetInt("Profile1Start", 0) == 1)
             {
                 Debug.Log("Prawdziwy ");
                 delButton.gameObject.SetActiveRecursively(true);
@@ -39,7 +39,7 @@ public class ProfileController : MonoBehaviour
         }
         if (Profile2)
         {
-            if (PlayerSave.GetInt("Profile2Start", 0) == 1)
+            if (PlayerPrefs.GetInt("Profile2Start", 0) == 1)
             {
                 delButton.gameObject.SetActiveRecursively(true);
                 ProfileName = "Profile2";
@@ -51,7 +51,7 @@ public class ProfileController : MonoBehaviour
         }
         if (Profile3)
         {
-            if (PlayerSave.GetInt("Profile3Start", 0) == 1)
+            if (PlayerPrefs.GetInt("Profile3Start", 0) == 1)
             {
                 delButton.gameObject.SetActiveRecursively(true);
                 ProfileName = "Profile3";
@@ -68,19 +68,19 @@ public class ProfileController : MonoBehaviour
     {
         if (Profile1)
         {
-            PlayerSave.SetInt("Profile1Start", 1);
+            PlayerPrefs.SetInt("Profile1Start", 1);
             StartCoroutine(StartGame(AppCont1,"Profile1"));
         }
         if (Profile2)
         {
-            PlayerSave.SetInt("Profile2Start", 1);
+            PlayerPrefs.SetInt("Profile2Start", 1);
             // All three slots instantiate AppCont1.
             StartCoroutine(StartGame(AppCont1,"Profile2"));
         }
 
         if (Profile3)
         {
-            PlayerSave.SetInt("Profile3Start", 1);
+            PlayerPrefs.SetInt("Profile3Start", 1);
             StartCoroutine(StartGame(AppCont1,"Profile3"));
         }
 
@@ -99,7 +99,7 @@ public class ProfileController : MonoBehaviour
         IleSkrzyn IS = GetComponentInChildren<IleSkrzyn>();
         IS.UstawIloscKufrow();
         yield return new WaitForSeconds(0.1f);
-        if (PlayerSave.GetInt("IntroFirstTime" + AppController.profileName, 0) == 0)
+        if (PlayerPrefs.GetInt("IntroFirstTime" + AppController.profileName, 0) == 0)
         {
             AppController.SafeLoadLevel("Intro_Op");
         }

@@ -31,22 +31,22 @@ public class ProfileGUI : MonoBehaviour {
 	{
 		Debug.Log("ProDel1");
 		// Marks the slot as a first run again so it starts fresh.
-		PlayerSave.SetInt("isFirstRunProfile1", 1 ); // ustawiam na true
-		PlayerSave.DeleteKey("Profile1Start");
+		PlayerPrefs.SetInt("isFirstRunProfile1", 1 ); // ustawiam na true
+		PlayerPrefs.DeleteKey("Profile1Start");
 		DeletePro1("Profile1");
 	}
 	
 	private void ProDel2 ()
 	{
-		PlayerSave.SetInt("isFirstRunProfile2", 1 ); // ustawiam na true
-		PlayerSave.DeleteKey("Profile2Start");
+		PlayerPrefs.SetInt("isFirstRunProfile2", 1 ); // ustawiam na true
+		PlayerPrefs.DeleteKey("Profile2Start");
 		DeletePro1("Profile2");
 	}
 	
 	private void ProDel3()
 	{
-		PlayerSave.SetInt("isFirstRunProfile3", 1 ); // ustawiam na true
-		PlayerSave.DeleteKey("Profile3Start");
+		PlayerPrefs.SetInt("isFirstRunProfile3", 1 ); // ustawiam na true
+		PlayerPrefs.DeleteKey("Profile3Start");
 		DeletePro1("Profile3");
 	}
 	
@@ -64,40 +64,40 @@ public class ProfileGUI : MonoBehaviour {
 		string nameP = namePro;
 		for(int a = 0; a <= 15 ; a++ )
 		{
-			PlayerSave.DeleteKey("bFinished_" + a + nameP);
-			PlayerSave.DeleteKey("id_" + a + nameP);
-			PlayerSave.DeleteKey("stars_" + a + nameP);
+			PlayerPrefs.DeleteKey("bFinished_" + a + nameP);
+			PlayerPrefs.DeleteKey("id_" + a + nameP);
+			PlayerPrefs.DeleteKey("stars_" + a + nameP);
 		}
 		for(int b = 0 ; b <= 32  ;b ++ )
 		{
-			PlayerSave.DeleteKey("skill_"+ b+nameP);
+			PlayerPrefs.DeleteKey("skill_"+ b+nameP);
 		}
 		
-		PlayerSave.DeleteKey("IntroFirstTime" + nameP);
-		PlayerSave.DeleteKey("bTutorialComplete" + nameP);
-		PlayerSave.DeleteKey( "BugsUnlock" + nameP);
-		PlayerSave.DeleteKey( "UndeadUnlock"+ nameP);
-		PlayerSave.DeleteKey( "LegionUnlock" +nameP) ;
-		PlayerSave.DeleteKey( "UnlockBattleMode" +nameP) ;
-		PlayerSave.DeleteKey( "BarbarianUnlock" +nameP) ;
-		PlayerSave.DeleteKey( "DestroyFlagCom" +nameP) ;
+		PlayerPrefs.DeleteKey("IntroFirstTime" + nameP);
+		PlayerPrefs.DeleteKey("bTutorialComplete" + nameP);
+		PlayerPrefs.DeleteKey( "BugsUnlock" + nameP);
+		PlayerPrefs.DeleteKey( "UndeadUnlock"+ nameP);
+		PlayerPrefs.DeleteKey( "LegionUnlock" +nameP) ;
+		PlayerPrefs.DeleteKey( "UnlockBattleMode" +nameP) ;
+		PlayerPrefs.DeleteKey( "BarbarianUnlock" +nameP) ;
+		PlayerPrefs.DeleteKey( "DestroyFlagCom" +nameP) ;
 		
-		PlayerSave.DeleteKey( "Level1Com" +nameP) ;
-		PlayerSave.DeleteKey( "Level2Com" +nameP) ;
-		PlayerSave.DeleteKey( "BonusLevel1" +nameP) ;
-		PlayerSave.DeleteKey( "BonusLevel2" +nameP) ;
+		PlayerPrefs.DeleteKey( "Level1Com" +nameP) ;
+		PlayerPrefs.DeleteKey( "Level2Com" +nameP) ;
+		PlayerPrefs.DeleteKey( "BonusLevel1" +nameP) ;
+		PlayerPrefs.DeleteKey( "BonusLevel2" +nameP) ;
 		
-		PlayerSave.DeleteKey("IloscKufrow"+ nameP);
+		PlayerPrefs.DeleteKey("IloscKufrow"+ nameP);
 		
-		PlayerSave.DeleteKey("Profile1Start" + nameP );
-		PlayerSave.DeleteKey("Profile2Start" + nameP );
-		PlayerSave.DeleteKey("Profile3Start" + nameP );
+		PlayerPrefs.DeleteKey("Profile1Start" + nameP );
+		PlayerPrefs.DeleteKey("Profile2Start" + nameP );
+		PlayerPrefs.DeleteKey("Profile3Start" + nameP );
 		
 		// VolDef has no profile suffix, so wiping any profile resets it for all of them.
-		PlayerSave.DeleteKey("VolDef" );
-		PlayerSave.DeleteKey("IsFullScreenT" + nameP );
+		PlayerPrefs.DeleteKey("VolDef" );
+		PlayerPrefs.DeleteKey("IsFullScreenT" + nameP );
 
-		PlayerSave.DeleteKey("isFirstRun"+ nameP);
+		PlayerPrefs.DeleteKey("isFirstRun"+ nameP);
 		// The reload rebuilds the UI from the emptied save.
 		Application.LoadLevel(Application.loadedLevel);
 	}

@@ -11,6 +11,6 @@ public class SaveCaller : MonoBehaviour {
 	}
 	
 void OnApplicationQuit () {
-		PlayerSave.Save();
+		PlayerPrefs.Save();
 	}
 }

@@ -37,7 +37,7 @@ public class SkillMenuController : MonoBehaviour
 	/// </summary>
 	void SetSkillPoints(int i)
 	{
-		PlayerSave.SetInt("IloscKufrow" + AppController.profileName, i);
+		PlayerPrefs.SetInt("IloscKufrow" + AppController.profileName, i);
 		curGold.text = "" + i;
 		skillPointsText.text = i.ToString();
         
@@ -69,13 +69,13 @@ public class SkillMenuController : MonoBehaviour
 		
 		// On a profile's first visit all unlocks are reset. The flag is written afterwards, so
 		// this happens only once.
-		if(PlayerSave.GetInt("isFirstRun" + AppController.profileName, 0) == 0)
+		if(PlayerPrefs.GetInt("isFirstRun" + AppController.profileName, 0) == 0)
 		{
 			Debug.Log("isFirstRunTRue");
 			
 			OnButtonReset();
 			
-			PlayerSave.SetInt("isFirstRun" + AppController.profileName, 1);
+			PlayerPrefs.SetInt("isFirstRun" + AppController.profileName, 1);
 		}
 	}
 	

@@ -1,4 +1,4 @@
-// J12 Combat played through the host (a tower kills enemies and they pay their worth), then the rules it
+// Combat played through the host (a tower kills enemies and they pay their worth), then the rules it
 // rests on, run in-process on the level's prefabs: targeting, splash falloff, resists, upgrades, skills
 // and the special powers starting and ending.
 using System;
@@ -110,7 +110,7 @@ public class CombatTests : IDisposable {
 	}
 
 	[Fact]
-	public void J12_ATowerKillsEnemiesAndTheyPayTheirWorth() {
+	public void ATowerKillsEnemiesAndTheyPayTheirWorth() {
 		Play p = Play.Run(Play.ToMap + "tap Stone3;wait 2;"
 			+ "tap Socket3;wait 0.5;tap BtnLCenter;wait 0.3;tap BtnLCenter;wait 0.5;look;tap CallWave;wait 14;look", Play.Profile("", 3, 3));
 		string[] s = p.Screen.Split("scene ");

@@ -1,5 +1,5 @@
-// The in-battle extras played through the host: J13 battle skills, J14 pause and speed, J16 dialogs and
-// tutorials, J18 cheats, J20 scene effects and an enemy's info panel; then the rules they rest on: the pause
+// The in-battle extras played through the host: battle skills, pause and speed, dialogs and
+// tutorials, cheats, scene effects and an enemy's info panel; then the rules they rest on: the pause
 // freezing the game and the speed kept across it, each cheat's result.
 using System.Collections.Generic;
 using System.Linq;
@@ -23,7 +23,7 @@ public class ExtrasTests {
 
 	// Two scouts for the horn; the shells land on the goblins walking in from the left, where no tower reaches.
 	[Fact]
-	public void J13_SkillsFireWhereTheGroundIsTappedAndComeBack() {
+	public void SkillsFireWhereTheGroundIsTappedAndComeBack() {
 		Play p = Play.Run(ToLevel1 + PastTutorial + "tap Socket6;wait 0.5;tap BtnLeft;tap BtnLeft;tap Socket5;wait 0.5;tap BtnLeft;tap BtnLeft;tap CallWave;wait 6;look;tap S_Art;click 300 540;wait 0.2;look;wait 2.2;look;tap S_Rune;click 500 300;tap S_Horn;wait 0.1;look;wait 30;look;");
 		string[] l = Screens(p);
 		Assert.False(Shows(l[0], "LifeBar(Clone)"));
@@ -43,7 +43,7 @@ public class ExtrasTests {
 
 	// SFX off silences the clicks after it; music off keeps the restarted level silent.
 	[Fact]
-	public void J14_PauseMenuInfoPanelAndSpeedButton() {
+	public void PauseMenuInfoPanelAndSpeedButton() {
 		Play p = Play.Run(ToLevel1 + PastTutorial + "tap Pause;wait 0.1;look;tap SFX;tap Resume;wait 0.5;look;key Escape;wait 0.1;look;tap Music;key Escape;wait 0.5;tap Info;wait 0.1;look;tap InfoResume;wait 0.1;look;tap Speed;look;tap Speed;look;tap Pause;wait 0.1;tap Restart;wait 2;look;tap Dialog_Skip;wait 1.5;tap Pause;wait 0.1;tap Exit;wait 1;look;");
 		string[] l = Screens(p);
 		Assert.True(Shows(l[0], "Resume_sprite"));
@@ -62,7 +62,7 @@ public class ExtrasTests {
 
 	// The second info button comes 5 s after the first, not while the first one's board holds the game.
 	[Fact]
-	public void J16_DialogTutorialLiveInfoArrowsAndEndDialog() {
+	public void DialogTutorialLiveInfoArrowsAndEndDialog() {
 		Play p = Play.Run(ToLevel1 + "look;tap Dialog_Next;look;tap Dialog;tap Dialog_Skip;wait 1.5;look;tap TutorialNext;look;tap TutorialSkip;wait 2.5;look;tap LiveInfo1;wait 6;look;tap LiveResume;wait 6;look;" + CheatMenu + Win1HP + "wait 1.5;look;tap EndDialog_Next;tap EndDialog_Next;tap EndDialog_Skip;wait 1.5;look;");
 		string[] l = Screens(p);
 		Assert.True(Shows(l[0], "Dialog_Cloud1"));
@@ -100,7 +100,7 @@ public class ExtrasTests {
 	}
 
 	[Fact]
-	public void J18_CheatMenuOpensAddsMoneyAndCloses() {
+	public void CheatMenuOpensAddsMoneyAndCloses() {
 		Play p = Play.Run(ToLevel1 + "tap Dialog_Skip;wait 1.5;" + CheatMenu + "look;" + Money + "look;" + CheatMenu + "look;");
 		string[] l = Screens(p);
 		foreach(string b in new[] { "Cheat menu", "przegrana", "Money + 1000", "Add HP + 5", "wygrana 1 hp" }) {
@@ -113,7 +113,7 @@ public class ExtrasTests {
 	}
 
 	[Fact]
-	public void J20_DecorationsSwapSpritesAndPlayLate() {
+	public void DecorationsSwapSpritesAndPlayLate() {
 		Play p = Play.Run("wait 1;tap clicker;wait 1;tap clicker;wait 2;tap click;wait 1;tap Profile1;wait 4.5;tap IntroBackground;wait 0.2;look;wait 1.2;look;");
 		string[] l = Screens(p);
 		Assert.Contains("sound: intro_thunder", p.Log);

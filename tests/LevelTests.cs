@@ -1,5 +1,6 @@
-// J9, J10, J11 and J15 played through the host from the map, and the rules they rest on: the sell refund
-// with and without skill 2, the rating by the HP left, the unlock keys that a level's end sets.
+// Waves, building, the tower menu and the level end played through the host from the map, and the rules
+// they rest on: the sell refund with and without skill 2, the rating by the HP left, the unlock keys
+// that a level's end sets.
 using System.Linq;
 using System.Reflection;
 using System.Text;
@@ -20,7 +21,7 @@ public class LevelTests {
 	}
 
 	[Fact]
-	public void J9_TheCallStartsTheWavesThatWalkThePathAndTakeHP() {
+	public void TheCallStartsTheWavesThatWalkThePathAndTakeHP() {
 		Play p = Play.Run(ToMap + "tap Stone1;" + SkipTalk + "look;tap CallWave;wait 3;look;wait 40;look;tap Speed;wait 12;tap Pause;wait 0.1;tap Exit;wait 1;look", Profile(""));
 		string[] s = Screens(p);
 		Assert.Contains("\"0/4\"", Line(s[0], "Wave"));
@@ -42,7 +43,7 @@ public class LevelTests {
 	}
 
 	[Fact]
-	public void J10_ASocketOpensTheSelectorAndASecondTapBuilds() {
+	public void ASocketOpensTheSelectorAndASecondTapBuilds() {
 		Play p = Play.Run(ToMap + "tap Stone2;wait 1;tap Socket2;wait 0.3;look;tap BtnLeft;wait 0.3;look;tap BtnLeft;wait 0.3;look;"
 			+ Twice("Socket3", "BtnCenter") + "tap Socket4;wait 0.3;look;tap Ground;wait 0.3;look", Profile("", 1));
 		string[] s = Screens(p);
@@ -73,7 +74,7 @@ public class LevelTests {
 	}
 
 	[Fact]
-	public void J11_EachBaseTowerUpgradesTwiceEvolvesAndSells() {
+	public void EachBaseTowerUpgradesTwiceEvolvesAndSells() {
 		string up = "", bases = "Socket1 BtnLeft,Socket2 BtnLCenter,Socket3 BtnCenter,Socket4 BtnRCenter,Socket5 BtnRight";
 		foreach(string b in bases.Split(',')) {
 			string[] w = b.Split(' ');
@@ -96,7 +97,7 @@ public class LevelTests {
 	}
 
 	[Fact]
-	public void J15_TheLevelEndsWithItsRatingPanelAndSave() {
+	public void TheLevelEndsWithItsRatingPanelAndSave() {
 		// Level_1 won for real (a restart mid-wave first); the closing dialog, then the panel; exit to the map.
 		string build = "tap Speed;" + Twice("Socket2", "BtnLeft") + Twice("Socket3", "BtnLeft") + Twice("Socket1", "BtnLeft") + "tap CallWave;";
 		Play p = Play.Run(ToMap + "tap Stone1;" + SkipTalk + build + "wait 5;tap Pause;wait 0.1;tap Restart;wait 1;" + SkipTalk + build

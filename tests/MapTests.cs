@@ -1,4 +1,4 @@
-// J5 to J8 played through the host: the map after the intro, the campaign map, the skill shop and the
+// Played through the host: the map after the intro, the campaign map, the skill shop and the
 // encyclopedia, and the rules they rest on (medals, hints, which stones load, buying, the reset, race tabs).
 using System.Linq;
 using Xunit;
@@ -6,7 +6,7 @@ using static Play;
 
 public class MapTests {
 	[Fact]
-	public void J5_WhenTheKingEndsTheMapShowsItsContent() {
+	public void WhenTheKingEndsTheMapShowsItsContent() {
 		Play p = Play.Run("wait 10;tap click;wait 2;tap Profile1;wait 14;look;wait 7.5;look");
 		string[] s = Screens(p);
 		Assert.StartsWith("Intro_King", s[0]);
@@ -17,7 +17,7 @@ public class MapTests {
 	}
 
 	[Fact]
-	public void J6_TheMapShowsProgressThenGoesToTheMenuAndTheBonusLevels() {
+	public void TheMapShowsProgressThenGoesToTheMenuAndTheBonusLevels() {
 		Play p = Play.Run("wait 10;tap click;wait 2;tap Profile1;wait 1;click 600 400;wait 0.05;look;wait 2;look;"
 			+ "tap ReturnMenu;wait 1;look;tap click;wait 3;tap Play;wait 1;look;click 1316 280;wait 1;look;"
 			+ "tap Pause;wait 0.5;tap Exit;wait 2;click 1316 230;wait 1;look", Profile("curLang=Polish\nLevel1ComProfile1=1\nLevel2ComProfile1=1\n", 3, 1));
@@ -39,7 +39,7 @@ public class MapTests {
 	}
 
 	[Fact]
-	public void J7_ABoughtSkillIsSealedAndSaved() {
+	public void ABoughtSkillIsSealedAndSaved() {
 		// The profile's first visit to the map resets the skill it had.
 		Play p = Play.Run(ToMap + "tap Skills;wait 1;look;tap Skill_0;wait 1;look;tap Buy;wait 0.2;look;tap returnMap;wait 1;look",
 			Profile("isFirstRunProfile1=0\nskill_1Profile1=1\n", 3, 3));
@@ -65,7 +65,7 @@ public class MapTests {
 	}
 
 	[Fact]
-	public void J8_TheEncyclopediaPagesATabWrappingAtTheEndsAndGoesBack() {
+	public void TheEncyclopediaPagesATabWrappingAtTheEndsAndGoesBack() {
 		// Six tower pages, then the first tab's three: it must wrap after three though the towers came first.
 		string next5 = string.Concat(Enumerable.Repeat("tap EncNext;", 5));
 		Play p = Play.Run(ToMap + "tap Ency;wait 0.5;look;tap Tab_Towers;" + next5 + "look;tap EncNext;look;"

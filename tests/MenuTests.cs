@@ -16,7 +16,7 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void J1_StartShowsTheSplashesThenTheMenu() {
+	public void StartShowsTheSplashesThenTheMenu() {
 		string[] looks = Screens(Play.Run("look;wait 1.6;look;wait 3;look;wait 2.4;look"));
 		Assert.StartsWith("01_Splash 1366x768", looks[0]);
 		Assert.DoesNotContain("Splash1", looks[0]);
@@ -32,7 +32,7 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void J2_ASlotStartsItsProfileAndShowsItNextTime() {
+	public void ASlotStartsItsProfileAndShowsItNextTime() {
 		string prefs = Play.NewPrefs("IloscKufrowProfile3=4\n");
 		Play p = Play.Run("wait 9;look;tap click;wait 3;look;tap Profile3;wait 0.5;look;quit", prefs);
 		string[] looks = Screens(p);
@@ -53,7 +53,7 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void J3_DeletingAProfileEmptiesItsSlot() {
+	public void DeletingAProfileEmptiesItsSlot() {
 		string prefs = Play.NewPrefs("Profile1Start=1\nProfile2Start=1\nIloscKufrowProfile2=5\nstars_0Profile2=3\nIntroFirstTimeProfile2=2\n");
 		Play p = Play.Run(OpenMenu + "tap Delete2;look;tap No2;look;tap Delete2;tap Yes2;wait 0.5;tap click;wait 3;look;quit", prefs);
 		string[] looks = Screens(p);
@@ -70,7 +70,7 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void J4_MainMenuButtonsAndTheQuitPanel() {
+	public void MainMenuButtonsAndTheQuitPanel() {
 		Play p = Play.Run(OpenMenu + "tap Play;wait 1;tap Options;tap Options;look;tap Back;wait 0.5;tap click;wait 3;key Escape;look;tap No;look;tap Credits;wait 0.5;look;quit");
 		string[] looks = Screens(p);
 		// Play with no profile started does nothing; a second tap on Options leaves its panel open.
@@ -97,7 +97,7 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void J5_TheIntroPlaysThenTheMap() {
+	public void TheIntroPlaysThenTheMap() {
 		// The narration with its lines in turn, then the king, whom a tap skips to the map.
 		Play p = Play.Run(OpenMenu + "tap Profile1;wait 1;look;wait 3;look;wait 9;look;click 600 300;wait 0.5;look;quit");
 		string[] looks = Screens(p);
@@ -115,7 +115,7 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void J17_VictoryZoomsOutThenTheCreditsRollUpStopAndGoBack() {
+	public void VictoryZoomsOutThenTheCreditsRollUpStopAndGoBack() {
 		// Levels 1 to 11 won: Level_12 is open; the cheat menu wins it.
 		string seed = "Profile1Start=1\nIntroFirstTimeProfile1=2\nbTutorialCompleteProfile1=1\n";
 		for(int i = 0; i < 11; i++) {
@@ -137,7 +137,7 @@ public class MenuTests {
 	}
 
 	[Fact]
-	public void J19_ProgressIsSavedAtQuitAndShownAtTheNextStart() {
+	public void ProgressIsSavedAtQuitAndShownAtTheNextStart() {
 		string prefs = Play.NewPrefs();
 		Play p = Play.Run(OpenMenu + "tap Profile2;wait 1;click 600 300;wait 0.5;click 1316 130;wait 0.5;quit", prefs);
 		Assert.Contains("game center: authenticate local player", p.Log);
@@ -215,7 +215,7 @@ public class MenuRuleTests {
 		AppController.Profile();
 		GameData.Instance().skills[1].bUnlocked = true;
 		AppController.CallEndLevel(2, 0);
-		PlayerSave.Save();
+		PlayerPrefs.Save();
 		foreach(GameObject g in made) {
 			Object.DestroyImmediate(g);
 		}
