@@ -140,13 +140,13 @@ public class AppController : MonoBehaviour
             // name, not by level id.
             for (int c = 0; c < levelResults.Count; c++)
             {
-                string key = "bFinished_" + c;
-                string key2 = "id_" + c;
-                string key3 = "stars_" + c;
+                string finishedKey = "bFinished_" + c;
+                string idKey = "id_" + c;
+                string starsKey = "stars_" + c;
 
-                PlayerPrefs.SetInt(key + AppController.profileName, Bool2Int(this.levelResults[c].bFinished));
-                PlayerPrefs.SetInt(key2 + AppController.profileName, this.levelResults[c].id);
-                PlayerPrefs.SetInt(key3 + AppController.profileName, this.levelResults[c].starsBase);
+                PlayerPrefs.SetInt(finishedKey + AppController.profileName, Bool2Int(this.levelResults[c].bFinished));
+                PlayerPrefs.SetInt(idKey + AppController.profileName, this.levelResults[c].id);
+                PlayerPrefs.SetInt(starsKey + AppController.profileName, this.levelResults[c].starsBase);
 
             }
             PlayerPrefs.Save();
@@ -164,15 +164,15 @@ public class AppController : MonoBehaviour
                 // load early.
                 for (int c = 0; PlayerPrefs.HasKey("id_" + c + AppController.profileName); c++)
                 {
-                    string key = "bFinished_" + c;
-                    string key2 = "id_" + c;
-                    string key3 = "stars_" + c;
+                    string finishedKey = "bFinished_" + c;
+                    string idKey = "id_" + c;
+                    string starsKey = "stars_" + c;
 
 
                     levelResults.Add(new CLevelFinish());
-                    levelResults[c].bFinished = Int2Bool(PlayerPrefs.GetInt(key + AppController.profileName));
-                    levelResults[c].id = PlayerPrefs.GetInt(key2 + AppController.profileName);
-                    levelResults[c].starsBase = PlayerPrefs.GetInt(key3 + AppController.profileName);
+                    levelResults[c].bFinished = Int2Bool(PlayerPrefs.GetInt(finishedKey + AppController.profileName));
+                    levelResults[c].id = PlayerPrefs.GetInt(idKey + AppController.profileName);
+                    levelResults[c].starsBase = PlayerPrefs.GetInt(starsKey + AppController.profileName);
                     // Names come from the live level list at the same index, so saved entries must
                     // not outnumber the configured levels.
                     levelResults[c].name = AppController.Instance().levels[c].name;

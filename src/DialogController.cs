@@ -31,7 +31,7 @@ public class DialogController : MonoBehaviour
     /// Index into audios, advanced on each cloud shown, so audios must have at least as many
     /// entries as clouds.
     /// </summary>
-    int i;
+    int audioIndex;
 
     AudioClip curDialogClip;
     bool isOnButtonNext;
@@ -155,12 +155,12 @@ public class DialogController : MonoBehaviour
         ArrowOL.isArrowReady = true;
         // Music and the in-game menu's escape flag are restored only for dialogs that started
         // automatically.
-        if (bStartAutomatic == true)
+        if (bStartAutomatic)
         {
             LevelController.isMusicOnLevelPlaying = true;
         }
         isDialogOver = true;
-        if (bStartAutomatic == true)
+        if (bStartAutomatic)
         {
             igc.GetComponent<InGameMenuController>().escTrue = true;
         }
@@ -171,9 +171,9 @@ public class DialogController : MonoBehaviour
 
     void ShowCloud(Transform t)
     {
-        curDialogClip = audios[i];
+        curDialogClip = audios[audioIndex];
         SoundController.StopAudioClip(curDialogClip);
-        SoundController.PlayAudioClip(audios[i++]);
+        SoundController.PlayAudioClip(audios[audioIndex++]);
 
         // Clouds are shown and hidden by moving them 100 units, so each hide must match one show.
         t.position += Vector3.down*100;

@@ -33,14 +33,14 @@ public class Encykopedia2 : MonoBehaviour {
 	
 	GameObject curGameObject;
 	
-	private float pageCount;
+	private float wrapX;
 	
 	// Use this for initialization
 	void Start () {
 		
 		// Left limit for Next: from x 1.5 three steps of -25 reach -73.5 and wrap back to the
 		// first page, so enemy tabs hold three pages.
-		pageCount = -73.5f;
+		wrapX = -73.5f;
 		
 		_t1.onTouchBegin += OnT1Down;
 		_t1.onTouchEnd += OnT1Up;
@@ -107,7 +107,7 @@ public class Encykopedia2 : MonoBehaviour {
 	/// </summary>
 	void OnT1Down(TouchZone z)
 	{
-		pageCount = -73.5f;
+		wrapX = -73.5f;
 		curGameObject = enemy1;
 		
 		enemy2.transform.position += Vector3.up * 50;
@@ -124,7 +124,7 @@ public class Encykopedia2 : MonoBehaviour {
 	void OnT2Down(TouchZone z)
 	{
 		
-		pageCount = -73.5f;
+		wrapX = -73.5f;
 		
 		enemy1.transform.position += Vector3.up * 50;
 		enemy3.transform.position += Vector3.up * 50;
@@ -140,7 +140,7 @@ public class Encykopedia2 : MonoBehaviour {
 	}
 	void OnT3Down(TouchZone z)
 	{
-		pageCount = -73.5f;
+		wrapX = -73.5f;
 
 		enemy1.transform.position += Vector3.up * 50;
 		enemy2.transform.position += Vector3.up * 50;
@@ -155,7 +155,7 @@ public class Encykopedia2 : MonoBehaviour {
 	}
 	void OnT4Down(TouchZone z)
 	{
-		pageCount = -73.5f;
+		wrapX = -73.5f;
 		
 		enemy1.transform.position += Vector3.up * 50;
 		enemy2.transform.position += Vector3.up * 50;
@@ -175,7 +175,7 @@ public class Encykopedia2 : MonoBehaviour {
 	void OnT5Down(TouchZone z)
 	{
 		// The towers group has six pages: from 1.5, six steps of -25 reach -148.5 and wrap.
-		pageCount = -148.5f;
+		wrapX = -148.5f;
 		
 		enemy1.transform.position += Vector3.up * 50;
 		enemy2.transform.position += Vector3.up * 50;
@@ -204,7 +204,7 @@ public class Encykopedia2 : MonoBehaviour {
 			curGameObject.transform.position += Vector3.left * 25;
 			// Exact float comparison works because positions move in whole steps of 25 from 1.5;
 			// any other start point never matches, so the page never wraps.
-			if (curGameObject.transform.position.x == pageCount)
+			if (curGameObject.transform.position.x == wrapX)
 			{
 				curGameObject.transform.position = new Vector3(1.5f, -0.5f, 0);
 			}

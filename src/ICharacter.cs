@@ -123,8 +123,7 @@ public class ICharacter : MonoBehaviour {
 		// Predicts the path point after timeFromNow seconds at the current speed. Example: speed 2
 		// on a path of length 20 advances 0.1 per second, so 0.5 s ahead adds 0.05.
 		float value = valOnPath + ( moveSpeed * mod_Speed / pathLength) * timeFromNow;
-		Vector3 newPos = iTweenPath.GetPointOnPath(pathName,value);
-		return newPos;
+		return iTweenPath.GetPointOnPath(pathName,value);
 	}
 	
 	protected virtual void Move() {
@@ -135,7 +134,7 @@ public class ICharacter : MonoBehaviour {
 		valOnPath = Mathf.Clamp01(valOnPath);
 		Vector3 newPosition = iTweenPath.GetPointOnPath(pathName,valOnPath);
 		// Pushes lower sprites nearer the camera for depth sorting by screen height.
-		newPosition.z += newPosition.y * 0.01f;;
+		newPosition.z += newPosition.y * 0.01f;
 		_transform.position = newPosition + randPos;
 		// Speed modifiers last one frame; a slow must be reapplied every frame, and SetModSpeed
 		// keeps only the lowest value given.

@@ -336,31 +336,31 @@ public class ITower : MonoBehaviour {
 			if(anim != null) {
 				// Builds clip names such as "Upgraded_Attack"; the sprite library must hold every
 				// level and state pair.
-				string mill = string.Empty;
+				string clipName = string.Empty;
 				switch(currentLevel) {
 					case ETowerLevel.Base:
-						mill += "Base_";
+						clipName += "Base_";
 						break;
 					case ETowerLevel.Upgraded:
-						mill += "Upgraded_";
+						clipName += "Upgraded_";
 						break;
 					case ETowerLevel.Master:
-						mill += "Master_";
+						clipName += "Master_";
 						break;
 				}
 			
 				switch(state) {
 					case ETowerState.Idle:
-						mill += "Idle";
+						clipName += "Idle";
 						break;
 					case ETowerState.Attack:
-						mill += "Attack";
+						clipName += "Attack";
 						break;
 					case ETowerState.Special:
-						mill += "Special";
+						clipName += "Special";
 						break;
 				}
-				anim.Play(mill);
+				anim.Play(clipName);
 			}
 	}
 }

@@ -77,7 +77,7 @@ public class LevelController : MonoBehaviour
         nMonsterAtLevel--;
 
         // While the level unloads its enemies are destroyed with it, and there is no level left to end.
-        if (WaveController.CanCallNewWave() == false && nMonsterAtLevel == 0 && Instance() != null)
+        if (!WaveController.CanCallNewWave() && nMonsterAtLevel == 0 && Instance() != null)
         {
             Instance().StartCoroutine(Instance().EndCounter());
         }
@@ -177,7 +177,7 @@ public class LevelController : MonoBehaviour
     {            
         if (HP <= 0)
         {
-            return - 1;
+            return -1;
         }
         
         int result = 0;
@@ -507,7 +507,6 @@ public class LevelController : MonoBehaviour
         // 100 as well as the level's own rating.
         if (name == "Level_12")
         {
-            int iNs = PlayerPrefs.GetInt(name + AppController.profileName, 0);
             PlayerPrefs.SetInt("BarbarianUnlock" + AppController.profileName, 1);
 
             if (levelResult == 1 || levelResult == 2 || levelResult == 3)
@@ -619,7 +618,7 @@ public class LevelController : MonoBehaviour
         }
     }
 
-    public TowerSocketController GetCurrentTower()
+    public TowerSocketController GetSelectedSocket()
     {
         return selectedSocket;
     }

@@ -8,7 +8,7 @@ public class NameOfEnemy : MonoBehaviour {
 	
 	private bool isReady = true;
 	private Ray ray;
-	private RaycastHit raycasth;
+	private RaycastHit hit;
 	
 	public Transform goblin1;
 	public Transform goblinFly;
@@ -38,7 +38,7 @@ public class NameOfEnemy : MonoBehaviour {
 	/// <summary>
 	/// Holds the panel currently being moved.
 	/// </summary>
-	private Transform dd;
+	private Transform panel;
 	// Use this for initialization
 	void Start () {
 		// Kept across scene loads together with its GameObject.
@@ -53,123 +53,123 @@ public class NameOfEnemy : MonoBehaviour {
 			
 			// Fires on the frame the left button is released over a collider, and only while no
 			// panel is moving.
-			if(Physics.Raycast (ray, out raycasth) && Input.GetMouseButtonUp(0) && isReady){
+			if(Physics.Raycast (ray, out hit) && Input.GetMouseButtonUp(0) && isReady){
 			
 			
 				// Matching uses the instance name, which Unity suffixes with "(Clone)". A renamed
 				// enemy or one with no entry shows no panel.
-				if(raycasth.transform.tag == "Enemy"){
+				if(hit.transform.tag == "Enemy"){
 				
 				// The names are distinct, so at most one branch runs per tap.
-				if(raycasth.collider.gameObject.name == "Goblin(Clone)")
+				if(hit.collider.gameObject.name == "Goblin(Clone)")
 				{
 					StartCoroutine(callInfoEnemyPanel(goblin1));
 				}
 				
-				if(raycasth.collider.gameObject.name == "Goblin_Flyer(Clone)")
+				if(hit.collider.gameObject.name == "Goblin_Flyer(Clone)")
 				{
 					StartCoroutine(callInfoEnemyPanel(goblinFly));
 				}
 				
-				if(raycasth.collider.gameObject.name == "Goblin_Racer(Clone)")
+				if(hit.collider.gameObject.name == "Goblin_Racer(Clone)")
 				{
 					StartCoroutine(callInfoEnemyPanel(goblinChase));
 				}
 				
-				if(raycasth.collider.gameObject.name == "Ogre_Shaman(Clone)")
+				if(hit.collider.gameObject.name == "Ogre_Shaman(Clone)")
 				{
 					StartCoroutine(callInfoEnemyPanel(Ogre_Shaman));
 				}
 				
-				if(raycasth.collider.gameObject.name == "Orc(Clone)")
+				if(hit.collider.gameObject.name == "Orc(Clone)")
 				{
 					StartCoroutine(callInfoEnemyPanel(Orc));
 				}
 				
-				if(raycasth.collider.gameObject.name == "Troll(Clone)")
+				if(hit.collider.gameObject.name == "Troll(Clone)")
 				{
 					StartCoroutine(callInfoEnemyPanel(Troll));
 				}
 				
-				if(raycasth.collider.gameObject.name == "Bat(Clone)")
+				if(hit.collider.gameObject.name == "Bat(Clone)")
 				{
 					StartCoroutine(callInfoEnemyPanel(Bat));
 				}
 				
-				if(raycasth.collider.gameObject.name == "Bug(Clone)")
+				if(hit.collider.gameObject.name == "Bug(Clone)")
 				{
 					StartCoroutine(callInfoEnemyPanel(Bug));
 				}
 				
-				if(raycasth.collider.gameObject.name == "Scorpion(Clone)")
+				if(hit.collider.gameObject.name == "Scorpion(Clone)")
 				{
 					StartCoroutine(callInfoEnemyPanel(Scorpion));
 				}
 				
-				if(raycasth.collider.gameObject.name == "Spider(Clone)")
+				if(hit.collider.gameObject.name == "Spider(Clone)")
 				{
 					StartCoroutine(callInfoEnemyPanel(Spider));
 				}
 				
-				if(raycasth.collider.gameObject.name == "Spider_Queen(Clone)")
+				if(hit.collider.gameObject.name == "Spider_Queen(Clone)")
 				{
 					StartCoroutine(callInfoEnemyPanel(Spider_Queen));
 				}
 				
-				if(raycasth.collider.gameObject.name == "Worm(Clone)")
+				if(hit.collider.gameObject.name == "Worm(Clone)")
 				{
 					StartCoroutine(callInfoEnemyPanel(Worm));
 				}
 				
-				if(raycasth.collider.gameObject.name == "Banshee(Clone)")
+				if(hit.collider.gameObject.name == "Banshee(Clone)")
 				{
 					StartCoroutine(callInfoEnemyPanel(Banshee));
 				}
 				
-				if(raycasth.collider.gameObject.name == "Ghoul(Clone)")
+				if(hit.collider.gameObject.name == "Ghoul(Clone)")
 				{
 					StartCoroutine(callInfoEnemyPanel(Ghoul));
 				}
 				
-				if(raycasth.collider.gameObject.name == "Mummy(Clone)")
+				if(hit.collider.gameObject.name == "Mummy(Clone)")
 				{
 					StartCoroutine(callInfoEnemyPanel(Mummy));
 				}
 				
-				if(raycasth.collider.gameObject.name == "Skeleton(Clone)")
+				if(hit.collider.gameObject.name == "Skeleton(Clone)")
 				{
 					StartCoroutine(callInfoEnemyPanel(Skeleton));
 				}
 				
-				if(raycasth.collider.gameObject.name == "Vampire_Bat(Clone)"){
+				if(hit.collider.gameObject.name == "Vampire_Bat(Clone)"){
 					StartCoroutine(callInfoEnemyPanel(Vampire_Bat));
 				}
 				
-				if(raycasth.collider.gameObject.name == "Zombie(Clone)"){
+				if(hit.collider.gameObject.name == "Zombie(Clone)"){
 					StartCoroutine(callInfoEnemyPanel(Zombie));
 				}
 				
-				if(raycasth.collider.gameObject.name == "Demon(Clone)"){
+				if(hit.collider.gameObject.name == "Demon(Clone)"){
 					StartCoroutine(callInfoEnemyPanel(Demon));
 				}
 				
-				if(raycasth.collider.gameObject.name == "Horror(Clone)"){
+				if(hit.collider.gameObject.name == "Horror(Clone)"){
 					StartCoroutine(callInfoEnemyPanel(Horror));
 				}
 				
-				if(raycasth.collider.gameObject.name == "Mage(Clone)"){
+				if(hit.collider.gameObject.name == "Mage(Clone)"){
 					StartCoroutine(callInfoEnemyPanel(Mage));
 				}
 				
-				if(raycasth.collider.gameObject.name == "Reaper(Clone)"){
+				if(hit.collider.gameObject.name == "Reaper(Clone)"){
 					StartCoroutine(callInfoEnemyPanel(Reaper));
 				}
 				
-				if(raycasth.collider.gameObject.name == "Spectre(Clone)"){
+				if(hit.collider.gameObject.name == "Spectre(Clone)"){
 					StartCoroutine(callInfoEnemyPanel(Spectre));
 				}
 				
-				if(raycasth.collider.gameObject.name == "Wight(Clone)"){
+				if(hit.collider.gameObject.name == "Wight(Clone)"){
 					
 					StartCoroutine(callInfoEnemyPanel(Wight));
 				}
@@ -183,12 +183,12 @@ public class NameOfEnemy : MonoBehaviour {
 	/// </summary>
 	IEnumerator callInfoEnemyPanel(Transform tab){
 		isReady = false;
-		dd = tab;
+		panel = tab;
 		// The move is relative (+3.5 then -3.5). The gate keeps a new rise from starting before
 		// the panel is back at rest.
-		iTween.MoveBy(dd.gameObject,iTween.Hash("y",3.5f, "time", 1.5f));
+		iTween.MoveBy(panel.gameObject,iTween.Hash("y",3.5f, "time", 1.5f));
 		yield return new WaitForSeconds (3f);
-		iTween.MoveBy(dd.gameObject,iTween.Hash("y", -3.5f, "time", 1.5f));
+		iTween.MoveBy(panel.gameObject,iTween.Hash("y", -3.5f, "time", 1.5f));
 		yield return new WaitForSeconds (1.5f);
 		isReady = true;
 	}

@@ -275,7 +275,7 @@ public class SelectorController : MonoBehaviour
 			 bShowScroll = false;
 			
 		}
-		else if(bHere == true )
+		else if(bHere)
 		{
 			socketMode = ESocketMode.Tower_Select;		
 			ITower t = currentSocket.GetTower();
@@ -347,16 +347,16 @@ public class SelectorController : MonoBehaviour
 			{
 				if (lastButton == _bCenter)
 				{
-					SetButton(null, new TouchZone.OnTouchEventDelegate(OnButtonBuildMachinery_Base), _bCenter, _sCenter, _idBtOk);
+					SetButton(null, new TouchZone.OnTouchEventDelegate(OnButtonBuildMortar_Base), _bCenter, _sCenter, _idBtOk);
 				}
 				else
 				{
-					SetButton(null, new TouchZone.OnTouchEventDelegate(OnButtonBuildMachinery_Base), _bCenter, _sCenter,  _idBtMortar);
+					SetButton(null, new TouchZone.OnTouchEventDelegate(OnButtonBuildMortar_Base), _bCenter, _sCenter,  _idBtMortar);
 				}
 			}
 			else
 			{
-				SetButton(null, new TouchZone.OnTouchEventDelegate(OnButtonBuildMachinery_Base), _bCenter, _sCenter,  _idBtMortarDes);
+				SetButton(null, new TouchZone.OnTouchEventDelegate(OnButtonBuildMortar_Base), _bCenter, _sCenter,  _idBtMortarDes);
 			}
 			
 			if (MoneyController.CanBuyWith(GameData.GetTowerCost(ETowerType.Machinery_Forge, 0)))
@@ -714,7 +714,7 @@ public class SelectorController : MonoBehaviour
 		}
 	}
 	
-	private void OnButtonBuildMachinery_Base(TouchZone z)
+	private void OnButtonBuildMortar_Base(TouchZone z)
 	{
 		if (lastButton != null && lastButton != z)
 		{
@@ -730,7 +730,7 @@ public class SelectorController : MonoBehaviour
 			lastButton = z;
 			if (MoneyController.CanBuyWith(nCost))
 			{
-				SetButton(null, new TouchZone.OnTouchEventDelegate(OnButtonBuildMachinery_Base), _bCenter, _sCenter, _idBtOk);
+				SetButton(null, new TouchZone.OnTouchEventDelegate(OnButtonBuildMortar_Base), _bCenter, _sCenter, _idBtOk);
 			}
 			CTowerData t = GameData.GetTowerData(ETowerType.Mortar_Base, 0);
 			string name = GameData.GetTowerFullData(ETowerType.Mortar_Base).name;
@@ -844,27 +844,27 @@ public class SelectorController : MonoBehaviour
 		// type. Any type outside these five keeps an empty path.
 		ETowerType tType = currentSocket.GetTower().towerType;
 		ETowerType newTType = ETowerType.Hammer_Big;
-		string newTowerTypeToBuild = string.Empty;
+		string newTowerPath = string.Empty;
 		switch(tType)
 		{
 		case ETowerType.Hammer_Base:
-			newTowerTypeToBuild = "Towerz/Tower_HammerBig";
+			newTowerPath = "Towerz/Tower_HammerBig";
 			 newTType = ETowerType.Hammer_Big;
 			break;
 		case ETowerType.Machinery_Forge:
-			newTowerTypeToBuild = "Towerz/Tower_Flamer";
+			newTowerPath = "Towerz/Tower_Flamer";
 			newTType = ETowerType.Machinery_Flamer;
 			break;
 		case ETowerType.Mortar_Base:
-			newTowerTypeToBuild = "Towerz/Tower_RepeaterMortar";
+			newTowerPath = "Towerz/Tower_RepeaterMortar";
 			newTType = ETowerType.Mortar_Reapeter;
 			break;
 		case ETowerType.Rifle_Bunker:
-			newTowerTypeToBuild = "Towerz/Tower_Sniper";
+			newTowerPath = "Towerz/Tower_Sniper";
 			newTType = ETowerType.Rifle_Sniper;
 			break;
 		case ETowerType.Scout_Axe:
-			newTowerTypeToBuild = "Towerz/Tower_Streamer";
+			newTowerPath = "Towerz/Tower_Streamer";
 			newTType = ETowerType.Scout_Streamer;
 			break;
 		}
@@ -918,7 +918,7 @@ public class SelectorController : MonoBehaviour
 				// The old tower is removed before the new one is built. Selling here pays no
 				// refund, because the only payout is the MoneyEarn call in OnButtonSell.
 				currentSocket.SellTower();
-				currentSocket.BuildTower(newTowerTypeToBuild);
+				currentSocket.BuildTower(newTowerPath);
 
 				// GetTower here returns the evolved tower, so the sound is matched on the new
 				// type. That is why each check lists both the base and the evolved type.
@@ -1062,7 +1062,7 @@ public class SelectorController : MonoBehaviour
 		z.onTouchEnd = null;
 		z.onTouchBegin = null;
 	
-		sprite.renderer.enabled = false;;
+		sprite.renderer.enabled = false;
 	}
 	
 	private Vector3 GetInfoPanelPos()

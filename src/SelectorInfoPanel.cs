@@ -209,9 +209,9 @@ public class SelectorInfoPanel : MonoBehaviour
     /// Maps the English unit key to the localized field for curLang. Keys match exactly and are
     /// case-sensitive. An unknown key or language leaves the label unchanged.
     /// </summary>
-    void SetName(UILabel t, string text)
+    void SetName(UILabel t, string key)
     {
-        switch(text)
+        switch(key)
         {
             case "RANGERS":
                     if(curLang == "Spanish")  t.text = esRan;
@@ -403,26 +403,21 @@ public class SelectorInfoPanel : MonoBehaviour
 		case 0:
 			txt = "VERY LOW";
 			SetProgresBar(0);
-			SetProgresBar(0);
 			break;
 		case 1:
 			txt = "LOW";
 			SetProgresBar(1);	
-			SetProgresBar(1);
 			break;
 		case 2:
 			txt = "NORMAL";
 			SetProgresBar(2);	
-			SetProgresBar(2);
 			break;
 		case 3:
 			txt = "HIGH";
 			SetProgresBar(3);
-			SetProgresBar(3);
 			break;
 		case 4:
 			txt = "VERY HIGH";
-			SetProgresBar(4);
 			SetProgresBar(4);
 			break;
 		}

@@ -145,7 +145,7 @@ public class TowerMachinery_Flamer : ITower
 			if (h.collider.tag == "Enemy")
 			{
 				nHits++;
-				ICharacter ch = (ICharacter)h.collider.GetComponent(typeof(ICharacter)) as ICharacter;
+				ICharacter ch = h.collider.GetComponent(typeof(ICharacter)) as ICharacter;
 				
 				if (ch != null)
 					ch.Damage(evt);								

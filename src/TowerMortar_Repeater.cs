@@ -57,16 +57,15 @@ public class TowerMortar_Repeater : ITower
 						
 		PlayClipAttack();
 		
-		ICharacter ch = targetCharacter;				
 		// targetCharacter is not checked here; Update only calls Attack when it is non-null.
-		Vector3 endPos = ch.AproxPosInTime(1);	
+		Vector3 endPos = targetCharacter.AproxPosInTime(1);	
 		Vector3 dir = endPos - attackSlot.position;
 		
 		for (int i = 0; i < nClusters; i++)
 		{
 			// Random offset up to 0.75 in the screen plane; z is dropped so shells stay in 2D.
-			Vector3 r = Random.onUnitSphere * 0.75f;
-			r.z = 0;			
+			Vector3 scatter = Random.onUnitSphere * 0.75f;
+			scatter.z = 0;			
 			IAttackHit hit = Instantiate(Resources.Load("Other/Mortar_Cluster",typeof(IAttackHit)), 
 				attackSlot.position, Quaternion.identity) as IAttackHit;
 	
@@ -78,8 +77,8 @@ public class TowerMortar_Repeater : ITower
 			trajectory[0] = attackSlot.position;
 			// Apex 5 units up; the scatter is only partly applied at the apex so the shells split
 			// near the end.
-			trajectory[1] = attackSlot.position + r * 0.2f + dir * 0.5f + Vector3.up * 5;
-			trajectory[2] = attackSlot.position + r + dir;
+			trajectory[1] = attackSlot.position + scatter * 0.2f + dir * 0.5f + Vector3.up * 5;
+			trajectory[2] = attackSlot.position + scatter + dir;
 					
 			iTween.MoveTo(hit.gameObject, iTween.Hash("time", 1.0f,
 				"path", trajectory,

@@ -209,15 +209,15 @@ public class TowerScout_Base : ITower
 	}
 	
 	//-----------------------------------------------------------------------------
-	void PlayIdle(string projectal, tk2dAnimatedSprite sprite)
+	void PlayIdle(string projectile, tk2dAnimatedSprite sprite)
 	{
-		sprite.Play("Idle_" + projectal);
+		sprite.Play("Idle_" + projectile);
 	}
 	
 	//-----------------------------------------------------------------------------
-	void PlayAttack(string projectal, tk2dAnimatedSprite sprite)
+	void PlayAttack(string projectile, tk2dAnimatedSprite sprite)
 	{
-		sprite.Play("Attack_" + projectal);
+		sprite.Play("Attack_" + projectile);
 	}
 	
 	//-----------------------------------------------------------------------------

@@ -76,27 +76,26 @@ public class TowerScout_Streamer : TowerScout_Base
         // the one hit stands in for all three.
         e.dam *= 3;
 
-        ICharacter temp = targetCharacter;
+        ICharacter ch = targetCharacter;
         Vector3 targetPos = Vector3.zero;
         Vector3 attackPos = Vector3.zero;
-        string attackP = string.Empty;
+        string prefabPath = string.Empty;
         Vector3 attackOffset = Vector3.zero;
-        IAttackHit attack;
+        IAttackHit hit;
         Vector3[] path;
 
-        if (temp != null)
+        if (ch != null)
         {
             // All three projectiles aim at where the target should be one second ahead, matching
             // the one-second tween time.
-            targetPos = temp.AproxPosInTime(1);
+            targetPos = ch.AproxPosInTime(1);
             attackPos = Vector3.zero;
-            attackP = "Other/Stream";
-            attackPos.z = 0;
+            prefabPath = "Other/Stream";
             attackPos += attackSlot.position;
             attackOffset = targetPos - attackPos;
-            attack = Instantiate(Resources.Load(attackP, typeof(IAttackHit)), attackSlot.position, Quaternion.identity) as IAttackHit;
-            attack.transform.parent = transform;
-            attack.SetTarget(target);
+            hit = Instantiate(Resources.Load(prefabPath, typeof(IAttackHit)), attackSlot.position, Quaternion.identity) as IAttackHit;
+            hit.transform.parent = transform;
+            hit.SetTarget(target);
 
             path = new Vector3[3];
             path[0] = attackPos;
@@ -106,13 +105,13 @@ public class TowerScout_Streamer : TowerScout_Base
 
             // Only this projectile calls OnMissleHit on arrival with the damage event; it is not
             // given a timed destroy here.
-            iTween.MoveTo(attack.gameObject, iTween.Hash(
+            iTween.MoveTo(hit.gameObject, iTween.Hash(
                 "time",
             1f,
                   "path",
                   path,
                   "oncompletetarget",
-                  attack.gameObject,
+                  hit.gameObject,
                   "oncomplete",
                   "OnMissleHit",
                   "oncompleteparams",
@@ -126,15 +125,14 @@ public class TowerScout_Streamer : TowerScout_Base
 
         // The second and third projectiles are visual only: no completion callback, and they are
         // destroyed after 2 seconds.
-        if (temp != null)
+        if (ch != null)
         {
             attackPos = Vector3.zero;
-            attackPos.z += 0;
             attackPos += attackSlot2.position;
             attackOffset = targetPos - attackPos;
-            attack = Instantiate(Resources.Load(attackP, typeof(IAttackHit)), attackSlot2.position, Quaternion.identity) as IAttackHit;
-            attack.transform.parent = transform;
-            attack.SetTarget(target);
+            hit = Instantiate(Resources.Load(prefabPath, typeof(IAttackHit)), attackSlot2.position, Quaternion.identity) as IAttackHit;
+            hit.transform.parent = transform;
+            hit.SetTarget(target);
 
             path = new Vector3[3];
             path[0] = attackPos;
@@ -146,7 +144,7 @@ public class TowerScout_Streamer : TowerScout_Base
             offsetPosFireLine *= 0.3f;
             path[2] = attackPos + attackOffset + offsetPosFireLine;
 
-            iTween.MoveTo(attack.gameObject, iTween.Hash(
+            iTween.MoveTo(hit.gameObject, iTween.Hash(
                 "time",
             1f,
                   "path",
@@ -157,17 +155,16 @@ public class TowerScout_Streamer : TowerScout_Base
                   iTween.EaseType.linear
                 ));
 
-            GameObject.Destroy(attack.gameObject, 2f);
+            GameObject.Destroy(hit.gameObject, 2f);
         }
-        if (temp != null)
+        if (ch != null)
         {
             attackPos = Vector3.zero;
-            attackPos.z += 0;
             attackPos += attackSlot3.position;
             attackOffset = targetPos - attackPos;
-            attack = Instantiate(Resources.Load(attackP, typeof(IAttackHit)), attackSlot3.position, Quaternion.identity) as IAttackHit;
-            attack.transform.parent = transform;
-            attack.SetTarget(target);
+            hit = Instantiate(Resources.Load(prefabPath, typeof(IAttackHit)), attackSlot3.position, Quaternion.identity) as IAttackHit;
+            hit.transform.parent = transform;
+            hit.SetTarget(target);
 
             path = new Vector3[3];
             path[0] = attackPos;
@@ -177,7 +174,7 @@ public class TowerScout_Streamer : TowerScout_Base
             offsetPosFireLine2 *= 0.3f;
             path[2] = attackPos + attackOffset + offsetPosFireLine2;
 
-            iTween.MoveTo(attack.gameObject, iTween.Hash(
+            iTween.MoveTo(hit.gameObject, iTween.Hash(
                 "time",
             1f,
                   "path",
@@ -188,7 +185,7 @@ public class TowerScout_Streamer : TowerScout_Base
                   iTween.EaseType.linear
                 ));
 
-            GameObject.Destroy(attack.gameObject, 2f);
+            GameObject.Destroy(hit.gameObject, 2f);
         }
 
         PlayClipAttack();
@@ -204,35 +201,35 @@ public class TowerScout_Streamer : TowerScout_Base
 
     protected override void PlayAnimation()
     {
-        string s = string.Empty;
+        string clipName = string.Empty;
         // Clip names are built as level prefix plus state, for example "Upgraded_Attack"; the
         // sprite library must contain every such combination.
         switch (currentLevel)
         {
             case ITower.ETowerLevel.Base:
-                s += "Base_";
+                clipName += "Base_";
                 break;
             case ITower.ETowerLevel.Upgraded:
-                s += "Upgraded_";
+                clipName += "Upgraded_";
                 break;
             case ITower.ETowerLevel.Master:
-                s += "Master_";
+                clipName += "Master_";
                 break;
         }
         switch (state)
         {
             case ETowerState.Idle:
-                s += "Idle";
+                clipName += "Idle";
                 break;
             case ETowerState.Attack:
-                s += "Attack";
+                clipName += "Attack";
                 break;
             case ETowerState.Special:
-                s += "Special";
+                clipName += "Special";
                 break;
             default:
                 break;
         }
-        anim.Play(s);
+        anim.Play(clipName);
     }
 }

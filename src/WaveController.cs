@@ -22,7 +22,7 @@ public class WaveController : MonoBehaviour {
 	public class ButtonData {
 	
 		public tk2dSprite dwarf;
-		public Renderer arrr;
+		public Renderer arrow;
 		int id_active;
 		int id_pressed;
 		public Animation anim;
@@ -32,17 +32,17 @@ public class WaveController : MonoBehaviour {
 			id_pressed = dwarf.GetSpriteIdByName("Button_CallWave_Pressed");
 			
 			dwarf.spriteId = id_active;
-			arrr.enabled = false;
+			arrow.enabled = false;
 		}
 		
 		public void SetButtonActive() {
 			dwarf.spriteId = id_active;
-			arrr.enabled = false;
+			arrow.enabled = false;
 		}
 		
 		public void SetButtonPressed() {
 			dwarf.spriteId = id_pressed;
-			arrr.enabled = true;
+			arrow.enabled = true;
 		}
 		
 		public void PlaySFX() {
@@ -195,8 +195,7 @@ public class WaveController : MonoBehaviour {
 	/// The wave counts as done only after every sub-wave coroutine has decremented nSubWaves to
 	/// zero; then the next wave auto-starts 5 seconds later through Update.
 	/// </summary>
-	IEnumerator StartWave(int id) {
-		int waveID = id;
+	IEnumerator StartWave(int waveID) {
 		yield return new WaitForSeconds(waves[waveID].timer);
 		
 		nSubWaves = waves[waveID].subWaves.Count;

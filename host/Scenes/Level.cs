@@ -80,7 +80,7 @@ static partial class Scenes {
 		TouchZone call = Make.Zone("CallWave", wo, -9f, -6.5f, 1.8f, 1.6f, "Button_CallWave_Active");
 		wc.button = new WaveController.ButtonData();
 		wc.button.dwarf = call.GetComponentInChildren<tk2dSprite>();
-		wc.button.arrr = Make.Sprite("CallWaveArrow", call.gameObject, 1f, 0.7f, "CallWave_Arrow").renderer;
+		wc.button.arrow = Make.Sprite("CallWaveArrow", call.gameObject, 1f, 0.7f, "CallWave_Arrow").renderer;
 		Animation anim = call.gameObject.AddComponent<Animation>();
 		anim.playAutomatically = false;
 		anim.clip = new AnimationClip();
