@@ -11,7 +11,7 @@ public class ArrowOL : MonoBehaviour {
 	/// </summary>
 	public static bool isArrowReady = false;
 	
-	private int i = 0;
+	private int arrowIndex = 0;
 	// Use this for initialization
 	void Start () {
 	
@@ -28,10 +28,10 @@ public class ArrowOL : MonoBehaviour {
 	
 	IEnumerator delayArrow( ){
 		
-		arrows[i].gameObject.active = true;
+		arrows[arrowIndex].gameObject.active = true;
 		yield return new WaitForSeconds(1.2f);
-		i++;
-		if(i == arrows.Count){
+		arrowIndex++;
+		if(arrowIndex == arrows.Count){
 			Destroy (gameObject,1);
 		}else{
 			isArrowReady = true;

@@ -11,8 +11,8 @@ public class AttackMortar : IAttackHit {
 		Collider[] cols = Physics.OverlapSphere( transform.position, radius );
 		foreach( Collider col in cols ) {
 			if( col.tag == "Enemy" ) {
-				ICharacter  go  = col.GetComponent( typeof( ICharacter )) as ICharacter;
-				if(go != null)
+				ICharacter  enemy  = col.GetComponent( typeof( ICharacter )) as ICharacter;
+				if(enemy != null)
 				{
 					if(bRedux)
 					{
@@ -22,7 +22,7 @@ public class AttackMortar : IAttackHit {
 						// Falloff is full damage within offset of the centre, then linear to zero.
 						// For example, radius 3, offset 0.65 and distance 2.15 give (3-1.5)/3 =
 						// 0.5.
-						float mod = (radius - Mathf.Clamp( Vector3.Distance(center, go.transform.position)-offset, 0, radius))/radius;
+						float mod = (radius - Mathf.Clamp( Vector3.Distance(center, enemy.transform.position)-offset, 0, radius))/radius;
 						
 						CDamageEvent reduxEvent = new CDamageEvent(evt.dam * mod, evt.type);
 						if(evt.bSpecialPower) reduxEvent.AddPower(evt.powerName);
@@ -30,17 +30,17 @@ public class AttackMortar : IAttackHit {
 						// Skill 24 multiplies the damage after the falloff is applied.
 						if(GameData.GetSkillByID(24).bUnlocked) reduxEvent.dam*=1.5f;
 						
-						go.Damage(reduxEvent);
+						enemy.Damage(reduxEvent);
 					}
 					else
 					{
-						go.Damage(evt);
+						enemy.Damage(evt);
 					}
 				}
 			}
 		}
-		GameObject hit1 =  Instantiate(Resources.Load("SFX/Boom"), transform.position, Quaternion.identity ) as GameObject;
-		tk2dAnimatedSprite animHit =  hit1.GetComponentInChildren<tk2dAnimatedSprite>();
+		GameObject boom =  Instantiate(Resources.Load("SFX/Boom"), transform.position, Quaternion.identity ) as GameObject;
+		tk2dAnimatedSprite animHit =  boom.GetComponentInChildren<tk2dAnimatedSprite>();
 		// The effect sprite is scaled to the blast radius and removed after 0.4 s.
 		animHit.scale = Vector3.one * radius;	
 		
@@ -49,6 +49,6 @@ public class AttackMortar : IAttackHit {
 		
 		SoundController.PlayAudioClip(clip);
 		
-		Destroy( hit1, 0.4f);
+		Destroy( boom, 0.4f);
 	}
 }

@@ -13,8 +13,8 @@ public class AttackSplash : IAttackHit {
 		Collider[] cols = Physics.OverlapSphere( transform.position, radius );
 		foreach( Collider col in cols ) {
 			if( col.tag == "Enemy" ) {
-				ICharacter  go  = col.GetComponent( typeof( ICharacter )) as ICharacter;
-				if(go != null)
+				ICharacter  enemy  = col.GetComponent( typeof( ICharacter )) as ICharacter;
+				if(enemy != null)
 				{
 					if(bRedux)
 					{
@@ -22,26 +22,26 @@ public class AttackSplash : IAttackHit {
 						if(GameData.GetSkillByID(23).bUnlocked) offset += 0.45f;
 						// Same falloff as the mortar, including skill 23. There is no skill 24
 						// bonus here.
-						float mod = (radius - Mathf.Clamp( Vector3.Distance(center, go.transform.position) - offset, 0, radius))/radius;
+						float mod = (radius - Mathf.Clamp( Vector3.Distance(center, enemy.transform.position) - offset, 0, radius))/radius;
 						CDamageEvent reduxEvent = new CDamageEvent(evt.dam * mod, evt.type);
 						if(evt.bSpecialPower) reduxEvent.AddPower(evt.powerName);
-						go.Damage(reduxEvent);
+						enemy.Damage(reduxEvent);
 					}
 					else
 					{
-						go.Damage(evt);
+						enemy.Damage(evt);
 					}
 				}
 			}
 		}
-		GameObject hit1 =  Instantiate(Resources.Load("SFX/Boom"), transform.position, Quaternion.identity ) as GameObject;
-		tk2dAnimatedSprite animHit =  hit1.GetComponentInChildren<tk2dAnimatedSprite>();
+		GameObject boom =  Instantiate(Resources.Load("SFX/Boom"), transform.position, Quaternion.identity ) as GameObject;
+		tk2dAnimatedSprite animHit =  boom.GetComponentInChildren<tk2dAnimatedSprite>();
 		// The effect sprite is scaled to the radius and destroyed 0.4 s later.
 		animHit.scale = Vector3.one * radius;	
 		
 		base.OnMissleHit(evt);
 		
 		SoundController.PlayAudioClip(clip);
-		Destroy( hit1, 0.4f);
+		Destroy( boom, 0.4f);
 	}
 }

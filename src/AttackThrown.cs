@@ -7,8 +7,8 @@ public class AttackThrown : IAttackHit {
 		
 		// Damages only the locked target, with no area. Nothing is hit if the target is gone.
 		if( target != null ) {
-			ICharacter c2  = target.GetComponent( typeof( ICharacter )) as ICharacter;
-			if(c2 != null) c2.Damage(evt);
+			ICharacter character  = target.GetComponent( typeof( ICharacter )) as ICharacter;
+			if(character != null) character.Damage(evt);
 		}
 		
 		base.OnMissleHit(evt);

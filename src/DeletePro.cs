@@ -10,10 +10,10 @@ public class DeletePro : MonoBehaviour
 
     void OnClick()
     {
-        StartCoroutine(KillProfile());
+        StartCoroutine(ShowConfirmMenu());
     }
 
-    private IEnumerator KillProfile()
+    private IEnumerator ShowConfirmMenu()
     {
         MenuYesNo.gameObject.SetActiveRecursively(true);
         yield return new WaitForSeconds(0f);

@@ -32,7 +32,7 @@ public class EndGamePanel : MonoBehaviour {
 	public GameObject tresure;
 	
 	
-	string name;
+	string levelName;
 	
 	public void SetResult(int i) {
 		result = i;
@@ -42,7 +42,7 @@ public class EndGamePanel : MonoBehaviour {
 	void Start () {
 		panel.gameObject.active = true;
 		
-		name = Application.loadedLevelName;
+		levelName = Application.loadedLevelName;
 		
 		foreach (Renderer r in chests) {
 			r.enabled = false;

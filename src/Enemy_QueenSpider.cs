@@ -49,11 +49,11 @@ public class Enemy_QueenSpider : ICharacter
 		{
 			SoundController.PlayAudioClip(buffClip);
 			Collider[] cols = Physics.OverlapSphere( _transform.position, buffRadius );
-			foreach( Collider go in cols ) {
-				if( go.tag == "Tower" ) {
+			foreach( Collider col in cols ) {
+				if( col.tag == "Tower" ) {
 					
 					// Every cast adds a fresh debuff component to each tower in range.
-					go.gameObject.AddComponent<PowerEnemyQueenDebuff>();
+					col.gameObject.AddComponent<PowerEnemyQueenDebuff>();
 				}
 			}
 		}

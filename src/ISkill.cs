@@ -50,7 +50,7 @@ public class ISkill : MonoBehaviour {
 	
 	public virtual void UseSkill(Vector3 pos) {
 		Debug.Log("UseSkill");
-		StartCoroutine(HideSKill());
+		StartCoroutine(HideSkill());
 	}
 	
 	public void ShowSkill() {
@@ -69,7 +69,7 @@ public class ISkill : MonoBehaviour {
 		bActiveSkill = true;
 	}
 	
-	protected virtual IEnumerator HideSKill() {
+	protected virtual IEnumerator HideSkill() {
 		bActiveSkill = false;
 		iTween.MoveBy(gameObject, iTween.Hash("amount",(Vector3.up * 5.0f), "easetype", iTween.EaseType.easeInQuad, "time", 0.35f));
 		// timer is the full cooldown including the 1 s drop back in.

@@ -13,7 +13,7 @@ public class IleSkrzyn : MonoBehaviour
     /// <summary>
     /// Read by PokazIloscKufrow, so it must be set in Start before the text is built.
     /// </summary>
-    private string name;
+    private string profileKey;
     public tk2dTextMesh s1;
     public tk2dTextMesh s2;
     public tk2dTextMesh s3;
@@ -24,17 +24,17 @@ public class IleSkrzyn : MonoBehaviour
 
         if (isPro1 )
         {
-            name = "Profile1";
+            profileKey = "Profile1";
             SetText(s1, PokazIloscKufrow());
         }
         if (isPro2)
         {
-            name = "Profile2";
+            profileKey = "Profile2";
             SetText(s2, PokazIloscKufrow());
         }
         if (isPro3)
         {
-            name = "Profile3";
+            profileKey = "Profile3";
             SetText(s3, PokazIloscKufrow());
         }
     }
@@ -45,8 +45,8 @@ public class IleSkrzyn : MonoBehaviour
     public string PokazIloscKufrow()
     {
         
-            string textLabel = PlayerPrefs.GetInt("IloscKufrow" + name, 0).ToString();
-            Debug.Log(PlayerPrefs.GetInt("IloscKufrow" + name, 0));
+            string textLabel = PlayerPrefs.GetInt("IloscKufrow" + profileKey, 0).ToString();
+            Debug.Log(PlayerPrefs.GetInt("IloscKufrow" + profileKey, 0));
         
             return textLabel;
     }

@@ -5,19 +5,18 @@ public class Intro : MonoBehaviour {
 
 	public Transform gm;
 	
-	public static bool isIntroOff = true;
+	public static bool isIntroPending = true;
 	/// <summary>
 	/// While the flag is true, Awake loads Intro_Op. gm is instantiated only when it is false.
 	/// </summary>
 	void Awake(){
 		
-		if (isIntroOff){
+		if (isIntroPending){
 			Application.LoadLevel ("Intro_Op");
-			isIntroOff = true;
 
 		}
 		
-		if(!isIntroOff){
+		if(!isIntroPending){
 			
 			Instantiate(gm);
 

@@ -14,7 +14,7 @@ public class IntroMain : MonoBehaviour {
 		{
 			// Waits 0.3 s past the end of the narration clip, then moves on to the king scene.
 			yield return new WaitForSeconds(audio.clip.length + 0.3f);
-			Intro.isIntroOff = false;
+			Intro.isIntroPending = false;
 			PlayerPrefs.SetInt("IntroFirstTime" + AppController.profileName, 2);
 			Application.LoadLevel("Intro_King");
 		}
@@ -27,7 +27,7 @@ public class IntroMain : MonoBehaviour {
 			// A click skips both intro scenes and goes straight to the map. It sets the same flag
 			// as the timed path.
 			PlayerPrefs.SetInt("IntroFirstTime" + AppController.profileName, 2);
-			Intro.isIntroOff = false;
+			Intro.isIntroPending = false;
 			Application.LoadLevel("03_Map");		
 		}
 	

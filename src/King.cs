@@ -14,7 +14,7 @@ public class King : MonoBehaviour {
 			// Waits one second past the clip, then sets the intro flag and opens the map. A click
 			// does the same at once.
 			yield return new WaitForSeconds(audio.clip.length + 1f);
-			Intro.isIntroOff = false;
+			Intro.isIntroPending = false;
 			PlayerPrefs.SetInt("IntroFirstTime" + AppController.profileName, 2);
 			Application.LoadLevel("03_Map");
 		}
@@ -24,7 +24,7 @@ public class King : MonoBehaviour {
 	
 		if(Input.GetMouseButtonDown(0))
 		{
-			Intro.isIntroOff = false;
+			Intro.isIntroPending = false;
 			PlayerPrefs.SetInt("IntroFirstTime" + AppController.profileName, 2);
 			Application.LoadLevel("03_Map");		
 		}

@@ -7,7 +7,7 @@ public class MainMenuEsc : MonoBehaviour {
 	/// <summary>
 	/// True means the quit prompt is hidden. Each Escape release flips it.
 	/// </summary>
-	private bool paused = true;
+	private bool isPromptHidden = true;
 	
 	// Update is called once per frame
 	void Update () {
@@ -17,13 +17,13 @@ public class MainMenuEsc : MonoBehaviour {
 	}
 
 	void ButtonToggle(){	
-		if (paused == true) {
+		if (isPromptHidden) {
 			_QuitYesNo.SetActiveRecursively(true);
-			paused = false;
+			isPromptHidden = false;
 			
 		} else {
 			_QuitYesNo.SetActiveRecursively(false);
-			paused = true;
+			isPromptHidden = true;
 		}	
 			
 	}

@@ -33,21 +33,21 @@ public class ProfileGUI : MonoBehaviour {
 		// Marks the slot as a first run again so it starts fresh.
 		PlayerPrefs.SetInt("isFirstRunProfile1", 1 ); // ustawiam na true
 		PlayerPrefs.DeleteKey("Profile1Start");
-		DeletePro1("Profile1");
+		DeleteProfile("Profile1");
 	}
 	
 	private void ProDel2 ()
 	{
 		PlayerPrefs.SetInt("isFirstRunProfile2", 1 ); // ustawiam na true
 		PlayerPrefs.DeleteKey("Profile2Start");
-		DeletePro1("Profile2");
+		DeleteProfile("Profile2");
 	}
 	
 	private void ProDel3()
 	{
 		PlayerPrefs.SetInt("isFirstRunProfile3", 1 ); // ustawiam na true
 		PlayerPrefs.DeleteKey("Profile3Start");
-		DeletePro1("Profile3");
+		DeleteProfile("Profile3");
 	}
 	
 	private void NoButton()
@@ -59,9 +59,8 @@ public class ProfileGUI : MonoBehaviour {
 	/// Deletes every per-profile key and reloads the scene. Level keys cover indices 0 to 15 and
 	/// skill keys 0 to 32, inclusive.
 	/// </summary>
-	public void DeletePro1(string namePro)
+	public void DeleteProfile(string nameP)
 	{
-		string nameP = namePro;
 		for(int a = 0; a <= 15 ; a++ )
 		{
 			PlayerPrefs.DeleteKey("bFinished_" + a + nameP);

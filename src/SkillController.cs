@@ -9,7 +9,7 @@ public class SkillController : MonoBehaviour
     ISkill activeSkill;
     public Transform artillerySlot;
 
-    private bool isNewCor = false;
+    private bool isCustomCursor = false;
     public Texture2D shot;
     public Texture2D slow;
     Texture2D cursorTexture;
@@ -19,7 +19,7 @@ public class SkillController : MonoBehaviour
     /// </summary>
     void OnGUI()
     {
-        if (isNewCor)
+        if (isCustomCursor)
         {
             GUI.Label(new Rect(Input.mousePosition.x -50, Screen.height - Input.mousePosition.y -50, 100, 100), cursorTexture);
         }
@@ -67,12 +67,12 @@ public class SkillController : MonoBehaviour
         if (activeSkill.name == "S_Art")
         {
             cursorTexture = shot;
-            isNewCor = true;
+            isCustomCursor = true;
         }
         if (activeSkill.name == "S_Rune")
         {
             cursorTexture = slow;
-            isNewCor = true;
+            isCustomCursor = true;
         }
     }
     
@@ -89,7 +89,7 @@ public class SkillController : MonoBehaviour
             activeSkill = null;    
             LevelController.Instance().SelectionType(LevelController.ESelectionType.None);
         }
-        isNewCor = false;
+        isCustomCursor = false;
     }
     
     /// <summary>

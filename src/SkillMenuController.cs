@@ -18,7 +18,7 @@ public class SkillMenuController : MonoBehaviour
 	public TouchZone buttonBuy;
 	public tk2dTextMesh buyText;
 	
-	public Transform highlightrer;
+	public Transform highlighter;
 	public tk2dTextMesh skillPointsText;
 	
 	public Transform deck;
@@ -59,10 +59,9 @@ public class SkillMenuController : MonoBehaviour
 		{
 			z.zone.onTouchEnd += OnSkillButtonUP;
 			
-			int id = z.skillID;
-			GameData.CSkill index = GameData.GetSkillByID(id);
-			z.SetSeal(index.bUnlocked);
-			if(index.bUnlocked) skillpoints -= index.cost;
+			GameData.CSkill skill = GameData.GetSkillByID(z.skillID);
+			z.SetSeal(skill.bUnlocked);
+			if(skill.bUnlocked) skillpoints -= skill.cost;
 		}
 		
 		SetSkillPoints(skillpoints);
@@ -179,7 +178,7 @@ public class SkillMenuController : MonoBehaviour
 		{
             Destroy(curlabel);
 			iTween.MoveBy(bottomPanel.gameObject, iTween.Hash("time", 0.5f, "amount", -Vector3.back*3.85f));
-			highlightrer.position +=Vector3.up*100f;
+			highlighter.position +=Vector3.up*100f;
 			bPanelShown = false;
 		}
 	}
@@ -261,11 +260,9 @@ public class SkillMenuController : MonoBehaviour
 	{	
 		selectedButton = z.GetComponent<SkillMenu_SkillController>();
 		
-		int id = selectedButton.skillID;
-		
-		selectedSkill = GameData.GetSkillByID(id);
+		selectedSkill = GameData.GetSkillByID(selectedButton.skillID);
 		SetBottomPanelView(selectedSkill.label, selectedButton.GetSkillSpriteID(), selectedSkill.bUnlocked, selectedSkill.cost);
 	
-		highlightrer.transform.position = z.transform.position;
+		highlighter.transform.position = z.transform.position;
 	}
 }

@@ -65,7 +65,7 @@ public class Skill_AtrilleryStrike : ISkill {
 	{
 		
 		hitPosition = pos;
-		Instantiate(pointHit, new Vector3(hitPosition.x, hitPosition.y, hitPosition.z), Quaternion.identity);
+		Instantiate(pointHit, hitPosition, Quaternion.identity);
 		
 		CDamageEvent dam = new CDamageEvent(splashDamage, EDamageType.Physical);
 		
@@ -83,10 +83,10 @@ public class Skill_AtrilleryStrike : ISkill {
 			Vector3 rndPos = Random.onUnitSphere * 1.25f;
 			rndPos.z = 0;
 			
-			IAttackHit go = Instantiate(Resources.Load("Other/Mortar", typeof(IAttackHit))
+			IAttackHit shell = Instantiate(Resources.Load("Other/Mortar", typeof(IAttackHit))
 			,attackPos, Quaternion.identity) as IAttackHit;
-			go.transform.parent = transform;
-			go.SetRadius(splashRadius);
+			shell.transform.parent = transform;
+			shell.SetRadius(splashRadius);
 			
 			Vector3[] trajectory = new Vector3[3];
 		
@@ -98,10 +98,10 @@ public class Skill_AtrilleryStrike : ISkill {
 			
 			// On arrival iTween calls OnMissleHit with dam, so every cluster is passed the same
 			// event object.
-			iTween.MoveTo ( go.gameObject,   iTween.Hash(
+			iTween.MoveTo ( shell.gameObject,   iTween.Hash(
                                        "time", 2,
                                        "path", trajectory,
-                                       "oncompletetarget", go.gameObject,
+                                       "oncompletetarget", shell.gameObject,
                                        "oncomplete", "OnMissleHit",
 									   "oncompleteparams", dam,
                                        "orienttopath", true,

@@ -29,6 +29,6 @@ public class Skill_RuneSmash : ISkill {
 		// The rune spawns at the hit point but on the artillery slot's z.
 		hitPos.z = attackPos.z;
 		
-		GameObject go = Instantiate(Resources.Load("Other/Skill_Rune"), hitPos, Quaternion.identity) as GameObject;
+		Instantiate(Resources.Load("Other/Skill_Rune"), hitPos, Quaternion.identity);
 	}
 }

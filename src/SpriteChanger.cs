@@ -9,13 +9,13 @@ public class SpriteChanger : MonoBehaviour {
 	
 	public float timer = 0;
 	
-	public string names;
+	public string spriteName;
 	
 	// Use this for initialization
 	IEnumerator Start () {
 		sprite = GetComponentInChildren<tk2dSprite>();
 		// The id is looked up before the wait, so the swap after timer is only an assignment.
-		id = sprite.GetSpriteIdByName(names);
+		id = sprite.GetSpriteIdByName(spriteName);
 		yield return new WaitForSeconds(timer);
 		sprite.spriteId = id;
 		

@@ -18,7 +18,7 @@ public class TouchZone : MonoBehaviour {
 	
 	void Awake(){
 		// The resting scale is captured before any hover scaling, so exit always returns to it.
-		orgScale = new Vector3(transform.localScale.x, transform.localScale.y, transform.localScale.z);
+		orgScale = transform.localScale;
 	}
 	
 	public Vector3 GetClickPos() {
@@ -39,7 +39,7 @@ public class TouchZone : MonoBehaviour {
 		if(isScaleTrue){
 			// Shrinks back over 0.1 s, ignoring time scale so it still animates while the game is
 			// paused.
-			iTween.ScaleTo(gameObject, iTween.Hash("scale", new Vector3(orgScale.x, orgScale.y, orgScale.z), "time", 0.1f, "ignoretimescale", true));
+			iTween.ScaleTo(gameObject, iTween.Hash("scale", orgScale, "time", 0.1f, "ignoretimescale", true));
 		}
 	}
 	

@@ -70,17 +70,17 @@ public class TowerHammer_Base : ITower {
 			{
 				// With no target, the tower retargets and retries. If none is found, this event
 				// does nothing.
-				TryAntother(sprite, clip, frame, frameNum);
+				TryAnother(sprite, clip, frame, frameNum);
 			}
 
 		}
 		else
 		{
-			TryAntother(sprite, clip, frame, frameNum);
+			TryAnother(sprite, clip, frame, frameNum);
 		}
 	}
 	
-	void TryAntother(tk2dAnimatedSprite sprite, tk2dSpriteAnimationClip clip, tk2dSpriteAnimationFrame frame, int frameNum)
+	void TryAnother(tk2dAnimatedSprite sprite, tk2dSpriteAnimationClip clip, tk2dSpriteAnimationFrame frame, int frameNum)
 	{
 			target = GetTowerTarget();
 			if(target != null)

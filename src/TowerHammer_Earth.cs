@@ -8,7 +8,7 @@ public class TowerHammer_Earth : ITower {
 
 	int id_front0, id_front1, id_front2;
 	
-	int i_iterator;
+	int shotCount;
 	protected override void Start ()
 	{
 		// The ids are looked up before base.Start runs, so PlayAnimation can use them.
@@ -18,7 +18,7 @@ public class TowerHammer_Earth : ITower {
 		
 		base.Start ();
 		anim.animationEventDelegate += new tk2dAnimatedSprite.AnimationEventDelegate(Shot);
-		i_iterator = 0;
+		shotCount = 0;
 	}
 	
 	void Shot(tk2dAnimatedSprite sprite, tk2dSpriteAnimationClip clip, tk2dSpriteAnimationFrame frame, int frameNum) {
@@ -26,17 +26,17 @@ public class TowerHammer_Earth : ITower {
 		float damage = Random.Range(internalData.damage_Min, internalData.damage_Max);
 		CDamageEvent dam = new CDamageEvent(damage, internalData.damageType);
 		
-		i_iterator ++;
-		print("playing clip "+ time + " times played: " + i_iterator);
+		shotCount ++;
+		print("playing clip "+ time + " times played: " + shotCount);
 		
 		PlayClipAttack();
 		
 		// Area hit. Every enemy within range of attackSlot gets a PowerRuneBase carrying the same
 		// dam object.
 		Collider[] cols = Physics.OverlapSphere( attackSlot.position, internalData.range );
-		foreach( Collider go in cols ) {
-			if( go.tag == "Enemy" ) {
-				go.gameObject.AddComponent<PowerRuneBase>().SetDam(dam);
+		foreach( Collider col in cols ) {
+			if( col.tag == "Enemy" ) {
+				col.gameObject.AddComponent<PowerRuneBase>().SetDam(dam);
 			}
 		}
 	}

@@ -64,9 +64,9 @@ public class TutorialController : MonoBehaviour
                 // Change button_Next to an exit button
                 button_Skip.onTouchEnd = null;
                 Destroy(button_Skip.gameObject);
-                tk2dTextMesh mm = button_Next.GetComponent<tk2dTextMesh>();
-                mm.text = "EXIT";
-                mm.Commit();    
+                tk2dTextMesh label = button_Next.GetComponent<tk2dTextMesh>();
+                label.text = "EXIT";
+                label.Commit();    
             }
             SetPage(currentPage);
         }

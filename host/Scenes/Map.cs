@@ -80,7 +80,7 @@ static partial class Scenes {
 		sm.buttonReset = Make.Zone("Reset", skills, 8.5f, 6.6f, 2, 1, "Button_Reset");
 		sm.skillPointsText = Make.Text("SkillPoints", skills, -4, 6.6f, "0");
 		sm.curGold = Make.Obj("curGold", skills, -2, 6.6f).AddComponent<UILabel>();
-		sm.highlightrer = Make.Sprite("Highlighter", skills, 0, 100, "Highlight").transform;
+		sm.highlighter = Make.Sprite("Highlighter", skills, 0, 100, "Highlight").transform;
 		sm.deck = Make.Obj("Deck", skills, 0, 0).transform;
 		SkillDeck(sm.deck.gameObject);
 
@@ -148,7 +148,7 @@ static partial class Scenes {
 		flagAnim.AddClip("Flag_Wave", 8, true, "Flag_1", "Flag_2", "Flag_3");
 		SpriteChanger smoke = Make.Obj("Smoke", map, 3, 5).AddComponent<SpriteChanger>();
 		smoke.timer = 1;
-		smoke.names = "Smoke_2";
+		smoke.spriteName = "Smoke_2";
 		Make.Sprite("Smoke_sprite", smoke.gameObject, 0, 0, "Smoke_1");
 		Animated("Birds", map, 0, 5.5f).AddComponent<AnimationSpeed>().animSpeed = 0.5f;
 		Animated("Waves", map, 8.5f, -6.8f).AddComponent<AnimationSpeedI>().animSpeed = 2;
